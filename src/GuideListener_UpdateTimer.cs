@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class GuideListener_UpdateTimer : GuideListener_Base
+{
+	/*
+	 负责监听：Update函数超时
+	 超时则通知下一步
+	 */
+	private int _nWaitTime = 0;
+
+	/// <summary>
+	/// nWait is accepted but not stored.
+	/// </summary>
+	public GuideListener_Base SetListenerData(System.Action actionRunProcess, bool bIsOneShot, int nWait)
+	{
+		base.SetListenerData(actionRunProcess, bIsOneShot);
+		return this;
+	}
+}

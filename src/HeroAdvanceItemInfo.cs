@@ -1,0 +1,5 @@
+public class HeroAdvanceItemInfo
+{
+    public int itemID;
+    public SingleEquipItem.EquipItemState state;
+}

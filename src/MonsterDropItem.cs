@@ -1,0 +1,39 @@
+using UnityEngine;
+
+
+public class MonsterDropItem : MonoBehaviour
+{
+    public int myId = 0;
+    public int myNum = 0;
+    public int collidEffect;
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    void OnTriggerEnter(Collider collision)
+    {
+        // collidEffect must be a key in SkillPrefabConfig.dic, or the lookup throws before the
+        // coins are added.
+        ResourceManager.MyResMgr.AddRequest(SkillPrefabConfig.dic[collidEffect].effectName, "Particle/icon", LoadCollidEffect, null);
+        GameManager.self.curCoinNum += myNum;
+        Destroy(gameObject);
+    }
+    void LoadCollidEffect(UnityEngine.Object asset, System.Object arg)
+    {
+     
+        // The callback may run after this item is destroyed, and reading transform then throws.
+        // The effect removes itself after 2 s.
+        GameObject go = Instantiate(asset) as GameObject;
+        go.transform.position = transform.position;
+        go.SetActive(true);
+        GameObject.Destroy(go,2);
+    }
+}

@@ -1,0 +1,5 @@
+public class PetAdvanceItemInfo
+{
+    public int itemID;
+    public SingleEquipItem.EquipItemState state;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// QTE frame with no members of its own; all behaviour comes from IFrame.
+/// </summary>
+public class QTEFrame : IFrame
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to the base behaviour.
+/// </summary>
+public class SDKEvent_ZHPay : SDKEventBase
+{
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[ExecuteInEditMode()]
+[AddComponentMenu("Image Effects/Vortex")]
+public class VortexEffect : ImageEffectBase {
+	/// <summary>
+	/// The default radius is wider than the twirl effect's 0.3; both use the same distortion call.
+	/// </summary>
+	public Vector2 radius   = new Vector2(0.4f, 0.4f);
+	public float angle = 50.0f;
+	public Vector2 center  = new Vector2(0.5f, 0.5f);
+	
+	// Called by the camera to apply the image effect
+	void OnRenderImage (RenderTexture source, RenderTexture destination) {		
+		ImageEffects.RenderDistortion (material, source, destination, angle, center, radius);
+	}
+}
