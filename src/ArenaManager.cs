@@ -5,7 +5,6 @@ using System.Runtime;
 using System.Linq;
 using UnityEngine;
 using wind_common;
-using wind_region;
 using sysaria;
 using ClientProvider;
 using ProtoBuf;

@@ -1,4 +1,3 @@
-using HutongGames.PlayMaker;
 using UnityEngine;
 using sysaria;
 

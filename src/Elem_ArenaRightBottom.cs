@@ -1,5 +1,3 @@
-using RenvolixGames.MiniFSM;
-using HutongGames.PlayMaker;
 using UnityEngine;
 
 // 竞技场右侧底部

@@ -1,5 +1,3 @@
-using RenvolixGames.MiniFSM;
-using HutongGames.PlayMaker;
 using UnityEngine;
 
 public class Elem_BattleFrameEndless : FSMMono<Elem_BattleFrameEndless, Elem_BattleFrameEndless.State>

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using solteVia;
-using Wind_DataCenter;
 
 /// <summary>
 /// Pet detail screen with three tabs; keeps an ordered list of owned pet ids so the previous and

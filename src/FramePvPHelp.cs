@@ -1,7 +1,5 @@
 using System;
-using Wind_DataCenter;
 using sysaria;
-using solteVia;
 
 /// <summary>
 /// Arena reward help: the tier for the current rank, the best rank, and the first five reward

@@ -1,6 +1,4 @@
 using System;
-using solteVia;
-using Wind_DataCenter;
 using sysaria;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Wind_DataCenter;
 using sysaria;
 
 /// <summary>

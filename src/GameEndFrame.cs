@@ -1,7 +1,5 @@
 using UnityEngine;
 using DataFormat;
-using DataConfig;
-using PublicTypeDefine;
 
 /// <summary>
 /// Victory screen: animates score, stars and best-record texts in sequence and shows the back

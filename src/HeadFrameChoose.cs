@@ -1,6 +1,5 @@
 using UnityEngine;
 using DataFormat;
-using DataConfig;
 
 /// <summary>
 /// One selectable avatar frame cell; it reports clicks with the frame id and the screen position of

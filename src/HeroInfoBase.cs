@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DataFormat;
-using msg;
 
 public class HeroInfoBase
 {

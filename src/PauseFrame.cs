@@ -1,5 +1,4 @@
 using UnityEngine;
-using CLGameSrv;
 using ClientProvider;
 
 // 战斗暂停界面类，处理战斗暂停期间的操作

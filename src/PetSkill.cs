@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// One row of the pet-skill table, keyed by nPetSkillID. Any column missing from a short row keeps

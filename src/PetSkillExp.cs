@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// Experience values for one pet-skill quality, keyed by nQuality.

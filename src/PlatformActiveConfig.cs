@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// Event and gift lists for one platform, keyed by Platform. The array columns are parsed

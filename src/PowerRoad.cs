@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// One module entry of the progression guide, keyed by Id. The per-item array columns are parsed

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// One recipe, keyed by nPrintID. Materials and MaterialNum are separate arrays, and nothing here

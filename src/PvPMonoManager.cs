@@ -1,7 +1,5 @@
 using UnityEngine;
 using DataFormat;
-using commonD;
-using GameDataSpace;
 
 /// <summary>
 /// Scene component that sets up the arena, turns the all-die events into win or loss requests, and

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// Tuning values for one boss quick-time config, keyed by id. Each column is parsed on its own. A

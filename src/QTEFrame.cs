@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// QTE frame with no members of its own; all behaviour comes from IFrame.

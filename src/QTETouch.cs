@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using DG.Tweening;
 
 public class QTETouch : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// A stage with its level bounds, keyed by m_nCopyID. Nothing here checks that m_nMinLv is at most

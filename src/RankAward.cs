@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// One ranking reward band, keyed by rankAwardId. rank is parsed as an int array, for example

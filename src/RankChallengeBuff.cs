@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// Description and icon for one ranking-challenge buff, keyed by nBuffID.

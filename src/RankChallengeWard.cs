@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// The rank interval and gift for one challenge level, keyed by nLevel. The loader does not check

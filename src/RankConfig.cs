@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// Display and refresh settings for one leaderboard, keyed by rankID. rankmyself, rankshow,

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// One refining-stone entry, keyed by ID, with its item level range, costs and the two PureExp

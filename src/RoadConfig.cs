@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// Unlike the other tables, this one fills RoadManager.self.roadList rather than a lookup table.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSVHelper;
-using Obfuscation;
 
 /// <summary>
 /// One tower floor, keyed by nID. The gift, icon and description arrays are parsed separately, so

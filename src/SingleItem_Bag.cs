@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 
 /// <summary>
 /// Bag slot whose ID is a weapon or widget instance key for those types, and an item config ID

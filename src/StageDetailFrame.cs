@@ -1,7 +1,5 @@
 using UnityEngine;
-using wind_sound;
 using sysaria;
-using wind_gate;
 using System.IO;
 using ProtoBuf;
 using DataFormat;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using XDATA;
 
 /// <summary>
 /// Singleton that runs endless mode. Each stage change clears the old scene, picks the next

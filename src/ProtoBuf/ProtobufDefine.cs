@@ -243,48 +243,6 @@ public enum MusicOnDisableType
 
 #region
 
-namespace ProtoBuf
-{
-    /// <summary>
-    /// Member order fixes the values from 0 up, so inserting a member shifts every later value.
-    /// </summary>
-    public enum DataFormat
-    {
-        Default,
-        ZigZag,
-        TwosComplement,
-        FixedSize,
-        Group
-    }
-
-    public interface IExtensible
-    {
-        IExtension GetExtensionObject(bool createIfMissing);
-    }
-    public interface IExtension
-    {
-        System.IO.Stream BeginAppend();
-        void EndAppend(System.IO.Stream stream, bool commit);
-
-        System.IO.Stream BeginQuery();
-        void EndQuery(System.IO.Stream stream);
-
-        int GetLength();
-    }
-    public enum ImplicitFields
-    {
-        None,
-        AllPublic,
-        AllFields
-    }
-    public enum PrefixStyle
-    {
-        None,
-        Base128,
-        Fixed32,
-        Fixed32BigEndian
-    }
-}
 namespace ClientProvider
 {
     /// <summary>

@@ -4,6 +4,7 @@ using ProtoBuf;
 
 namespace soltevia
 {
+    using DataFormat = global::ProtoBuf.DataFormat;
     /// <summary>
     /// Field numbers 1 to 4 make up the wire contract with the server; renumbering breaks
     /// compatibility, while renaming a C# property does not.

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 namespace sysaria
 {
+    using DataFormat = global::ProtoBuf.DataFormat;
 	/// <summary>
 	/// Asks to open a chat channel. channelid travels as its enum's integer value.
 	/// </summary>

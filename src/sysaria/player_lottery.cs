@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 namespace sysaria
 {
+    using DataFormat = global::ProtoBuf.DataFormat;
 	/// <summary>
 	/// Requests the lottery view for a player. Only playerid is sent besides the msgid.
 	/// </summary>

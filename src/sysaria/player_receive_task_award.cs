@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 namespace sysaria
 {
+    using DataFormat = global::ProtoBuf.DataFormat;
 	/// <summary>
 	/// Request to claim a finished task's reward. Both ids are required, so they are written even
 	/// when zero.

@@ -5,6 +5,7 @@ using ProtoBuf;
 
 namespace sysaria
 {
+    using DataFormat = global::ProtoBuf.DataFormat;
     [ProtoContract(Name = @"player_sh_actcode_exchange_award_resp")]
     [System.Serializable]
     public class player_sh_actcode_exchange_award_resp : IExtensible

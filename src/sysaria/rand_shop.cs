@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace sysaria {
+    using DataFormat = global::ProtoBuf.DataFormat;
 	[Serializable, ProtoContract(Name=@"rand_shop_view_info_item")]
 	public class rand_shop_view_info_item : IExtensible
 	{

@@ -1,0 +1,2 @@
+// Stand-in for the Unity engine (UnityEngine namespace): work in progress.
+namespace UnityEngine { }
