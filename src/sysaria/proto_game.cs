@@ -6,6 +6,7 @@ namespace sysaria
   [global::ProtoBuf.ProtoContract(Name=@"puton_off_enum")]
   public enum puton_off_enum
   {
+    [global::ProtoBuf.ProtoEnum(Name=@"ERROR_PARA", Value=0)] ERROR_PARA = 0,
     
     [global::ProtoBuf.ProtoEnum(Name=@"PUT_ON_TYPE", Value=1)]
     PUT_ON_TYPE = 1,
@@ -97,6 +98,7 @@ namespace sysaria
   [global::ProtoBuf.ProtoContract(Name=@"chat_channel_id")]
   public enum chat_channel_id
   {
+    [global::ProtoBuf.ProtoEnum(Name=@"CHAT_CHANNEL_ID_NONE", Value=-1)] CHAT_CHANNEL_ID_NONE = -1,
     
     /// <summary>
     /// Zero is what a missing channel field decodes to, so unset messages land in the default
