@@ -264,7 +264,7 @@ public class CallbackEvent : MonoBehaviour {
     }
 
     //显示一般的网络状态信息
-    public void ShowNetMessage(string _message, float _destroyTime)
+    public void ShowNetMessage(string _message, float _destroyTime = 2.0f)
     {
         //显示小黑窗
         if (null != myNetworkMessage)

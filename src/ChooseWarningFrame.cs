@@ -12,7 +12,7 @@ public class ChooseWarningFrame : IFrame
     public VOIDDELEGATE Click_Confirm_Event;
     public VOIDDELEGATE Click_Cancel_Event;
 
-    public static void MessageBox(string _titleKey, string _contentKey, VOIDDELEGATE _click_confirm_event, int nShowState = 0, VOIDDELEGATE _click_cancel_event = null)
+    public static void MessageBox(string _titleKey, string _contentKey, VOIDDELEGATE _click_confirm_event = null, int nShowState = 0, VOIDDELEGATE _click_cancel_event = null)
     {
         // Content extra text is always empty on this path and the panel depth is fixed at 22.
         MessageBox(new ChooseWarningFrameParam { _strTitleKey = _titleKey, _strContentKey = _contentKey, _strContentAcc = string.Empty, _click_confirm_event = _click_confirm_event, 

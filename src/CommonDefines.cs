@@ -317,11 +317,6 @@ public enum CopyType
 
 //Range define begin
 
-public enum DrawAreaType
-{
-    None,
-    CapsuleCast,
-}
 
 //Range define end
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ObjectPool;
 
 public class Elem_PetExhibition : MonoBehaviour {
     public UISprite _spType;

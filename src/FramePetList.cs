@@ -103,7 +103,7 @@ public class FramePetList : IFrame
     void ReGenerateList()
     {
         _lstPetItems.ResetContent();
-        foreach( PetConfig config in sysaria.PetConfig.dic.Values )
+        foreach( PetConfig config in PetConfig.dic.Values )
         {
             _lstPetItems.CreateAndAddItem(_prefabItem, (UIControl_ListItemBase item) => 
             {

@@ -358,7 +358,7 @@ Debug.LogWarning("the copy id is " + copyId);
 			Vector3 v = Camera.main.WorldToViewportPoint(playerTeam.curPlayer.transform.position);
 			if (v.x > 1.2f)
 			{
-				playerTeam.curPlayer.EnableMove( false );
+				playerTeam.curPlayer.EnableMove( false, false );
 			}
 		}
 

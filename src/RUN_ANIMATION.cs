@@ -1,14 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
-public class RunAnimationSet
-{
-    public AnimationClip m_szAniClip;
-    public AnimationEffectSet[] m_efSet;
-    public bool bLoop;
-}
-
 public class RunAnimation : MonoBehaviour
 {
     [HideInInspector]

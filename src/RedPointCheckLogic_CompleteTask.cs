@@ -105,7 +105,7 @@ public class RedPointCheckLogic_CompleteTask : RedPointCheckLogic_ServerNtf
 
     }
 
-    private void _event__eventOnGetTaskAward(player_receive_task_award_resp awardInfo, int nNewTaskId = 0)
+    private void _event__eventOnGetTaskAward(player_receive_task_award_resp awardInfo)
     {
         // The flag is reset first, so after a claim it stays true only while some type still has a
         // completed task.
