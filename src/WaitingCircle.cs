@@ -1,4 +1,5 @@
 using UnityEngine;
+using ClientProvider;
 
 public class WaitingCircle : MonoBehaviour {
 
