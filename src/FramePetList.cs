@@ -168,7 +168,7 @@ public class FramePetList : IFrame
     private void UpdateOwnCount()
     {
         // Example: 12 owned of 40 configured shows "12/40".
-        int nTotalCount = sysaria.PetConfig.dic.Count;
+        int nTotalCount = PetConfig.dic.Count;
         int nOwnCount = PetInfo.Instance().petInfoDic.Count;
 
         _lbOwnPetCount.text = nOwnCount + "/" + nTotalCount;
