@@ -84,6 +84,7 @@ public enum BankItemID
     OriginSpiritStone,// 源灵晶石
     Alloy,			// 合金
     SoulStone, // 灵魂宝石
+    CRYSTAL = EnergyCrystal, Skill = StarStone, PlayerGold = Gold, PlayerYB = Diamond, // 同值别名：最后一个不进资源列表的、第一个技能资源、金币、元宝
 }
 
 [Serializable]
@@ -181,6 +182,7 @@ public enum BulletFlyType
     Parabola = 5,		// 抛物飞行
     CurveToTarget = 6,	// 曲线到目标位置
 	DirLineSteer = 7,	// 基于方向线飞行（带转向）
+	twiceStrike = 4, Const_Speed__Transfer_Towards = 8, // 二段打击（1-3直线飞，5以上转向组件）；匀速直线
 }
 
 // 子弹类型
@@ -421,7 +423,8 @@ public enum GameState
         run,
         pause,
         gameover,
-        dying
+        dying,
+        none, idel, ready, MOVIE_START
     };
 
 //guide define begin

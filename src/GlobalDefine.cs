@@ -77,6 +77,7 @@ public enum MessageBoxType
     AttrNumChange   = 1,
     MsgBuffDesc     = 2,
     HitCount        = 3,
+    NormalMsg = Message, AttributeNum = AttrNumChange, BuffDesc = MsgBuffDesc,
 }
 public enum UseItemItemType
 {
@@ -93,6 +94,7 @@ public enum VIPBuyTypes
     ResetCopy       = 2,
     ResetHeroCopy   = 3,
     ResetPVP        = 4,
+    NORMAL = ResetCopy, HERO = ResetHeroCopy,
 }
 public enum UseItemUnlimitMode
 {
@@ -219,6 +221,7 @@ public enum SimpleAnimPlayAutoType
     None                                = 0,
     OnEnable                            = 1,
     OnStart                             = 2,
+    No = None,
 }
 
 public enum SimpleAnimSeqRunType
@@ -231,4 +234,5 @@ public enum StarAlignType
 {
     Center                              = 0,
     Left                                = 1,
+    listMiddle = Center,
 }

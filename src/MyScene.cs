@@ -682,10 +682,9 @@ public class MyScene : MonoBehaviour
                 temp += GenerationBuff.dic[nBuffId].generationRate[i];
                 if (random <= temp)
                 {
-                    ResourceManager resMgr = ResourceManager.MyResMgr;
                     // The entry index i is passed as the callback argument, so LoadFloatBuff can
                     // pick the matching buff id and pickup effect.
-                    resMgr.AddRequest(SkillPrefabConfig.dic[GenerationBuff.dic[nBuffId].generationEffectId[i]].effectName, "Particle/icon", LoadFloatBuff, i);
+                    ResourceManager.MyResMgr.AddRequest(SkillPrefabConfig.dic[GenerationBuff.dic[nBuffId].generationEffectId[i]].effectName, "Particle/icon", LoadFloatBuff, i);
 
                     break;
                 }

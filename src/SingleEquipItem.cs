@@ -14,6 +14,7 @@ public class SingleEquipItem : FSMMono<SingleEquipItem, SingleEquipItem.EquipIte
         NoHave,
         CanEquip,
         CanNotEquip,
+        Full = Equiped,
     }
     #endregion
 

@@ -18,6 +18,7 @@ public enum ItemType
     WEAPON      =   3,
     WIGEDIT     =   4,
     INVISIBLE   =   5,
+    MATERIAL = 6, Buff = 7, PassItem = 8, Award = 9, UseItem = 10, Magnet = 11, // 6: 材料; 7-11: SceneItem.myType 场景拾取物
 }
 
 #endregion
@@ -64,6 +65,7 @@ public enum MonsterStyle
     /// AND; a new style must take the next unused bit.
     /// </summary>
     GuidBomb = 1 << 5,
+    MonBoss = Boss, MonMinor = 1 << 6, // 关底Boss, 小Boss：每关只生成一个
 }
 #endregion
 #region 3.Item
@@ -99,6 +101,7 @@ public enum ServerState
 public enum ID_FRAME
 {
     ID_NONE                            = 0,
+    NULL_FRAME                         = ID_NONE,
     ID_BAGFRAME                        = 1,
     ID_LOGINFRAME                      = 2,
     ID_CHARACTERINTERFACE              = 3,
@@ -211,6 +214,7 @@ public enum SDK_TYPE
     None = 0,
     SDK_7659_IOS = 3,
     SDK_ZHPAY_IOS = 4,
+    Emu = None, // 本地模拟（SDKEvent_Local），手动输入帐号
 }
 
 /// <summary>
@@ -228,6 +232,7 @@ public enum SkillLogicType
     SelfDestruct,     //自杀型技能  无需设置属性释放 如自杀人
     Dash ,            //冲刺类型
     RandomGenerate,   //随机产生型技能 如产生八个弹道偏移的子弹
+    LogicType_4 = 4, LogicType_5 = 5, // ShotController.nSkillIDs 的下标
 }
 
 public enum MusicOnDisableType
