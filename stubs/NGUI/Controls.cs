@@ -74,7 +74,6 @@ public class UIToggle : MonoBehaviour
 	/// <summary>Toggles sharing a non-zero group are exclusive: turning one on turns the others off.</summary>
 	public int group;
 	public bool startsActive;
-	public bool optionCanBeNone;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	bool mIsActive = true;
@@ -86,7 +85,7 @@ public class UIToggle : MonoBehaviour
 		set
 		{
 			if (!mStarted) startsActive = value;
-			else if (group == 0 || value || optionCanBeNone) Set(value);
+			else if (group == 0 || value) Set(value);
 		}
 	}
 

@@ -17,10 +17,6 @@ public class EventDelegate
 	public EventDelegate(Callback call) { mCachedCallback = call; }
 	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
-	public MonoBehaviour target { get { return mTarget; } }
-	public string methodName { get { return mMethodName; } }
-	public bool isValid { get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
-
 	/// <summary>Runs the callback, or the named method on the target (found by reflection, any access level).</summary>
 	public bool Execute()
 	{

@@ -228,7 +228,7 @@ public class TweenScale : UITweener
 		if (!updateTable) return;
 		if (mTable == null)
 		{
-			for (Transform t = transform.parent; t != null && mTable == null; t = t.parent)
+			for (Transform t = transform; t != null && mTable == null; t = t.parent)
 			{
 				UITable[] ts = NGUITools.GetOn<UITable>(t.gameObject);
 				if (ts.Length > 0) mTable = ts[0];
@@ -248,7 +248,6 @@ public class SpringPosition : MonoBehaviour
 
 	public Vector3 target = Vector3.zero;
 	public float strength = 10f;
-	public bool ignoreTimeScale;
 	public OnFinished onFinished;
 
 	public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
@@ -285,7 +284,6 @@ public class UIPlayTween : MonoBehaviour
 	public GameObject tweenTarget;
 	public int tweenGroup;
 	public bool includeChildren;
-	public bool resetOnPlay;
 
 	public void Play(bool forward)
 	{
@@ -295,7 +293,6 @@ public class UIPlayTween : MonoBehaviour
 		foreach (UITweener tw in tweens)
 		{
 			if (tw.tweenGroup != tweenGroup) continue;
-			if (resetOnPlay) tw.ResetToBeginning();
 			tw.Play(forward);
 		}
 	}

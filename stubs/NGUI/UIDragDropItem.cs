@@ -127,8 +127,5 @@ public class UIDragDropItem : MonoBehaviour
 			return;
 		}
 		if (mParent != null && mTrans.parent != mParent) mTrans.parent = mParent;
-		OnDragDropEnd();
 	}
-
-	protected virtual void OnDragDropEnd() { }
 }
