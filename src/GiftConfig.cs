@@ -21,6 +21,17 @@ public class GiftConfig
 	// 梳理后数据
 	// ConfigMananger调用
 	public static Dictionary<int, GiftConfig> dic = new Dictionary<int, GiftConfig>();
+
+	/// <summary>The gift's prizes as the mail detail reads them (a copy made on assignment from a row).</summary>
+	public class Params
+	{
+		public System.Int32[] GiftPrizeID;
+		public System.Int32[] GiftPrizeNum;
+		public static implicit operator Params(GiftConfig row)
+		{
+			return row == null ? null : new Params { GiftPrizeID = row.GiftPrizeID, GiftPrizeNum = row.GiftPrizeNum };
+		}
+	}
 	/// <summary>
 	/// Loads the GiftConfig table through CsvHelper; rows arrive in OnLoaded.
 	/// </summary>

@@ -13,6 +13,16 @@ public class ServerConfig
 	public int serverRecommend;
 	public static Dictionary<int, ServerConfig> dic = new Dictionary<int, ServerConfig>();
 
+	/// <summary>The row as the login screen reads it (a copy made on assignment from a row).</summary>
+	public class Params
+	{
+		public string serverName;
+		public static implicit operator Params(ServerConfig row)
+		{
+			return row == null ? null : new Params { serverName = row.serverName };
+		}
+	}
+
 	public static void load()
 	{
 		CsvHelper.ParseCSV("ServerConfig", OnLoaded, true);

@@ -23,6 +23,7 @@ public class WidgetConfig
 	public float[] widgetPropertyValue;
 	public float[] widgetPropertyPram;
 	public string widgetBindPoint;
+	public int widgetType;
 
         public static Dictionary<int,WidgetConfig > dic = new Dictionary<int, WidgetConfig>();
         public static void load()
@@ -100,6 +101,10 @@ public class WidgetConfig
 				if(row.Length > 12)
 				{
 					temp.widgetBindPoint = row[12];
+				}
+				if(row.Length > 13 && !string.IsNullOrEmpty(row[13]))
+				{
+					int.TryParse(row[13], out temp.widgetType);
 				}
 
                 // The indexer overwrites, so a duplicate widgetId keeps the last row read.
