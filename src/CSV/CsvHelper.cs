@@ -42,7 +42,7 @@ namespace CSVHelper
 		/// </summary>
 		public static List<CsvRow> ParseCSV(string name, OnResourceLoaded onLoaded, bool bCallback = true)
 		{
-			TextAsset asset = Resources.Load(name) as TextAsset;
+			TextAsset asset = Resources.Load<TextAsset>(name);
 			if (asset == null)
 			{
 				Debug.LogError("[CsvHelper] table not found: " + name);
