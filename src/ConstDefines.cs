@@ -65,16 +65,16 @@ public enum TOT_ITEM_ATTR
 	CRIT_ADD = (int)AttributeType.BaoJiShangHai,
 }
 
-// SkillsConfig.skillRangeType; 0 has no target logic
+// SkillsConfig.skillRangeType, in the order TargetFindLogicManager registers the logics
 public enum TargetFindType
 {
-	Type_Self = 1,
-	Type_Single = 2,
-	Type_Sector = 3,
-	Type_Sphere = 4,
-	Type_Rectangle = 5,
-	Type_LineRectangle = 6,
-	Type_TraceMaster = 7,
+	Type_Self,
+	Type_Single,
+	Type_Sector,
+	Type_Sphere,
+	Type_Rectangle,
+	Type_LineRectangle,
+	Type_TraceMaster,
 }
 
 // the recharge kind listed first
