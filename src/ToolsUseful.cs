@@ -81,7 +81,7 @@ public static class ToolsUseful
 	/// <summary>
 	/// The component of that type on the object, added when it has none.
 	/// </summary>
-	public static T DefaultGetComponent<T>(GameObject go) where T : Component
+	public static T DefaultGetComponent<T>(this GameObject go) where T : Component
 	{
 		T com = go.GetComponent<T>();
 		if (com == null)
