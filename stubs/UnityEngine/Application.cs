@@ -6,30 +6,31 @@ using System.Text;
 
 namespace UnityEngine
 {
+	// Stepped by Engine.Step with a fixed frame length; sums are kept in double so runs stay exact and repeatable.
 	public static class Time
 	{
 		static float _timeScale = 1;
+		static double t, ut, levelStart;
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float fixedDeltaTime { get { return deltaTime; } }
-		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - levelStart; } }
+		public static float time { get { return (float)t; } }
+		public static float unscaledTime { get { return (float)ut; } }
+		public static float realtimeSinceStartup { get { return (float)ut; } }
+		public static float timeSinceLevelLoad { get { return (float)(t - levelStart); } }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return _timeScale; } set { _timeScale = Math.Max(0, value); } }
-		static float levelStart;
 
 		internal static void Advance()
 		{
 			frameCount++;
 			unscaledDeltaTime = Engine.FrameTime;
 			deltaTime = Engine.FrameTime * _timeScale;
-			time += deltaTime; unscaledTime += unscaledDeltaTime; realtimeSinceStartup += unscaledDeltaTime;
+			t += (double)Engine.FrameTime * _timeScale; ut += Engine.FrameTime;
 		}
-		internal static void LevelLoaded() { levelStart = time; }
-		internal static void Reset() { _timeScale = 1; deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = levelStart = 0; frameCount = 0; }
+		internal static void LevelLoaded() { levelStart = t; }
+		internal static void Reset() { _timeScale = 1; deltaTime = unscaledDeltaTime = 0; t = ut = levelStart = 0; frameCount = 0; }
 	}
 
 	public enum KeyCode

@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static readonly Dictionary<string, Type> assetAliases = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
 		internal static readonly List<KeyValuePair<string, AsyncOperation>> pendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
-		internal static bool inStep;
+		internal static bool inStep, loading;
 
 		internal class InvokeEntry { public MonoBehaviour owner; public string method; public float due, rate; }
 
@@ -56,7 +56,7 @@ namespace UnityEngine
 				ResumeCoroutines(c => !(c.wait is WaitForFixedUpdate || c.wait is WaitForEndOfFrame) && Ready(c));
 				foreach (InvokeEntry e in invokes.ToArray())
 				{
-					if (!invokes.Contains(e) || Time.time < e.due) continue;
+					if (!invokes.Contains(e) || !Due(e.due)) continue;
 					if (e.owner == null) { invokes.Remove(e); continue; }
 					if (e.rate > 0) e.due += e.rate; else invokes.Remove(e);
 					CallMessage(e.owner, e.method, null);
@@ -65,7 +65,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in behaviours.ToArray()) if (Runs(b)) CallMessage(b, "LateUpdate", null);
 				ResumeCoroutines(c => c.wait is WaitForEndOfFrame);
 				foreach (var kv in pendingDestroy.ToArray())
-					if (kv.Value <= Time.time) { pendingDestroy.Remove(kv); DestroyNow(kv.Key); }
+					if (Due(kv.Value)) { pendingDestroy.Remove(kv); DestroyNow(kv.Key); }
 				Input.EndFrame();
 				foreach (var kv in pendingLoads.ToArray())
 				{
@@ -80,6 +80,7 @@ namespace UnityEngine
 			finally { inStep = false; }
 		}
 
+		static bool Due(float at) { return Time.time >= at - 1e-4f; }	// float sums of the frame time may fall a hair short
 		static bool Runs(MonoBehaviour b) { return b._started && b._onEnabled && !b._destroyed && b._go._lc; }
 
 		static void RunStarts()
@@ -113,7 +114,7 @@ namespace UnityEngine
 		internal static void Register(Component c)
 		{
 			if (c is MonoBehaviour b) behaviours.Add(b);
-			if (c is Animation || c is ParticleSystem || c is Animator) ticked.Add(c);
+			if (c is Animation) ticked.Add(c);
 		}
 
 		// ---- destruction ----
@@ -163,17 +164,30 @@ namespace UnityEngine
 		internal static void LoadLevel(string name, AsyncOperation op)
 		{
 			if (!scenes.ContainsKey(name)) { Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been registered."); return; }
-			if (inStep || op != null) pendingLoads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
+			if (inStep || loading || op != null) pendingLoads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
 			else LoadScene(name);
 		}
 		static void LoadScene(string name)
 		{
-			foreach (GameObject go in gameObjects.ToArray())
-				if (go.transform._parent == null && !go._asset && !go._dontDestroy) DestroyNow(go);
-			Application.loadedLevelName = name;
-			Application.loadedLevel = new List<string>(scenes.Keys).IndexOf(name);
-			Time.LevelLoaded();
-			Safe(scenes[name]);
+			loading = true;
+			try
+			{
+				foreach (GameObject go in gameObjects.ToArray())
+					if (go.transform._parent == null && !go._asset && !go._dontDestroy) DestroyNow(go);
+				Application.loadedLevelName = name;
+				Application.loadedLevel = new List<string>(scenes.Keys).IndexOf(name);
+				Time.LevelLoaded();
+				Safe(scenes[name]);
+			}
+			finally { loading = false; }
+		}
+
+		/// <summary>A placeholder object in the scene (the placeholder rules apply to it and to its components).</summary>
+		public static GameObject NewPlaceholder(string name, Transform parent, params Type[] components)
+		{
+			GameObject go = parent != null ? Placeholder.NewChild(parent, name) : new GameObject(name) { _placeholder = true };
+			foreach (Type t in components) go.AddComponent(t);
+			return go;
 		}
 
 		// ---- messages by reflection, any access modifier ----
@@ -198,8 +212,6 @@ namespace UnityEngine
 			if (m != null && !m.GetParameters()[0].ParameterType.IsInstanceOfType(arg)) m = null;
 			object[] args = m != null ? new[] { arg } : null;
 			if (m == null) m = FindMethod(target.GetType(), name, 0);
-			if (m == null && arg == null && (m = FindMethod(target.GetType(), name, 1)) != null)
-				args = new object[] { m.GetParameters()[0].ParameterType.IsValueType ? Activator.CreateInstance(m.GetParameters()[0].ParameterType) : null };
 			found = m != null;
 			if (m == null) return null;
 			try { return m.Invoke(target, args); }
@@ -235,7 +247,7 @@ namespace UnityEngine
 		static bool Ready(Coroutine c)
 		{
 			object w = c.wait;
-			if (w is WaitForSeconds) return Time.time >= c.resumeAt && c.waitFrame < Time.frameCount;
+			if (w is WaitForSeconds) return Due(c.resumeAt) && c.waitFrame < Time.frameCount;
 			if (w is AsyncOperation op) return op.isDone;
 			if (w is Coroutine co) return co.done;
 			return c.waitFrame < Time.frameCount;
@@ -249,6 +261,14 @@ namespace UnityEngine
 				if (ready(c)) Run(c);
 			}
 		}
+		// a coroutine that waits on the finished one goes on at once
+		static void Finish(Coroutine c)
+		{
+			c.done = true;
+			coroutines.Remove(c);
+			foreach (Coroutine w in coroutines.ToArray())
+				if (w.wait == c && !w.done && w.owner != null && w.owner._go._lc) Run(w);
+		}
 		static void Run(Coroutine c)
 		{
 			while (!c.done)
@@ -261,7 +281,7 @@ namespace UnityEngine
 				if (!moved)
 				{
 					if (c.stack.Count > 0) c.stack.Pop();
-					if (c.stack.Count == 0) { c.done = true; coroutines.Remove(c); return; }
+					if (c.stack.Count == 0) { Finish(c); return; }
 					continue;
 				}
 				object y = top.Current;

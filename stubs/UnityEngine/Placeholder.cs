@@ -56,7 +56,7 @@ namespace UnityEngine
 			path.Add(ct);
 			try
 			{
-				for (Type t = ct; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+				for (Type t = ct; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
 						Type ft = f.FieldType;
