@@ -9,8 +9,8 @@ namespace UnityEngine
 	{
 		const int MaxDepth = 3;
 		static readonly List<Type> path = new List<Type>();
-		static Dictionary<string, Type> byName;
-		static int asmCount;
+		static readonly HashSet<Assembly> scanned = new HashSet<Assembly>();
+		static readonly Dictionary<string, Type> exact = new Dictionary<string, Type>(), anyCase = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
 
 		internal static bool CanAdd(Type t)
 		{
@@ -27,24 +27,25 @@ namespace UnityEngine
 			return go;
 		}
 
-		// The MonoBehaviour type an asset name stands for: an alias the host registered, else a type of that name.
+		// The MonoBehaviour type an asset name stands for: an alias the host registered, else a type of that name
+		// (exact case first, then case ignored), looked up in the assemblies that build on the engine stand-in.
 		internal static Type ComponentFor(string assetName)
 		{
 			if (Engine.assetAliases.TryGetValue(assetName, out Type t)) return t;
-			Assembly[] asms = AppDomain.CurrentDomain.GetAssemblies();
-			if (byName == null || asms.Length != asmCount)
+			Assembly engine = typeof(Object).Assembly;
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				asmCount = asms.Length;
-				byName = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-				foreach (Assembly a in asms)
-				{
-					Type[] types;
-					try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
-					foreach (Type x in types)
-						if (x != null && typeof(MonoBehaviour).IsAssignableFrom(x) && CanAdd(x) && !byName.ContainsKey(x.Name)) byName[x.Name] = x;
-				}
+				if (!scanned.Add(a) || a != engine && !Array.Exists(a.GetReferencedAssemblies(), n => n.Name == engine.GetName().Name)) continue;
+				Type[] types;
+				try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
+				foreach (Type x in types)
+					if (x != null && typeof(MonoBehaviour).IsAssignableFrom(x) && CanAdd(x))
+					{
+						if (!exact.ContainsKey(x.Name)) exact[x.Name] = x;
+						if (!anyCase.ContainsKey(x.Name)) anyCase[x.Name] = x;
+					}
 			}
-			return byName.TryGetValue(assetName, out t) ? t : null;
+			return exact.TryGetValue(assetName, out t) || anyCase.TryGetValue(assetName, out t) ? t : null;
 		}
 
 		// Fills the null inspector fields (public or [SerializeField], of a GameObject or Component type) of a
