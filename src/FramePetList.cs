@@ -103,7 +103,7 @@ public class FramePetList : IFrame
     void ReGenerateList()
     {
         _lstPetItems.ResetContent();
-        foreach( PetConfig config in sysaria.PetConfig.dic.Values )
+        foreach( PetConfig config in PetConfig.dic.Values )
         {
             _lstPetItems.CreateAndAddItem(_prefabItem, (UIControl_ListItemBase item) => 
             {
@@ -168,7 +168,7 @@ public class FramePetList : IFrame
     private void UpdateOwnCount()
     {
         // Example: 12 owned of 40 configured shows "12/40".
-        int nTotalCount = sysaria.PetConfig.dic.Count;
+        int nTotalCount = PetConfig.dic.Count;
         int nOwnCount = PetInfo.Instance().petInfoDic.Count;
 
         _lbOwnPetCount.text = nOwnCount + "/" + nTotalCount;
