@@ -247,10 +247,11 @@ namespace UnityEngine
 		static bool Ready(Coroutine c)
 		{
 			object w = c.wait;
-			if (w is WaitForSeconds) return Due(c.resumeAt) && c.waitFrame < Time.frameCount;
+			if (c.waitFrame >= Time.frameCount) return false;	// nothing resumes in the frame it yielded
+			if (w is WaitForSeconds) return Due(c.resumeAt);
 			if (w is AsyncOperation op) return op.isDone;
 			if (w is Coroutine co) return co.done;
-			return c.waitFrame < Time.frameCount;
+			return true;
 		}
 		static void ResumeCoroutines(Predicate<Coroutine> ready)
 		{
