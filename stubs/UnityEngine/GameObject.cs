@@ -112,7 +112,7 @@ namespace UnityEngine
 		{
 			var l = new List<Component>();
 			Collect(_transform, t, false, true, l);
-			if (l.Count == 0 && _placeholder && Placeholder.CanAdd(t)) return AddComponent(t);
+			if (l.Count == 0 && _placeholder && Find(t) == null && Placeholder.CanAdd(t)) return AddComponent(t);
 			return l.Count > 0 ? l[0] : null;
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
