@@ -453,7 +453,10 @@ public class RunHealth : MonoBehaviour
 		_bHpBarLoading = false;
 		_comHpBar = goBar.GetComponent<MonsterHp>();
 		Transform tr = goBar.transform;
-		tr.parent = UICamera.mainCamera.transform;
+		if (UICamera.mainCamera != null)
+		{
+			tr.parent = UICamera.mainCamera.transform;
+		}
 		tr.localRotation = Quaternion.identity;
 		tr.localScale = Vector3.one;
 		goBar.SetActive(true);
@@ -474,7 +477,7 @@ public class RunHealth : MonoBehaviour
 	/// </summary>
 	public void SetHpBarPos()
 	{
-		if (_comHpBar == null)
+		if (_comHpBar == null || Camera.main == null || UICamera.mainCamera == null)
 		{
 			return;
 		}
