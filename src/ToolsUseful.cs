@@ -72,6 +72,7 @@ public static class ToolsUseful
 		}
 		catch (Exception)
 		{
+			// not convertible: reported as missing
 		}
 		return false;
 	}
