@@ -26,7 +26,7 @@ public class Elem_EquipItemFrame_EquipDetail : MonoBehaviour
         itemCount_UIlabel.text    = TreasureInfo.Instance().GetItemCount(ItemDetailManager.Instance().itemID).ToString();
 		// Only items viewed from the bag show a price and a sell button. Every other state hides
 		// the price and offers the obtain route instead.
-		if(ItemDetailManager.Instance().state == ItemDetailManager.ItemState.STATE_BAG)
+		if(ItemDetailManager.Instance().state == ItemDetailState.SELL)
 		{
 			trItemPrice.gameObject.SetActive(true);
 	        itemPrice_UIlabel.text    = ItemConfig.dic[ItemDetailManager.Instance().itemID].itemPrice.ToString();

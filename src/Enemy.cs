@@ -311,7 +311,7 @@ public class Enemy : MonoBehaviour {
 	// Update is called once per frame
 	void  Update (){
 		// The enemy is frozen entirely while the opening movie plays.
-		if(GameManager.self.state == GameManager.GameState.MOVIE_START) {
+		if(GameManager.self.state == GameState.MOVIE_START) {
 			return;
 		}
 

@@ -37,6 +37,12 @@ public class GuideListener_MultiListener : GuideListener_Base
 		return this;
 	}
 
+	public override GuideListenerSeqData GenerateSeqData(GuideSequence config, object extraData = null)
+	{
+		return new GuideListenerSeqData(GuideListenerType.ListenMultiCheck, ToolsUseful.Hash(
+			"internal", config.nParam3, "monoHanger", (MonoBehaviour)extraData));
+	}
+
 	public override void Clear()
 	{
 		base.Clear();

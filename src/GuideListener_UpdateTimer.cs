@@ -16,4 +16,9 @@ public class GuideListener_UpdateTimer : GuideListener_Base
 		base.SetListenerData(actionRunProcess, bIsOneShot);
 		return this;
 	}
+
+	public override GuideListenerSeqData GenerateSeqData(GuideSequence config, object extraData = null)
+	{
+		return new GuideListenerSeqData(GuideListenerType.ListenTimeDelay, ToolsUseful.Hash("delay", config.nParam1));
+	}
 }
