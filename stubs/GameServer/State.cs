@@ -19,6 +19,7 @@ namespace GameServer
 
 	public class Skill
 	{
+		/// <summary>The skill's config id; it doubles as the unique id the client names it by.</summary>
 		public int Id;
 		public int Level;
 	}
@@ -74,6 +75,38 @@ namespace GameServer
 		public bool Received;
 	}
 
+	/// <summary>One copy's record: the best score at each star difficulty, and the runs and VIP resets of Day.</summary>
+	public class CopyRecord
+	{
+		/// <summary>Best score by star difficulty (1..3); the copy is passed once it has one.</summary>
+		public Dictionary<int, int> Scores = new Dictionary<int, int>();
+		public int Runs;
+		public int VipResets;
+		/// <summary>The day (yyyymmdd) Runs and VipResets count.</summary>
+		public int Day;
+	}
+
+	/// <summary>A lottery pool's counters: draws in all, free draws used on FreeDay (yyyymmdd), the end of the free draw's cooldown.</summary>
+	public class Lottery
+	{
+		public int Id;
+		public int Times;
+		public int FreeUsed;
+		public int FreeDay;
+		/// <summary>Unix seconds.</summary>
+		public long FreeAt;
+	}
+
+	/// <summary>A chat line as sent; the speaker's nick, head and level are the player's own.</summary>
+	public class ChatLine
+	{
+		public int Channel;
+		public int PlayerId;
+		public string Content = "";
+		/// <summary>Unix seconds.</summary>
+		public long Time;
+	}
+
 	public class Buildings
 	{
 		public int Warehouse = 1;
@@ -116,10 +149,16 @@ namespace GameServer
 		public List<Gear> Weapons = new List<Gear>();
 		public List<Gear> Widgets = new List<Gear>();
 		public Buildings Buildings = new Buildings();
-		/// <summary>Stars won by copy id.</summary>
-		public Dictionary<int, int> CopiesPassed = new Dictionary<int, int>();
+		/// <summary>Copy records by copy id.</summary>
+		public Dictionary<int, CopyRecord> Copies = new Dictionary<int, CopyRecord>();
 		public List<Mail> Mails = new List<Mail>();
 		public List<TaskState> Tasks = new List<TaskState>();
+		public List<Lottery> Lotteries = new List<Lottery>();
+		/// <summary>Chat lines sent on ChatDay (yyyymmdd).</summary>
+		public int ChatTimes;
+		public int ChatDay;
+		/// <summary>Arena defences fought since the record list was last viewed.</summary>
+		public int ArenaAttacksUnseen;
 
 		public long GetBank(int id) { return Bank.TryGetValue(id, out long v) ? v : 0; }
 		public Hero GetHero(int id) { return Heroes.Find(h => h.Id == id); }
@@ -145,6 +184,8 @@ namespace GameServer
 		/// <summary>The heroes a new role may take as its first.</summary>
 		public List<int> InitHeroes = new List<int>();
 		public NickWords Nicks = new NickWords();
+		/// <summary>The chat lines of all channels, oldest first.</summary>
+		public List<ChatLine> Chat = new List<ChatLine>();
 
 		static readonly JsonSerializerOptions Json = new JsonSerializerOptions
 		{
@@ -202,6 +243,9 @@ namespace GameServer
 		}
 
 		public string NewCode() { return Guid.NewGuid().ToString("N"); }
+
+		/// <summary>Today as yyyymmdd (local time): the day daily counters are kept for.</summary>
+		public static int Today() { var d = DateTime.Now; return d.Year * 10000 + d.Month * 100 + d.Day; }
 
 		/// <summary>A nick of one word from each list that no player has, with a number added when all are taken.</summary>
 		public string RandomNick()
