@@ -1,4 +1,4 @@
-// Stands in for the game's servers: what the town asks for on entering (items, heroes, pets, copies, lottery, chat) and the red-spot push.
+// Stands in for the game's servers: what the town asks for on entering (items, heroes, pets, copies and their best players, lottery, chat) and the red-spot push.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -86,6 +86,19 @@ namespace GameServer
 				resp.passcopyvect.Add(item);
 			}
 			resp.bestpassrecvect.AddRange(BestPlayers(s.State));
+			s.Send(resp);
+		}
+
+		/// <summary>Asked again on coming back to the town from a stage (and by the stage button).</summary>
+		[Request(BasicProtoBufGameMsg.BasicMsg_PlayerBestIntListReq)]
+		static void GetBestPlayers(Session s, byte[] body)
+		{
+			var p = Me(s, Handlers.Parse<best_copy_pass_list_req>(body).playerid, "best_copy_pass_list_req");
+			var resp = new best_copy_pass_list_resp();
+			if (p == null)
+				resp.ret = (uint)albeza_errordef.ALBEZA_ERROR_USER_DONT_LOGIN;
+			else
+				resp.bestpassrecvect.AddRange(BestPlayers(s.State));
 			s.Send(resp);
 		}
 
