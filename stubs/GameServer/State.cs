@@ -119,7 +119,7 @@ namespace GameServer
 		public long ResStart;
 	}
 
-	public class Player
+	public partial class Player
 	{
 		public int Id;
 		public string LoginId;
@@ -173,7 +173,7 @@ namespace GameServer
 	/// <summary>
 	/// Everything the servers know. The server runs each handler under a lock on this object.
 	/// </summary>
-	public class GameState
+	public partial class GameState
 	{
 		public List<Account> Accounts = new List<Account>();
 		public List<Player> Players = new List<Player>();
