@@ -153,7 +153,7 @@ namespace GameServer
 			else if (!s.State.InitHeroes.Contains((int)req.heroid))
 				resp.ret = Ret(albeza_errordef.ALBEZA_ERROR_HERO_CSVCONFIG);
 			else
-				s.State.AddFirstHero(player, (int)req.heroid);
+				Heroes.Learn(s.State.AddFirstHero(player, (int)req.heroid));
 			s.Send(resp);
 			if (resp.ret == 0)
 				SendPlayerPushes(s);
