@@ -48,7 +48,7 @@ public class Elem_HeroDetail_Rankup : MonoBehaviour
 		{
 			for (int i = 0; i < listNeedItems.Count; i++)
 			{
-				equips[i].InitEquipItem(listNeedItems[i].itemID, i, CheckEquipState, ClickEquipIfCan);
+				equips[i].InitEquipItem(listNeedItems[i].itemID, 1, CheckEquipState, ClickEquipIfCan);
 			}
 		}
 
