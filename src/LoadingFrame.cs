@@ -85,6 +85,7 @@ public class LoadingFrame : IFrame
                 displayProgress += 1;
                 yield return new WaitForEndOfFrame();
             }
+            yield return null;
         }
 
         toProgress = 100;

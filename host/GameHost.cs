@@ -1,0 +1,294 @@
+// The start: plays the engine's part for the game (data folders, scenes, the frame loop, input) and takes typed commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using ClientProvider;
+using UnityEngine;
+
+namespace GameHost
+{
+	public class Settings
+	{
+		public string DataPath, PersistentPath, SeedPath;
+		public int AccountPort = 9800, GamePort = 9100;
+		/// <summary>CallbackEvent.flHeartBeatTime: seconds between heartbeats.</summary>
+		public float HeartBeat = 5f;
+		public bool Log;
+
+		/// <summary>--data DIR --persistent DIR --seed FILE --account-port N --game-port N --heartbeat S --log</summary>
+		public static Settings Parse(string[] args)
+		{
+			var s = new Settings();
+			for (int i = 0; i < args.Length; i++)
+			{
+				string v = i + 1 < args.Length ? args[i + 1] : null;
+				switch (args[i])
+				{
+					case "--data": s.DataPath = v; i++; break;
+					case "--persistent": s.PersistentPath = v; i++; break;
+					case "--seed": s.SeedPath = v; i++; break;
+					case "--account-port": s.AccountPort = int.Parse(v); i++; break;
+					case "--game-port": s.GamePort = int.Parse(v); i++; break;
+					case "--heartbeat": s.HeartBeat = float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); i++; break;
+					case "--log": s.Log = true; break;
+					default: throw new ArgumentException("unknown option " + args[i]);
+				}
+			}
+			return s;
+		}
+
+		/// <summary>The repo's Resources/, looked for above the program and above the current folder.</summary>
+		public static string FindResources()
+		{
+			foreach (string start in new[] { AppContext.BaseDirectory, Environment.CurrentDirectory })
+				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+					if (File.Exists(Path.Combine(d.FullName, "Resources", "ServerConfig.csv"))) return Path.Combine(d.FullName, "Resources");
+			throw new DirectoryNotFoundException("no Resources/ folder above " + AppContext.BaseDirectory);
+		}
+	}
+
+	public class GameHost
+	{
+		public const string Loopback = "127.0.0.1";
+		public Settings Settings { get; private set; }
+		public GameServer.Server Server { get; private set; }
+		/// <summary>Frames Wait runs at most; a wait that hits it reports so.</summary>
+		public int WaitBound = 900;
+		/// <summary>Set by the quit command.</summary>
+		public bool Quit;
+
+		static readonly FieldInfo connectReply = typeof(NetWorkCallBack).GetField("Callback_FromServer_Event", BindingFlags.Instance | BindingFlags.NonPublic);
+		static readonly FieldInfo recvToken = typeof(ClientAssistant).GetField("mRecvToken", BindingFlags.Instance | BindingFlags.NonPublic);
+		static readonly FieldInfo replyQueue = typeof(NetWorkCallBack).GetField("mEventQueue", BindingFlags.Instance | BindingFlags.NonPublic);
+
+		/// <summary>Points the engine at the data, starts the server stand-in, registers the scenes and loads Login.</summary>
+		public void Boot(Settings s)
+		{
+			Settings = s;
+			Engine.Reset();
+			Engine.DataPath = s.DataPath ?? Settings.FindResources();
+			Engine.PersistentDataPath = s.PersistentPath ?? Path.Combine(Path.GetTempPath(), "game-host-persistent");
+			Directory.CreateDirectory(Application.persistentDataPath);
+			UnityEngine.Debug.Quiet = !s.Log;
+			if (Server == null)
+			{
+				Server = new GameServer.Server { Logger = s.Log ? (Action<string>)Console.Error.WriteLine : null };
+				Server.Start(s.AccountPort, s.GamePort, s.SeedPath);
+			}
+			Scenes.Register(this);
+			Application.LoadLevel("Login");
+			Wait();
+		}
+
+		public void Stop()
+		{
+			if (ClientAssistantMade) ClientAssistant.Instance().Disable();
+			Server?.Stop();
+			Server = null;
+		}
+
+		static bool ClientAssistantMade { get { return typeof(ClientAssistant).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) != null; } }
+
+		/// <summary>The ServerConfig rows on 127.0.0.1 name the server stand-in, whatever port it was given.</summary>
+		void PointServerConfig()
+		{
+			foreach (ServerConfig c in ServerConfig.dic.Values)
+				if (c.serverIP == Loopback) c.serverPort = Server.GamePort;
+		}
+
+		public void Frames(int n)
+		{
+			for (int i = 0; i < n && !Engine.QuitRequested; i++) Step();
+		}
+
+		void Step()
+		{
+			PointServerConfig();
+			Engine.Step();
+		}
+
+		/// <summary>A request in flight, a reply not yet handed out, or a scene loading.</summary>
+		public bool Busy
+		{
+			get
+			{
+				if (Application.loadedLevelName == "Loading") return true;
+				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
+				if (nw != null && ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count > 0) return true;
+				// GlobalData listens for the connect reply (conn_tran_resp) until it comes
+				if (nw != null && connectReply.GetValue(nw) != null) return true;
+				// the server stand-in answers under this lock: held means a reply (or its pushes) is being made
+				if (Server != null)
+				{
+					if (!Monitor.TryEnter(Server.State)) return true;
+					Monitor.Exit(Server.State);
+				}
+				if (!ClientAssistantMade) return false;
+				ClientAssistant ca = ClientAssistant.Instance();
+				UserToken tok = (UserToken)recvToken.GetValue(ca);
+				return tok != null && (!tok.IsHead || tok.Offset > 0) || ca.Status == ClientStatus.TryConnect || !ca.HasSent || !ca.HasBack || ca.SendCount > 0 || ca.RecvCount > 0;
+			}
+		}
+
+		/// <summary>Runs frames until the game has been idle for a few frames, pacing with short sleeps while it waits on the network.</summary>
+		public bool Wait()
+		{
+			int idle = 0;
+			for (int i = 0; i < WaitBound && !Engine.QuitRequested; i++)
+			{
+				Step();
+				if (Busy) idle = 0;
+				else if (++idle >= 6) return true;
+				Thread.Sleep(1);
+			}
+			return false;
+		}
+
+		// ---- paths: names from the root joined by '/', "name[k]" for the k-th (from 0) of same-named active siblings ----
+		static IEnumerable<Transform> Children(Transform t)
+		{
+			return t == null ? Engine.RootObjects.Select(g => g.transform) : t.Cast<Transform>();
+		}
+
+		static string Segment(Transform t)
+		{
+			int k = Children(t.parent).Where(c => c.gameObject.activeInHierarchy && c.name == t.name).ToList().IndexOf(t);
+			return k > 0 ? t.name + "[" + k + "]" : t.name;
+		}
+
+		public static string PathOf(GameObject go)
+		{
+			string p = Segment(go.transform);
+			for (Transform t = go.transform.parent; t != null; t = t.parent) p = Segment(t) + "/" + p;
+			return p;
+		}
+
+		static void Walk(Transform parent, string prefix, List<KeyValuePair<string, GameObject>> into)
+		{
+			var seen = new Dictionary<string, int>();
+			foreach (Transform t in Children(parent).ToList())
+			{
+				if (!t.gameObject.activeInHierarchy) continue;
+				seen.TryGetValue(t.name, out int k);
+				seen[t.name] = k + 1;
+				string p = prefix + (k > 0 ? t.name + "[" + k + "]" : t.name);
+				into.Add(new KeyValuePair<string, GameObject>(p, t.gameObject));
+				Walk(t, p + "/", into);
+			}
+		}
+
+		/// <summary>Every active object with its path.</summary>
+		public static List<KeyValuePair<string, GameObject>> Active()
+		{
+			var all = new List<KeyValuePair<string, GameObject>>();
+			Walk(null, "", all);
+			return all;
+		}
+
+		/// <summary>The active object at PATH: its full path, or the unique one whose path ends with "/PATH".</summary>
+		public GameObject Find(string path)
+		{
+			var hits = Matches(path);
+			if (hits.Count == 1) return hits[0].Value;
+			if (hits.Count == 0) throw new ArgumentException("no active object at " + path);
+			throw new ArgumentException(path + " names " + hits.Count + " objects: " + string.Join(", ", hits.Take(5).Select(h => h.Key)));
+		}
+
+		public GameObject TryFind(string path)
+		{
+			var hits = Matches(path);
+			return hits.Count == 1 ? hits[0].Value : null;
+		}
+
+		static List<KeyValuePair<string, GameObject>> Matches(string path)
+		{
+			path = path.Trim().TrimStart('/');
+			var all = Active();
+			var exact = all.Where(kv => kv.Key == path).ToList();
+			return exact.Count > 0 ? exact : all.Where(kv => kv.Key.EndsWith("/" + path)).ToList();
+		}
+
+		public bool Click(string path) { return UICamera.Click(Find(path)); }
+		public bool Type(string path, string text) { return UICamera.Type(Find(path), text); }
+
+		/// <summary>The active hierarchy under PATH (all when null), a line each: path, label text, sprite, toggle, input.</summary>
+		public string Show(string path = null)
+		{
+			var sb = new StringBuilder();
+			string root = null;
+			if (!string.IsNullOrWhiteSpace(path)) root = PathOf(Find(path));
+			foreach (var kv in Active())
+			{
+				if (root != null && kv.Key != root && !kv.Key.StartsWith(root + "/")) continue;
+				sb.Append(kv.Key);
+				// by name: GetComponent<T> would add the component to a placeholder
+				GameObject go = kv.Value;
+				if (go.GetComponent("UILabel") is UILabel l) sb.Append("  label=\"").Append(l.text).Append('"');
+				if (go.GetComponent("UISprite") is UISprite s) sb.Append("  sprite=").Append(s.spriteName);
+				if (go.GetComponent("UIToggle") is UIToggle t) sb.Append("  toggle=").Append(t.value ? "on" : "off");
+				if (go.GetComponent("UIInput") is UIInput i) sb.Append("  input=\"").Append(i.value).Append('"');
+				if (go.GetComponent("UIButton") != null) sb.Append("  [button]");
+				sb.Append('\n');
+			}
+			return sb.ToString();
+		}
+
+		/// <summary>Runs one command line and returns what it prints.</summary>
+		public string Run(string line)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) return "";
+			int sp = line.IndexOf(' ');
+			string cmd = sp < 0 ? line : line.Substring(0, sp), rest = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+			try
+			{
+				switch (cmd)
+				{
+					case "click": return Click(rest) ? "clicked " + rest + "\n" : "not clickable: " + rest + "\n";
+					case "type":
+						{
+							// the path is up to the first space that follows an existing object's path
+							string[] words = rest.Split(' ');
+							for (int n = words.Length - 1; n >= 1; n--)
+							{
+								string p = string.Join(" ", words.Take(n));
+								if (TryFind(p) != null) return Type(p, string.Join(" ", words.Skip(n))) ? "typed into " + p + "\n" : "can't type into " + p + "\n";
+							}
+							Find(rest);
+							return "type needs PATH TEXT\n";
+						}
+					case "frames": Frames(int.Parse(rest)); return "";
+					case "wait": return Wait() ? "" : "still busy after " + WaitBound + " frames\n";
+					case "show": return Show(rest);
+					case "dbg": { var ca = ClientAssistant.Instance(); return ca.Status + " sent=" + ca.HasSent + " back=" + ca.HasBack + " sq=" + ca.SendCount + " rq=" + ca.RecvCount + " sock=" + (ca.mServerSocket?.Connected) + " busy=" + Busy + " tok=" + Tok(ca) + "\n"; }
+					case "drop": Drop(); return "connection dropped\n";
+					case "kick": return OtherLogin(rest.Split(' ')[0], rest.Split(' ').Skip(1).FirstOrDefault() ?? "") + "\n";
+					case "quit": Quit = true; return "";
+					default: return "commands: click PATH, type PATH TEXT, frames N, wait, show [PATH], drop, kick ACCOUNT PASSWORD, quit\n";
+				}
+			}
+			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IOException)
+			{
+				return "error: " + e.Message + "\n";
+			}
+		}
+
+		static string Tok(ClientAssistant ca) { var t = (UserToken)typeof(ClientAssistant).GetField("mRecvToken", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ca); return t == null ? "null" : t.IsHead + "/" + t.Offset + "/" + t.Length + "/" + t.MsgId; }
+		/// <summary>The game's connection breaks, as when the network goes away.</summary>
+		public void Drop()
+		{
+			System.Net.Sockets.Socket s = ClientAssistant.Instance().mServerSocket;
+			if (s != null) s.Close();
+		}
+
+		/// <summary>Logs ACCOUNT in from another client (account server, then game server), as a second device would.</summary>
+		public string OtherLogin(string account, string password)
+		{
+			return OtherClient.Login(Server.AccountPort, Server.GamePort, account, password);
+		}
+	}
+}
