@@ -100,9 +100,10 @@ namespace GameHost
 				if (c.serverIP == Loopback) c.serverPort = Server.GamePort;
 		}
 
+		/// <summary>Runs n frames, a millisecond apart so that replies keep up with the game's clock.</summary>
 		public void Frames(int n)
 		{
-			for (int i = 0; i < n && !Engine.QuitRequested; i++) Step();
+			for (int i = 0; i < n && !Engine.QuitRequested; i++) { Step(); Thread.Sleep(1); }
 		}
 
 		void Step()
@@ -237,6 +238,18 @@ namespace GameHost
 			return sb.ToString();
 		}
 
+		/// <summary>The scene, the connection, the heartbeat and the player, on one line.</summary>
+		public string Status()
+		{
+			var sb = new StringBuilder("scene=" + Application.loadedLevelName);
+			if (ClientAssistantMade) sb.Append(" connection=" + ClientAssistant.Instance().Status);
+			CallbackEvent ce = PublicHolder.Instance != null ? PublicHolder.Instance.CallbackEvent : null;
+			if (ce != null) sb.Append(" heartbeat=" + (!ce.isInHeartBeat ? "off" : ce.isHeartBeat ? "alive" : "waiting"));
+			if (PlayerInfo.Instance().playerId != 0)
+				sb.Append(" player=" + PlayerInfo.Instance().playerNickname + " level=" + PlayerInfo.Instance().playerLevel + " gold=" + BankInfo.Instance().Gold.value + " diamond=" + BankInfo.Instance().Diamond.value);
+			return sb.ToString();
+		}
+
 		/// <summary>Runs one command line and returns what it prints.</summary>
 		public string Run(string line)
 		{
@@ -264,11 +277,11 @@ namespace GameHost
 					case "frames": Frames(int.Parse(rest)); return "";
 					case "wait": return Wait() ? "" : "still busy after " + WaitBound + " frames\n";
 					case "show": return Show(rest);
-					case "dbg": { var ca = ClientAssistant.Instance(); return ca.Status + " sent=" + ca.HasSent + " back=" + ca.HasBack + " sq=" + ca.SendCount + " rq=" + ca.RecvCount + " sock=" + (ca.mServerSocket?.Connected) + " busy=" + Busy + " tok=" + Tok(ca) + "\n"; }
+					case "status": return Status() + "\n";
 					case "drop": Drop(); return "connection dropped\n";
 					case "kick": return OtherLogin(rest.Split(' ')[0], rest.Split(' ').Skip(1).FirstOrDefault() ?? "") + "\n";
 					case "quit": Quit = true; return "";
-					default: return "commands: click PATH, type PATH TEXT, frames N, wait, show [PATH], drop, kick ACCOUNT PASSWORD, quit\n";
+					default: return "commands: click PATH, type PATH TEXT, frames N, wait, show [PATH], status, drop, kick ACCOUNT PASSWORD, quit\n";
 				}
 			}
 			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IOException)
@@ -277,7 +290,6 @@ namespace GameHost
 			}
 		}
 
-		static string Tok(ClientAssistant ca) { var t = (UserToken)typeof(ClientAssistant).GetField("mRecvToken", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ca); return t == null ? "null" : t.IsHead + "/" + t.Offset + "/" + t.Length + "/" + t.MsgId; }
 		/// <summary>The game's connection breaks, as when the network goes away.</summary>
 		public void Drop()
 		{

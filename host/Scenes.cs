@@ -72,7 +72,7 @@ namespace GameHost
 			var cam = new GameObject("Camera", typeof(Camera), typeof(UICamera));
 			cam.transform.parent = ui.transform;
 			var cum = Child<CommonUIManager>(cam, "CommonUIManager");
-			FillNested(cum.commonFrame);
+			Wire(cum.commonFrame.gameObject);
 			Object.DestroyImmediate(cum.mainFrame.gameObject);	// the town frame comes from ShowUI
 			cum.gameUI = Enumerable.Range(0, 4).Select(i => Engine.NewPlaceholder("GameUI" + i, cum.transform).transform).ToArray();
 			foreach (Transform t in cum.gameUI) t.gameObject.SetActive(false);
@@ -186,6 +186,10 @@ namespace GameHost
 				Type t = b.GetType();
 				if (t.Assembly != typeof(CommonUIManager).Assembly) continue;
 				FillNested(b);
+				// serialized arrays and lists are never null in a loaded prefab
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (f.GetValue(b) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(b, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 				// a button for each click handler the prefab's buttons call
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 					if (clickMethod.IsMatch(m.Name) && m.GetParameters().Length == 0 && m.ReturnType == typeof(void) && ChildNamed(b.transform, m.Name) == null)
@@ -197,7 +201,7 @@ namespace GameHost
 					tog.group = t.Name.GetHashCode() & 0xffff | 1;
 					tog.onChange.Add(new EventDelegate(Relay.Add(b.gameObject, Relay.Kind.Toggle, b), "Run"));
 				}
-				if (b is Elem_ChooseCharFrame hero) (hero._ActionOnToggleTrue ??= new List<EventDelegate>()).Add(new EventDelegate(Relay.Add(b.gameObject, Relay.Kind.Hero, b), "Run"));
+				if (b is Elem_ChooseCharFrame hero) hero._ActionOnToggleTrue.Add(new EventDelegate(Relay.Add(b.gameObject, Relay.Kind.Hero, b), "Run"));
 				if (b is Elem_LoginServerList list)
 				{
 					var pick = Engine.NewPlaceholder("OnBnClickServerItem", list._prefabItem.transform, typeof(UIButton));
@@ -210,7 +214,7 @@ namespace GameHost
 					if (f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || f.Name.IndexOf("perfab", StringComparison.OrdinalIgnoreCase) >= 0)
 					{
 						GameObject go = f.GetValue(b) is Component c && c != null ? c.gameObject : f.GetValue(b) as GameObject;
-						if (go != null && go.transform.root == asset.transform && go != b.gameObject) go.SetActive(false);
+						if (go != null && Under(go.transform, asset.transform) && go != b.gameObject) go.SetActive(false);
 					}
 			}
 		}
