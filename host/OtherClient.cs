@@ -10,7 +10,7 @@ namespace GameHost
 {
 	public static class OtherClient
 	{
-		/// <summary>Logs in and returns the game server's answer; the connection is left open (the login holds the player) until the server closes it.</summary>
+		/// <summary>Logs in and returns the game server's answer (the server has then kicked the account's other connection).</summary>
 		public static string Login(int accountPort, int gamePort, string account, string password)
 		{
 			string loginId;
@@ -22,7 +22,7 @@ namespace GameHost
 				if (r.ret != 0) return "account login refused: " + r.ret;
 				loginId = r.loginid;
 			}
-			var game = new TcpClient(GameHost.Loopback, gamePort);
+			using var game = new TcpClient(GameHost.Loopback, gamePort);
 			Read<conn_tran_resp>(game);
 			Send(game, (uint)BasicProtoBufGameMsg.BasicMsg_Login_Req, new sysaria.login_req { userid = loginId, ip = GameHost.Loopback });
 			var l = Read<sysaria.login_resp>(game);

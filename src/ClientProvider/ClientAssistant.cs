@@ -822,6 +822,8 @@ namespace ClientProvider
         /// <param name="_args"></param>
         private void IO_Complete(object _sender, SocketAsyncEventArgs _args)
         {
+            // A completion of args that a reconnect has since replaced belongs to the old socket.
+            if (_args != mRecvArgs && _args != mSendArgs) return;
             // Receive and send share one Completed handler, and are routed by the last operation.
             switch (_args.LastOperation)
             {
