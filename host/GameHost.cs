@@ -74,6 +74,7 @@ namespace GameHost
 			Engine.PersistentDataPath = s.PersistentPath ?? Path.Combine(Path.GetTempPath(), "game-host-persistent");
 			Directory.CreateDirectory(Application.persistentDataPath);
 			UnityEngine.Debug.Quiet = !s.Log;
+			GameServer.Tables.Dir = Engine.DataPath;
 			if (Server == null)
 			{
 				Server = new GameServer.Server { Logger = s.Log ? (Action<string>)Console.Error.WriteLine : null };

@@ -107,9 +107,15 @@ namespace GameHost
 			Engine.NewPlaceholder("Road1", scene.transform, typeof(MyRoad));
 			Engine.NewPlaceholder("Road2", scene.transform, typeof(MyRoad2));
 			Engine.NewPlaceholder("StartPosition", null);
-			Engine.NewPlaceholder("Cameras", null, typeof(CameraFollow), typeof(MainCameraMgr));
+			var cams = Engine.NewPlaceholder("Cameras", null, typeof(CameraFollow));
+			// the main camera, its player and effect cameras found by name, and its shake
+			var main = Engine.NewPlaceholder("Main Camera", cams.transform, typeof(Camera), typeof(CameraShake));
+			main.tag = "MainCamera";
+			Engine.NewPlaceholder("cameraPlayer", main.transform, typeof(Camera));
+			Engine.NewPlaceholder("cameraEffect", main.transform, typeof(Camera));
+			main.AddComponent<MainCameraMgr>();
+			gm.AddComponent<GameManager>();	// MyScene.Awake reads GameManager.self
 			scene.AddComponent<MyScene>();
-			gm.AddComponent<GameManager>();
 		}
 
 		// ---- the frame prefabs' wiring: buttons on the methods they call, toggles, templates ----
