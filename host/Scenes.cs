@@ -145,8 +145,8 @@ namespace GameHost
 		static int Depth(Component c) { int d = 0; for (Transform t = c.transform; t.parent != null; t = t.parent) d++; return d; }
 		static bool Under(Component a, Component b) { for (Transform t = a.transform; t != null; t = t.parent) if (t == b.transform) return true; return false; }
 
-		/// <summary>The prefab's cross references: a field that got a nested copy of an element the frame holds higher up
-		/// (e.g. Elem_LoginInput._trRegister beside FrameLogin._trRegister) points at that element, and the copy goes.</summary>
+		/// <summary>The prefab's cross references between its panels (shown by InitShow): a field that got a nested copy of a
+		/// panel the frame holds higher up (Elem_LoginInput._trRegister beside FrameLogin._trRegister) points at that panel.</summary>
 		static void LinkElements(GameObject asset)
 		{
 			var elems = asset.GetComponentsInChildren<MonoBehaviour>(true).Where(e => e.GetType().Assembly == typeof(CommonUIManager).Assembly).OrderBy(Depth).ToList();
@@ -155,7 +155,7 @@ namespace GameHost
 				if (owner == null) continue;
 				foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 				{
-					if (!(f.GetValue(owner) is MonoBehaviour v) || v == null || v.GetType().Assembly != typeof(CommonUIManager).Assembly) continue;
+					if (!(f.GetValue(owner) is MonoBehaviour v) || v == null || v.GetType().GetMethod("InitShow", new[] { typeof(bool) }) == null) continue;
 					MonoBehaviour other = elems.FirstOrDefault(e => e != null && e != v && e.GetType() == v.GetType() && Depth(e) < Depth(v) && !Under(v, e) && !Under(e, v));
 					if (other == null) continue;
 					f.SetValue(owner, other);
@@ -172,7 +172,9 @@ namespace GameHost
 			foreach (var buff in CommonUIManager.Instance.m_buff.Values)
 			{
 				GameObject asset = Resources.Load<GameObject>("UI/" + buff.ResName);
-				if (asset != null && wired.Add(asset)) Wire(asset);
+				if (asset != null && wired.Add(asset))
+					try { Wire(asset); }
+					catch (Exception e) { Debug.LogError("wiring " + buff.ResName + ": " + e); }
 			}
 		}
 

@@ -66,6 +66,7 @@ namespace Game.Tests
 		/// <summary>Loads the table class from a file of a temporary data folder, then the shipped one again.</summary>
 		static void LoadTable(string text, CsvHelper.OnResourceLoaded onLoaded)
 		{
+			G.H.Wait();	// the booted game's data folder is the one to come back to
 			// a name of its own: the engine keeps each loaded asset
 			string name = "Table" + Guid.NewGuid().ToString("N"), old = Engine.DataPath, dir = Path.Combine(Path.GetTempPath(), name);
 			Directory.CreateDirectory(dir);
