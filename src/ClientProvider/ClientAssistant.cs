@@ -228,16 +228,15 @@ namespace ClientProvider
         /// <returns>The result of completing</returns>
         private bool EnableServer()
         {
-            // DisableServer sets the status to Disconnected and empties both queues. The status is
-            // raised to TryConnect only after Connect2Server returns.
+            // DisableServer sets the status to Disconnected and empties both queues.
             DisableServer();
             DisableArgs();
             if (GetIPEndPoint(mIp, mPort, out mIpEndPoint))
             {
-                Connect2Server();
-                // This is set after Connect2Server, so a failure reported synchronously inside it
-                // still sees Disconnected.
+                // Set before connecting: the connect may complete on another thread before
+                // Connect2Server returns, and ChangeConnectStatus ignores a Disconnected client.
                 mStatus = ClientStatus.TryConnect;
+                Connect2Server();
                 return true;
             }
             else
