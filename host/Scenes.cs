@@ -64,6 +64,7 @@ namespace GameHost
 			ph.CallbackEvent.flHeartBeatTime = h.Settings.HeartBeat;
 			ph.AudioManager = Child<AudioManager>(holder, "AudioManager");
 			ph._sdkMgr = Child<SDKEventMgr>(holder, SDKEventMgr.SDKEVENT_OBJNAME);
+			EmptyLists(holder);
 			holder.SetActive(true);
 
 			// UI Root / Camera / CommonUIManager (two levels down) and the UI's managers
@@ -92,6 +93,7 @@ namespace GameHost
 			store.AddComponent<PELLALORStoreManager>()._objWaitCirclePrefab = Prefab("WaitingCircle");
 			Child<KeyManager>(ui, "KeyManager");
 			Child<ObjectPool>(ui, "ObjectPool");
+			EmptyLists(ui);
 			ui.SetActive(true);
 
 			WireFrames();
@@ -100,22 +102,37 @@ namespace GameHost
 
 		static void Game()
 		{
-			var gm = Engine.NewPlaceholder("GameManager", null);
-			var scene = Engine.NewPlaceholder("Scene", null);
+			GameObject Off(string name) { var go = Engine.NewPlaceholder(name, null); go.SetActive(false); return go; }
+			var gm = Off("GameManager");
+			var scene = Off("Scene");
 			foreach (string n in new[] { "Bg1", "Bg2", "Bg3", "Bg4", "Bg5", "Bg6", "Bg7", "Bg8", "Front1", "Front2" })
 				Engine.NewPlaceholder(n, scene.transform, typeof(MyBg));
 			Engine.NewPlaceholder("Road1", scene.transform, typeof(MyRoad));
 			Engine.NewPlaceholder("Road2", scene.transform, typeof(MyRoad2));
-			Engine.NewPlaceholder("StartPosition", null);
-			var cams = Engine.NewPlaceholder("Cameras", null, typeof(CameraFollow));
+			scene.AddComponent<MyScene>();
+			var start = Off("StartPosition");
+			var cams = Off("Cameras");
+			cams.AddComponent<CameraFollow>();
 			// the main camera, its player and effect cameras found by name, and its shake
 			var main = Engine.NewPlaceholder("Main Camera", cams.transform, typeof(Camera), typeof(CameraShake));
 			main.tag = "MainCamera";
 			Engine.NewPlaceholder("cameraPlayer", main.transform, typeof(Camera));
 			Engine.NewPlaceholder("cameraEffect", main.transform, typeof(Camera));
 			main.AddComponent<MainCameraMgr>();
-			gm.AddComponent<GameManager>();	// MyScene.Awake reads GameManager.self
-			scene.AddComponent<MyScene>();
+			gm.AddComponent<GameManager>();
+			// GameManager wakes first: MyScene and the roads read GameManager.self
+			foreach (GameObject go in new[] { gm, scene, start, cams }) { EmptyLists(go); go.SetActive(true); }
+		}
+
+		/// <summary>A loaded scene or prefab has its serialized arrays and lists, never null ones.</summary>
+		static void EmptyLists(GameObject root)
+		{
+			foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>(true))
+				for (Type t = b.GetType(); t.Assembly == typeof(CommonUIManager).Assembly; t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && f.GetValue(b) == null
+							&& (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+							f.SetValue(b, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 		}
 
 		// ---- the frame prefabs' wiring: buttons on the methods they call, toggles, templates ----
@@ -189,15 +206,12 @@ namespace GameHost
 				second.GetComponent<Elem_ChooseCharFrame>()._nInitIndex = 1;
 			}
 			LinkElements(asset);
+			EmptyLists(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				Type t = b.GetType();
 				if (t.Assembly != typeof(CommonUIManager).Assembly) continue;
 				FillNested(b);
-				// serialized arrays and lists are never null in a loaded prefab
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public))
-					if (f.GetValue(b) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
-						f.SetValue(b, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 				// a button for each click handler the prefab's buttons call
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 					if (clickMethod.IsMatch(m.Name) && m.GetParameters().Length == 0 && m.ReturnType == typeof(void) && ChildNamed(b.transform, m.Name) == null)
