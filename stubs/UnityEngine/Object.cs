@@ -107,7 +107,15 @@ namespace UnityEngine
 		static bool CloneValue(object v, Dictionary<object, object> map, out object nv)
 		{
 			nv = v;
-			if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum || v.GetType().IsValueType) return true;
+			if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return true;
+			if (v.GetType().IsValueType)
+			{
+				// a game's [Serializable] struct may hold object references that must point into the copy
+				if (v.GetType().Assembly == engineAsm || !v.GetType().IsSerializable) return true;
+				object b = Activator.CreateInstance(v.GetType());
+				CopyFields(v, b, map);
+				nv = b; return true;
+			}
 			if (v is Object) { if (map.TryGetValue(v, out object m)) nv = m; return true; }
 			if (map.TryGetValue(v, out object done)) { nv = done; return true; }
 			Type t = v.GetType();

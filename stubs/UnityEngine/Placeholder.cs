@@ -61,8 +61,11 @@ namespace UnityEngine
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
 						Type ft = f.FieldType;
-						if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || f.IsNotSerialized
-							|| f.IsDefined(typeof(HideInInspector), true) || f.GetValue(c) != null) continue;
+						if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || f.IsNotSerialized || f.GetValue(c) != null) continue;
+						// serialized arrays and lists are empty, not null, as the engine deserializes them
+						if (ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+						if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+						if (f.IsDefined(typeof(HideInInspector), true)) continue;
 						if (ft != typeof(GameObject) && ft != typeof(Transform) && (!CanAdd(ft) || path.Contains(ft))) continue;
 						Transform tr = null;
 						foreach (Transform ch in c.transform._children) if (ch.name == f.Name) { tr = ch; break; }
