@@ -671,6 +671,8 @@ public class LoginManager : MonoBehaviour
 
 		PublicHolder.Instance.CallbackEvent.StartHeartBeat();
 
+		PublicHolder.Instance.LogoutMessageFromServer();
+
 		_event.OnRegisterSuccessSuccessAct();
 	}
 
