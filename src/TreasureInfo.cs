@@ -49,24 +49,25 @@ public class TreasureInfo
 	/// </summary>
 	private int sentItemID;
 	private int sentItemNum;
+	private static NetWorkCallBack subscribedTo;
+	private TreasureInfo() { }
 	/// <summary>
-	/// Subscribes to network callbacks, so PublicHolder.Instance and its NetWorkCallBack must exist
-	/// before the first Instance() call.
+	/// Subscribes to the holder's network callbacks, and again to the new NetWorkCallBack that a
+	/// switch of account makes.
 	/// </summary>
-	private TreasureInfo()
-	{
-        PublicHolder.Instance.NetWorkCallBack.Callback_Use_Item_Weapon_Back_Event += AfterAddWeaponByPiece;
-        PublicHolder.Instance.NetWorkCallBack.Callback_Use_Item_Widget_Back_Event += AfterAddWidgetByPiece;
-        PublicHolder.Instance.NetWorkCallBack.Callback_AddPetOrHeroOrSthNtf += NetWorkCallBack_Callback_AddPetOrHeroOrSthNtf;
-	}
-	
 	public static TreasureInfo Instance()
 	{
 		if (instance == null)
 		{
 			instance = new TreasureInfo();
 		}
-		
+		if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != null && PublicHolder.Instance.NetWorkCallBack != subscribedTo)
+		{
+			subscribedTo = PublicHolder.Instance.NetWorkCallBack;
+			subscribedTo.Callback_Use_Item_Weapon_Back_Event += instance.AfterAddWeaponByPiece;
+			subscribedTo.Callback_Use_Item_Widget_Back_Event += instance.AfterAddWidgetByPiece;
+			subscribedTo.Callback_AddPetOrHeroOrSthNtf += instance.NetWorkCallBack_Callback_AddPetOrHeroOrSthNtf;
+		}
 		return instance;
 	}
 	~TreasureInfo()

@@ -34,21 +34,23 @@ private List<int> _lstSendEquips = new List<int>();//保存发送宝物的值
 public HeroInfoEvent _event = new HeroInfoEvent();
     #region 静态
     private static HeroInfo instance;
+    private static NetWorkCallBack subscribedTo;
     /// <summary>
-    /// The add-skill callback is subscribed once, when the instance is first created. If
-    /// NetWorkCallBack is still null at that moment, it is never subscribed later.
+    /// The add-skill callback is subscribed to the holder's NetWorkCallBack, and again to the new
+    /// one that a switch of account makes.
     /// </summary>
     public static HeroInfo Instance()
     {
         if (instance == null)
         {
             instance = new HeroInfo();
-            if (PublicHolder.Instance.NetWorkCallBack != null)
-            {
-                // Subscribed here, not per request, because added skills can arrive without a
-                // request from this class. The handler is never removed.
-                PublicHolder.Instance.NetWorkCallBack.Callback_Hero_Add_Skill_Event += instance.NetWorkCallBack_Callback_Hero_Add_Skill_Event;
-            }
+        }
+        if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != null && PublicHolder.Instance.NetWorkCallBack != subscribedTo)
+        {
+            // Subscribed here, not per request, because added skills can arrive without a
+            // request from this class. The handler is never removed.
+            subscribedTo = PublicHolder.Instance.NetWorkCallBack;
+            subscribedTo.Callback_Hero_Add_Skill_Event += instance.NetWorkCallBack_Callback_Hero_Add_Skill_Event;
         }
         return instance;
     }
