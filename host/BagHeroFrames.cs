@@ -32,7 +32,6 @@ namespace GameHost
 		/// <summary>Called by Scenes.Wire before it adds the buttons, so the parts added here get theirs too.</summary>
 		public static void Setup(GameObject asset)
 		{
-			Atlases(asset);
 			if (asset.GetComponent("CommonFrame") != null)
 				Button(asset.GetComponent<CommonFrame>(), "ClickshowCharInterface");
 			if (!frames.Any(t => asset.GetComponent(t.Name) != null))
