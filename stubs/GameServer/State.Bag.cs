@@ -5,7 +5,7 @@ namespace GameServer
 {
 	public partial class Player
 	{
-		/// <summary>The workshop recipes learned from blueprints (MakeItem ids), beyond those its level opens.</summary>
-		public List<int> LearnedRecipes = new List<int>();
+		/// <summary>Recipes (MakeItem ids) learned apart from the workshop's levels, from a blueprint (the same field as the buildings' state, which makebuilding info sends).</summary>
+		public List<int> Recipes = new List<int>();
 	}
 }

@@ -154,7 +154,7 @@ namespace Game.Tests
 			Assert.StartsWith("学会制作", G.Message());
 			Assert.True(MakeItemBuildingManager.Instance().CheckIsRecipeRemembered(3105));
 			Assert.False(TreasureInfo.Instance().consumeDic.ContainsKey(4201));
-			Assert.Contains(3105, p.LearnedRecipes);
+			Assert.Contains(3105, p.Recipes);
 			Assert.Equal("10", Cell("elem_consume", "ItemTable", 0));
 		}
 

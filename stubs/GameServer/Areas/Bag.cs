@@ -112,7 +112,7 @@ namespace GameServer
 				resp.ret = Ret(albeza_errordef.ALBEZA_ERROR_NUMBER_IS_ZEROORMAX);
 			else if (Count(p, id) < req.num)
 				resp.ret = Ret(albeza_errordef.ALBEZA_ERROR_PROPS_ITEM_LACK);
-			else if (type == 6 && p.LearnedRecipes.Contains(made))
+			else if (type == 6 && p.Recipes.Contains(made))
 				resp.ret = Ret(albeza_errordef.ALBEZA_ERROR_PLAYER_HAD_OPENED_MAKEITEM);
 			if (resp.ret != 0)
 			{
@@ -121,7 +121,7 @@ namespace GameServer
 			}
 			Add(p, id, -req.num);
 			if (type == 6)
-				p.LearnedRecipes.Add(made);
+				p.Recipes.Add(made);
 			var gear = Enumerable.Range(0, combine ? (int)req.num / per : 0).Select(_ => NewGear(type == 4 ? p.Weapons : p.Widgets, made)).ToList();
 			s.Send(resp);
 			if (type == 4)
