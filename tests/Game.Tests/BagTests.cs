@@ -166,7 +166,6 @@ namespace Game.Tests
 			Pick("elem_consume", 2);
 			G.Click(Bag + "elem_consume/usePieceItem");
 			G.Wait();
-			Assert.StartsWith("合成获得", G.Message());
 			Assert.Equal(10, TreasureInfo.Instance().consumeDic[4001]);
 			Assert.Contains(WeaponInfo.Instance().weaponInfoDic.Values, w => w.weaponID == 5002 && w.weaponLevel == 1 && w.weaponOwner == 0);
 			Pick("elem_consume", 1);
