@@ -1,0 +1,74 @@
+// The start: the arena's, rank lists' and endless mode's frame prefabs' data their code implies (nested widgets, slots, list rows).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace GameHost
+{
+	/// <summary>Stands in for a toggle's delegate that passes its state to a method of the list item (OnToggleValue(bool)...).</summary>
+	public class ToggleRelay : MonoBehaviour
+	{
+		[HideInInspector] public MonoBehaviour target;
+		public string method;
+		public void Run() { target.SendMessage(method, UIToggle.current.value); }
+	}
+
+	public static class ArenaEndlessFrames
+	{
+		static readonly Type[] frames = { typeof(FrameArena), typeof(FramePvPRecord), typeof(FramePvPHelp), typeof(FramePvPWin), typeof(FramePvpLose), typeof(FrameRankList), typeof(EndlessEntryFrame), typeof(EndlessGameEndFrame), typeof(FrameEndLessHelp) };
+		/// <summary>The slots of the arrays the code indexes: a help row's three rewards, a rank tooltip's three heroes.</summary>
+		static readonly Dictionary<string, int> sizes = new Dictionary<string, int> { { "_resLine", 3 }, { "_heroItems", 3 } };
+		/// <summary>Elem_RankList shows a page's five rows, its children.</summary>
+		const int RankRows = 5;
+		static readonly MethodInfo fillNested = typeof(BagHeroFrames).GetMethod("FillNested", BindingFlags.NonPublic | BindingFlags.Static);
+		static readonly HashSet<GameObject> tips = new HashSet<GameObject>();
+
+		/// <summary>Called by Scenes.Wire with each frame prefab before it adds the buttons.</summary>
+		public static void Setup(GameObject asset)
+		{
+			// the rank tooltips are prefabs the tooltip manager loads, not frames
+			foreach (string tip in new[] { "ToolTip_RankDetailAP", "ToolTip_RankDetailUL" })
+			{
+				GameObject t = Resources.Load<GameObject>("UI/" + tip);
+				if (t != null && tips.Add(t)) Prepare(t);
+			}
+			if (frames.Any(t => asset.GetComponent(t.Name) != null)) Prepare(asset);
+		}
+
+		static void Prepare(GameObject asset)
+		{
+			foreach (Elem_RankList list in asset.GetComponentsInChildren<Elem_RankList>(true))
+				for (int i = list.transform.childCount; i < RankRows; i++)
+				{
+					// a row is a button (OnBnClick) that shows the player's detail
+					var row = Engine.NewPlaceholder("row" + i, list.transform, typeof(Elem_RankListItem)).GetComponent<Elem_RankListItem>();
+					Engine.NewPlaceholder("OnBnClick", row.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(row, "OnBnClick"));
+				}
+			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true).Where(b => b.GetType().Assembly == typeof(FrameArena).Assembly).ToList())
+				foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (f.FieldType.IsArray && sizes.TryGetValue(f.Name, out int n) && ((Array)f.GetValue(b)).Length == 0)
+					{
+						Array a = Array.CreateInstance(f.FieldType.GetElementType(), n);
+						for (int i = 0; i < n; i++) a.SetValue(Engine.NewPlaceholder(f.Name + i, b.transform).GetComponent(f.FieldType.GetElementType()), i);
+						f.SetValue(b, a);
+					}
+			fillNested.Invoke(null, new object[] { asset });
+			// a rank tab's and a sub rank's toggles call them, each kind a group of its own
+			foreach (Elem_RankTypeTab tab in asset.GetComponentsInChildren<Elem_RankTypeTab>(true))
+				Relay(tab._toggle, tab, "OnToggleValue", 0x7a01);
+			foreach (Elem_RankSubTypeItem sub in asset.GetComponentsInChildren<Elem_RankSubTypeItem>(true))
+				Relay(sub._toggle, sub, "OnToggleValueChanged", 0x7a02);
+		}
+
+		static void Relay(UIToggle toggle, MonoBehaviour target, string method, int group)
+		{
+			var r = toggle.gameObject.AddComponent<ToggleRelay>();
+			r.target = target;
+			r.method = method;
+			toggle.group = group;
+			toggle.onChange.Add(new EventDelegate(r, "Run"));
+		}
+	}
+}
