@@ -29,6 +29,7 @@ public class FramePayFirst : IFrame
         base.OnLoad();
         _trsWinMain.gameObject.SetActive(true);
         _trsWinAward.gameObject.SetActive(false);
+        Init();
     }
 
     public void Init()

@@ -168,11 +168,12 @@ namespace GameServer
 		#endregion
 
 		#region pushes
-		/// <summary>login_userinfo_resp then player_init_extrainfo_resp, as after a login.</summary>
+		/// <summary>login_userinfo_resp, player_init_extrainfo_resp and the recharge log, as after a login.</summary>
 		public static void SendPlayerPushes(Session s)
 		{
 			s.Send(UserInfo(s.Player));
 			s.Send(ExtraInfo(s.Player));
+			s.Send(Vip.RechargeLog(s.Player));
 		}
 
 		public static login_userinfo_resp UserInfo(Player p)
