@@ -66,15 +66,9 @@ public class ChatManager
     #endregion
 
     static ChatManager _Instance;
+    NetWorkCallBack _nwcb;  // the callback object the push handlers are bound to
     private ChatManager()
     {
-        // The push handlers are bound only if the network callback holder already exists when the
-        // singleton is first made; otherwise they are never bound.
-        if (PublicHolder.Instance.NetWorkCallBack != null)
-        {
-            PublicHolder.Instance.NetWorkCallBack.Callback_OnInitChat += OnInitChat;
-            PublicHolder.Instance.NetWorkCallBack.Callback_OnOtherChatNtf += OnOtherChatNtf;
-        }
     }
     public static ChatManager Instance
     {
@@ -83,6 +77,14 @@ public class ChatManager
             if (_Instance == null)
             {
                 _Instance = new ChatManager();
+            }
+            // Each return to the login makes a new holder; the push handlers follow its callback object.
+            NetWorkCallBack nwcb = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
+            if (nwcb != null && nwcb != _Instance._nwcb)
+            {
+                _Instance._nwcb = nwcb;
+                nwcb.Callback_OnInitChat += _Instance.OnInitChat;
+                nwcb.Callback_OnOtherChatNtf += _Instance.OnOtherChatNtf;
             }
             return _Instance;
         }

@@ -32,6 +32,7 @@ public class VIPManager
     /// </summary>
     private int _nSendId;                                   // 用于发送请求的消息体
     private string _strequired;
+    private NetWorkCallBack _nwcbChargeLog;                 // the callback object the recharge log handler is bound to
 
     public VIPManagerEvent _event = new VIPManagerEvent();
 
@@ -131,12 +132,6 @@ public class VIPManager
         // VIP一共有多少种礼包，没有litem.dic那边方便
         // 这是激活VIP是否已购买的功能时需要修改的项
         _bitBuyedVIPGift.Init(Mathf.Max(32, VIP.dic.Count));
-        if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != null)
-        {
-            // This subscribes only when the holder and its callback object already exist. If the
-            // instance is created earlier than that, recharge log notifies are never received.
-            PublicHolder.Instance.NetWorkCallBack.Callback_OnGainChargeLog+=new NetWorkCallBack.CallbackDelegate(NetWorkCallBack_Callback_OnGainChargeLog);
-        }
 
         Debug.LogWarning("<color=orange>[Warning]</color>---因为VIP暂时不开启，所以这里注释掉，当要开启的时候要打开这里！！！");
     }
@@ -164,6 +159,13 @@ public class VIPManager
             if (_Instance == null)
             {
                 _Instance = new VIPManager();
+            }
+            // Each return to the login makes a new holder; the recharge log handler follows its callback object.
+            NetWorkCallBack nwcb = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
+            if (nwcb != null && nwcb != _Instance._nwcbChargeLog)
+            {
+                _Instance._nwcbChargeLog = nwcb;
+                nwcb.Callback_OnGainChargeLog += new NetWorkCallBack.CallbackDelegate(_Instance.NetWorkCallBack_Callback_OnGainChargeLog);
             }
             return _Instance;
         }
