@@ -289,6 +289,7 @@ public class TaskAchManager
             // Removing the claimed task before adding the new ones lets a follow-up task reuse the
             // same id, while Add still throws if a new task id is already listed.
             _dictItems.Remove((int)response.taskid);
+            _lstCompleteTask.Add(response.taskid);
 
             if (response.newtask != null)
             {
