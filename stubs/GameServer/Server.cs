@@ -125,6 +125,13 @@ namespace GameServer
 		/// Makes s the player's one connection: any other connection logged in as the same player gets
 		/// svrbroken_client_resp LOGIN_IN_OTHER and is closed.
 		/// </summary>
+		/// <summary>The game server's sessions logged in as a player.</summary>
+		public List<Session> Online()
+		{
+			lock (_sessions)
+				return _sessions.FindAll(o => !o.IsAccountServer && !o.Closed && o.Player != null);
+		}
+
 		public void Bind(Session s, Player p)
 		{
 			List<Session> others;

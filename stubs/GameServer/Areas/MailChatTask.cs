@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using DataFormat;
 using selrinix;
@@ -121,7 +120,7 @@ namespace GameServer
 				resp.chatvect.Add(Town.ChatItem(p, line));
 				var ntf = new player_chat_info_notify { channelid = req.channelid };
 				ntf.chatvect.Add(Town.ChatItem(p, line));
-				foreach (var o in Online(s.Server).Where(o => o != s))
+				foreach (var o in s.Server.Online().Where(o => o != s))
 					o.Send(ntf);
 			}
 			s.Send(resp);
@@ -139,15 +138,6 @@ namespace GameServer
 			return text;
 		}
 
-		static readonly FieldInfo _sessions = typeof(Server).GetField("_sessions", BindingFlags.Instance | BindingFlags.NonPublic);
-
-		/// <summary>The game server's sessions logged in as a player (Server keeps its session list private).</summary>
-		static List<Session> Online(Server server)
-		{
-			var all = (List<Session>)_sessions.GetValue(server);
-			lock (all)
-				return all.Where(o => !o.IsAccountServer && !o.Closed && o.Player != null).ToList();
-		}
 		#endregion
 
 		#region tasks
