@@ -96,7 +96,7 @@ namespace Game.Tests
 		[Fact]
 		public void AChallengeWithNoneLeftOrInTheCooldownIsRefused()
 		{
-			var p = Open(x => { x.ArenaTimes = 5; x.ArenaDay = GameServer.GameState.Today(); });
+			var p = Open(x => { x.ArenaChallengesUsed = 5; x.ArenaDay = GameServer.GameState.Today(); });
 			Assert.Equal("0/5", G.Label(Arena + "_rightBottom/_attrChangeTimes/_lbValueScale"));
 			int rival = (int)M.LstChallengedPlayers[0].playerid;
 			G.Click(Rival(0) + "OnBnClickChallenge");
@@ -104,7 +104,7 @@ namespace Game.Tests
 			M.Req_AgainstPlayer(rival);
 			G.Wait();
 			Assert.Equal(Localization.Get("ErrorCode_109"), G.Message());
-			Assert.Equal(5, p.ArenaTimes);
+			Assert.Equal(5, p.ArenaChallengesUsed);
 			Assert.Equal(0, p.ArenaRival);
 
 			p = Open(x => x.ArenaCdEnd = Now + 600);
@@ -114,7 +114,7 @@ namespace Game.Tests
 			G.Wait();
 			Assert.Equal(Localization.Get("ErrorCode_108"), G.Message());
 			Assert.Equal("MainFrame", G.Scene);
-			Assert.Equal(0, p.ArenaTimes);
+			Assert.Equal(0, p.ArenaChallengesUsed);
 			Assert.Equal(5, M.CurCanChallengeTime);
 		}
 

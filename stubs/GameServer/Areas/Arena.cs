@@ -24,7 +24,7 @@ namespace GameServer
 		static int Define(int id, int i = 0) { var v = Ints("GameDefine", id, "defineNum"); return i < v.Length ? v[i] : 0; }
 
 		/// <summary>Challenges started today.</summary>
-		public static int TimesUsed(Player p) { return p.ArenaDay == GameState.Today() ? p.ArenaTimes : 0; }
+		public static int TimesUsed(Player p) { return p.ArenaDay == GameState.Today() ? p.ArenaChallengesUsed : 0; }
 		/// <summary>Challenges left today: GameDefine 41 a day.</summary>
 		public static int TimesLeft(Player p) { return Math.Max(0, Define(41) - TimesUsed(p)); }
 		public static int CdLeft(Player p) { return (int)Math.Clamp(p.ArenaCdEnd - Now, 0, int.MaxValue); }
@@ -155,7 +155,7 @@ namespace GameServer
 				resp.ret = Ret(albeza_errordef.ALBEZA_ERROR_ARENA_START_CHALLENGE_ENEMY_BEEN);
 			else
 			{
-				p.ArenaTimes = TimesUsed(p) + 1;
+				p.ArenaChallengesUsed = TimesUsed(p) + 1;
 				p.ArenaDay = GameState.Today();
 				p.ArenaCdEnd = Now + Define(38);
 				p.ArenaRival = rival.Id;
