@@ -7,12 +7,13 @@ using UnityEngine;
 
 namespace GameHost
 {
-	/// <summary>Stands in for a toggle's delegate that passes its state to a method of the list item (OnToggleValue(bool)...).</summary>
-	public class ToggleRelay : MonoBehaviour
+	/// <summary>Stands in for a delegate that passes an argument: a number set in the prefab, else the toggle's state (OnToggleValue(bool)...).</summary>
+	public class ArgRelay : MonoBehaviour
 	{
 		[HideInInspector] public MonoBehaviour target;
 		public string method;
-		public void Run() { target.SendMessage(method, UIToggle.current.value); }
+		public int arg = -1;
+		public void Run() { target.SendMessage(method, arg >= 0 ? (object)arg : UIToggle.current.value); }
 	}
 
 	public static class ArenaEndlessFrames
@@ -39,6 +40,16 @@ namespace GameHost
 
 		static void Prepare(GameObject asset)
 		{
+			foreach (EndlessEntryFrame e in asset.GetComponentsInChildren<EndlessEntryFrame>(true))
+			{
+				// the item template holds its component (so its buttons get wired) and stays off; the rank button opens the endless list
+				if (e.singleItem.GetComponent("SingleEndlessItem") == null) e.singleItem.AddComponent<SingleEndlessItem>();
+				e.singleItem.SetActive(false);
+				foreach (string top in new[] { "GetFirstPlayerDetailInfo", "GetSecondPlayerDetailInfo", "GetThirdPlayerDetailInfo" })
+					Engine.NewPlaceholder(top, e.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(e, top));
+				var rank = Engine.NewPlaceholder("OnBnClickRank", e.transform, typeof(UIButton));
+				rank.GetComponent<UIButton>().onClick.Add(new EventDelegate(Relay(rank, e, "OnBnClickRank", e._nOpenRankId), "Run"));
+			}
 			foreach (Elem_RankList list in asset.GetComponentsInChildren<Elem_RankList>(true))
 				for (int i = list.transform.childCount; i < RankRows; i++)
 				{
@@ -57,18 +68,24 @@ namespace GameHost
 			fillNested.Invoke(null, new object[] { asset });
 			// a rank tab's and a sub rank's toggles call them, each kind a group of its own
 			foreach (Elem_RankTypeTab tab in asset.GetComponentsInChildren<Elem_RankTypeTab>(true))
-				Relay(tab._toggle, tab, "OnToggleValue", 0x7a01);
+				Toggle(tab._toggle, tab, "OnToggleValue", 0x7a01);
 			foreach (Elem_RankSubTypeItem sub in asset.GetComponentsInChildren<Elem_RankSubTypeItem>(true))
-				Relay(sub._toggle, sub, "OnToggleValueChanged", 0x7a02);
+				Toggle(sub._toggle, sub, "OnToggleValueChanged", 0x7a02);
 		}
 
-		static void Relay(UIToggle toggle, MonoBehaviour target, string method, int group)
+		static ArgRelay Relay(GameObject go, MonoBehaviour target, string method, int arg = -1)
 		{
-			var r = toggle.gameObject.AddComponent<ToggleRelay>();
+			var r = go.AddComponent<ArgRelay>();
 			r.target = target;
 			r.method = method;
+			r.arg = arg;
+			return r;
+		}
+
+		static void Toggle(UIToggle toggle, MonoBehaviour target, string method, int group)
+		{
 			toggle.group = group;
-			toggle.onChange.Add(new EventDelegate(r, "Run"));
+			toggle.onChange.Add(new EventDelegate(Relay(toggle.gameObject, target, method), "Run"));
 		}
 	}
 }
