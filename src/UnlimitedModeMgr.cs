@@ -420,7 +420,9 @@ public class UnlimitedModeMgr
     public void LoadLocalAutoUseItemCheckList()
     {
         // With nothing saved, items 4, 5 and 6 default to auto-use. Entries that are not numbers
-        // are skipped. Results are appended to whatever the list already holds.
+        // are skipped. The saved list replaces what the list held (it is loaded again after each
+        // return to the login).
+        _lstLocalSaveAutoUseItemId.Clear();
         string strLocalSave = PlayerPrefs.GetString("PlayerSaveKey_EndlessAutoUseCheckList", "4,5,6");
         string[] strLocalSaves = strLocalSave.Split(',');
         try

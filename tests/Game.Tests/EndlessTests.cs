@@ -1,0 +1,143 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The endless mode's jobs, on copies of the seed's keeper; the seed's rivals hold the best scores 5200, 3100 and 1800.</summary>
+	public class EndlessTests
+	{
+		const string Entry = "EndlessEntryFrame(Clone)/", AutoUse = "PlayerSaveKey_EndlessAutoUseCheckList";
+
+		static GameServer.Player Open(Action<GameServer.Player> edit = null)
+		{
+			var p = Keep.Town(edit);
+			G.Click("OnClickEndlessMode");
+			G.Wait();
+			return p;
+		}
+
+		/// <summary>The entry's row of an item (UseItemConfig's unlimitedMode 1 items in order: 1 gold bonus, 2 start dash, 3 last-gasp dash, 4 energy, 5 kill score, 6 score bonus).</summary>
+		static string Item(int id) { return Entry + "itemGrid/singleItem" + (id > 1 ? "[" + (id - 1) + "]" : "") + "/"; }
+
+		static int Place(GameServer.Player p) { lock (G.H.Server.State) return GameServer.Arena.Board(G.H.Server.State, 201).FindIndex(x => x.p == p) + 1; }
+
+		[Fact]
+		public void TheEntryScreenTopThreeMyBestAndTheItems()
+		{
+			var p = Open(x => { x.EndlessBest = 1200; x.EndlessLastScore = 800; x.EndlessLastPlace = 9; x.EndlessItems[4] = 2; });
+			Assert.Equal("竞技高手", G.Label(Entry + "firstNameLb"));
+			Assert.Equal("疾风游侠", G.Label(Entry + "secondNameLb"));
+			Assert.Equal("银色骑士", G.Label(Entry + "thirdNameLb"));
+			Assert.Equal("1200", G.Label(Entry + "myBestScoreLb"));
+			Assert.Equal(Place(p).ToString(), G.Label(Entry + "myBestBillLb"));
+			Assert.Equal("800", G.Label(Entry + "lastBScoreLb"));
+			Assert.Equal("9", G.Label(Entry + "lastBBillLb"));
+			Assert.Equal("5", G.Label(Entry + "enterCost"));
+			Assert.True(G.Shown(Item(6) + "itemDes_UIlabel"));
+			Assert.False(G.Shown(Entry + "itemGrid/singleItem[6]"));
+			Assert.Equal("800", G.Label(Item(4) + "itemPrice_UIlabel"));
+			Assert.Equal("2", G.Label(Item(4) + "itemCount_UIlabel"));
+			Assert.False(G.Shown(Item(1) + "trItemCount"));
+			// the top player's details
+			G.Click(Entry + "GetFirstPlayerDetailInfo");
+			G.Wait();
+			Assert.Equal("竞技高手", G.Label("ToolTipManager/ToolTip_RankDetailUL/_lbName"));
+			Assert.Equal("5200", G.Label("ToolTipManager/ToolTip_RankDetailUL/_attrCeng/_lbValueScale"));
+		}
+
+		[Fact]
+		public void BuyEndlessItemsForGoldAndDiamonds()
+		{
+			var p = Open();
+			G.Click(Item(1) + "OnClickBuyBtn");
+			G.Wait();
+			Assert.Equal("1", G.Label(Item(1) + "itemCount_UIlabel"));
+			Assert.Equal(49500, Keep.Gold);
+			Assert.Equal(49500, p.GetBank(2));
+			G.Click(Item(2) + "OnClickBuyBtn");
+			G.Wait();
+			Assert.Equal(490, BankInfo.Instance().GetReourceValueByID(1));
+			Assert.Equal(490, p.GetBank(1));
+			Assert.Equal(1, PlayerInfo.Instance().playerItemsDic[2].itemCount);
+			Assert.Equal(1, GameServer.Endless.Items(p, 1));
+			Assert.Equal(1, GameServer.Endless.Items(p, 2));
+			// bought, an item shows its auto-use box
+			Assert.True(G.Shown(Item(1) + "trCheckBox"));
+		}
+
+		/// <summary>The harmless mistake: an item for more gold or diamonds than held; the screen refuses, and so does the server.</summary>
+		[Fact]
+		public void BuyingWithoutEnoughGoldOrDiamondsIsRefused()
+		{
+			var p = Open(x => { x.Bank[2] = 400; x.Bank[1] = 5; });
+			G.Click(Item(1) + "OnClickBuyBtn");
+			G.Wait();
+			Assert.True(G.Shown("FrameDiamondToGold(Clone)"));
+			G.Click(Item(2) + "OnClickBuyBtn");
+			Assert.Equal("ToDo资源不足！", G.Message());
+			PlayerInfo.Instance().BuyEndlessItem(1, 1);
+			G.Wait();
+			Assert.Equal(Localization.Get("ErrorCode_73"), G.Message());
+			PlayerInfo.Instance().BuyEndlessItem(2, 1);
+			G.Wait();
+			Assert.Equal(Localization.Get("ErrorCode_34"), G.Message());
+			Assert.Equal(400, p.GetBank(2));
+			Assert.Equal(5, p.GetBank(1));
+			Assert.Empty(p.EndlessItems);
+			Assert.False(G.Shown(Item(1) + "trItemCount"));
+		}
+
+		[Fact]
+		public void AutoUseChoicesAreKeptAcrossARestart()
+		{
+			string saved = PlayerPrefs.GetString(AutoUse, "4,5,6");
+			try
+			{
+				Open(x => { x.EndlessItems[1] = 1; x.EndlessItems[4] = 1; });
+				// item 4 is one of the first start's choices, item 1 is not
+				Assert.True(G.Shown(Item(4) + "itemCheckBox_UIsprite"));
+				Assert.False(G.Shown(Item(1) + "itemCheckBox_UIsprite"));
+				G.Click(Item(1) + "OnClickCheckBox");
+				G.Click(Item(4) + "OnClickCheckBox");
+				Assert.True(PlayerInfo.Instance().playerItemsDic[1].isAutoUse);
+				Assert.False(PlayerInfo.Instance().playerItemsDic[4].isAutoUse);
+				Assert.Equal("5,6,1", PlayerPrefs.GetString(AutoUse));
+				// a restart: the choices come back from the saved prefs
+				Restart();
+				Open(x => { x.EndlessItems[1] = 1; x.EndlessItems[4] = 1; });
+				Assert.True(G.Shown(Item(1) + "itemCheckBox_UIsprite"));
+				Assert.False(G.Shown(Item(4) + "itemCheckBox_UIsprite"));
+			}
+			finally
+			{
+				PlayerPrefs.SetString(AutoUse, saved);
+			}
+		}
+
+		/// <summary>A new start of the game reads the prefs anew from their file (the login that follows loads the choices from them).</summary>
+		static void Restart() { Engine.PersistentDataPath = Application.persistentDataPath; }
+
+		[Fact]
+		public void HelpAndPrizesAndTheEndlessRankList()
+		{
+			var p = Open(x => x.EndlessBest = 1700);
+			G.Click(Entry + "OnBnClickHelp");
+			G.Wait();
+			const string Help = "FrameEndlessHelp(Clone)/";
+			int place = Place(p);
+			var prize = prizeOfUnlimitedMode.dic.Values.First(x => place >= x.rankRequire[0] && place <= x.rankRequire[1]);
+			Assert.Equal(string.Format(Localization.Get("tishi_unlimithelp_top"), place, prize.rankRequire[0], prize.rankRequire[1]), G.Label(Help + "_lbTop"));
+			Assert.Equal(GiftConfig.dic[prize.giftId].GiftPrizeNum[0].ToString(), G.Label(Help + "_topResList/_resLine0/_lbResCount"));
+			Assert.Equal("8000", G.Label(Help + "_lstRes/comGrid/_prefabResList[1]/_resList/_resLine1/_lbResCount"));
+			G.Click(Help + "OnBnClickClose");
+			G.Click(Entry + "OnBnClickRank");
+			G.Wait();
+			Assert.Equal(201, RankListManager.Instance.RankId);
+			Assert.Equal("5200", G.Label("FrameRankList(Clone)/_lstRank/row0/_lbScoreValue"));
+			Assert.Equal(place, RankListManager.Instance.SelfRank);
+			Assert.Equal(1700, RankListManager.Instance.SelfValue);
+		}
+	}
+}
