@@ -1,0 +1,362 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using ClientProvider;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The town, its top bar and the player's own settings, played against the server stand-in.</summary>
+	public class TownTests
+	{
+		const string Detail = "PlayerDetailFrame(Clone)/", Nick = "ChangeNickFrame(Clone)/_change";
+
+		/// <summary>Prefab and atlas data the placeholders lack: the atlases hold the sprites IconSetConfig puts in them, and the UI asset's sprites have an atlas.</summary>
+		static void ArtData(string asset = null)
+		{
+			foreach (var icon in IconSetConfig.dic.Values)
+			{
+				var atlas = Resources.Load<UIAtlas>("Icons/" + icon.m_File);
+				if (atlas.GetSprite(icon.m_Icon) == null) atlas.spriteList.Add(new UISpriteData { name = icon.m_Icon });
+			}
+			if (asset != null)
+				foreach (var sp in Resources.Load<GameObject>("UI/" + asset).GetComponentsInChildren<UISprite>(true))
+					if (sp.atlas == null) sp.atlas = Resources.Load<UIAtlas>("Icons/Atlas_Item");
+		}
+
+		static void ToTown(string name, string pwd) { G.ToLogin(); ArtData(); G.ToTown(name, pwd); }
+		static string NewRole() { G.ToLogin(); ArtData(); return G.NewRole(); }
+		static string Sprite(string path) { return G.H.Find(path).GetComponent<UISprite>().spriteName; }
+		static void Tap(string path, string method) { G.H.Find(path).SendMessage(method); G.Wait(); }
+
+		static Session SessionOf(int id)
+		{
+			var all = (List<Session>)typeof(Server).GetField("_sessions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(G.H.Server);
+			lock (all) return all.Single(s => s.Player != null && s.Player.Id == id && !s.Closed);
+		}
+		static Player Me() { return G.H.Server.State.FindPlayer(PlayerInfo.Instance().playerId); }
+
+		/// <summary>Types the nick and confirms it (the confirm button calls OnConfirmNickName), then confirms the price.</summary>
+		static void ChangeNick(string nick)
+		{
+			G.Type(Nick + "/inputField_UIinput", nick);
+			Tap(Nick, "OnConfirmNickName");
+			if (G.Shown("ChooseWarningFrame(Clone)")) { G.Click("ChooseWarningFrame(Clone)/OnClickConfirm"); G.Wait(); }
+		}
+
+		[Fact]
+		public void FirstLoadFillsTownAndTopBar()
+		{
+			ToTown("demo01", "123456");
+			Assert.True(G.Shown("MainFrame(Clone)"));
+			Assert.Equal("5", G.Label("commonFrame/playerInfo/playerLevel_UIlabel"));
+			Assert.Equal("head_101", Sprite("commonFrame/playerInfo/playerHeadIcon_UIsprite"));
+			Assert.Equal("frame_1", Sprite("commonFrame/playerInfo/playerHeadFrame_UIsprite"));
+			Assert.Equal("12000", G.Label("commonFrame/resourceInfo/gold_UIlabel"));
+			Assert.Equal("0", G.Label("commonFrame/_lbVip"));
+			// items, heroes, pets, stages and lottery as the server keeps them
+			Assert.Equal(6, TreasureInfo.Instance().GetItemCount(4001));
+			Assert.Equal(new[] { 101, 102 }, HeroInfo.Instance().heroProperDic.Keys.OrderBy(k => k));
+			Assert.True(PetInfo.Instance().petInfoDic.ContainsKey(201));
+			Assert.True(MainFrameManager.Instance().isGetDungeonInfo);
+			Assert.True(LotteryManager.Instance._bFirstReq);
+			Assert.True(RedPointCheckManager.Instance.IsInit);
+			// the resource pop list: the resources beyond energy crystal that the player has, and the one picked stays
+			var pop = "commonFrame/resourceInfo/otherPopList/";
+			Assert.Equal("20", G.Label(pop + "currentItemValue_UIlabel"));
+			Tap(pop.TrimEnd('/'), "OnClickPopList");
+			G.H.Frames(30);
+			Assert.Equal("Star Stone", G.Label(pop + "popItemGrid_UIgrid/05/resourceName_UIlabel"));
+			Assert.Equal("300", G.Label(pop + "popItemGrid_UIgrid/06/resourceValue_UIlabel"));
+			Tap(pop + "popItemGrid_UIgrid/06", "OnClickSingleResource");
+			G.H.Frames(30);
+			Assert.Equal("300", G.Label(pop + "currentItemValue_UIlabel"));
+			Assert.Equal("res_6", Sprite(pop + "currentItemSprite_UIsprite"));
+			Assert.False(G.Shown(pop + "popItemGrid_UIgrid/05"));
+			ToTown("demo01", "123456");
+			Assert.Equal("300", G.Label(pop + "currentItemValue_UIlabel"));
+			PlayerPrefs.DeleteKey("DefaultResource");
+		}
+
+		[Fact]
+		public void ButtonsOpenTheirFramesAndBackReturnsToTown()
+		{
+			ToTown("demo01", "123456");
+			// menu frames that replace the town, and the back button (through the frame the menu was entered from)
+			G.Click("commonFrame/OnClickShowBagFrame");
+			Assert.True(G.Shown("BagFrame(Clone)"));
+			Assert.False(G.Shown("MainFrame(Clone)"));
+			G.Click("commonFrame/OnBnClickPet");
+			Assert.True(G.Shown("FramePetList(Clone)"));
+			Assert.False(G.Shown("BagFrame(Clone)"));
+			G.Click("commonFrame/OnClickBackBtn");
+			Assert.True(G.Shown("MainFrame(Clone)"));
+			Assert.False(G.Shown("FramePetList(Clone)"));
+			foreach (var b in new[] { "MainFrame(Clone)/OnClickLottery", "MainFrame(Clone)/OnClickEnterDungeon", "commonFrame/OnBnClickLotter" })
+			{
+				G.Click(b);
+				G.Wait();
+				Assert.False(G.Shown("MainFrame(Clone)"), b);
+				G.Click("commonFrame/OnClickBackBtn");
+				Assert.True(G.Shown("MainFrame(Clone)"), b);
+			}
+			Assert.False(G.Shown("StageChooseFrame(Clone)"));
+			// frames opened over the town
+			var frames = new Dictionary<string, string>
+			{
+				["commonFrame/OnClickShowPlayerDetail"] = "PlayerDetailFrame", ["commonFrame/OnBnClickVIP"] = "FrameVIP",
+				["commonFrame/OnClickTask"] = "FrameTask", ["commonFrame/OnBnClickRank"] = "FrameRankList",
+				["commonFrame/OnBnClickShowOrHideChatFrame"] = "FrameChat", ["commonFrame/OnBnClickBuyGold"] = "FrameDiamondToGold",
+				["commonFrame/OnBnClickFirstCharge"] = "FramePayFirst", ["MainFrame(Clone)/OnClickShowBuildingResCreator"] = "FrameBuildingResCreator",
+				["MainFrame(Clone)/OnClickShowBuildingStorage"] = "FrameBuildingStorage", ["MainFrame(Clone)/OnClickShowBuildingUpgrade"] = "FrameBuidingUpgrade",
+			};
+			foreach (var f in frames)
+			{
+				G.Click(f.Key);
+				G.Wait();
+				Assert.True(G.Shown(f.Value + "(Clone)"), f.Key);
+			}
+			G.Click("MainFrame(Clone)/OnClickArenaFrame");
+			G.Wait();
+			Assert.True(G.Shown("FrameArena(Clone)"));
+			G.Click("commonFrame/OnClickBackBtn");
+			Assert.True(G.Shown("MainFrame(Clone)"));
+			G.Click("commonFrame/OnBnClickFirend");
+			Assert.Equal("暂未开放，敬请期待", G.Message());
+		}
+
+		[Fact]
+		public void PlayerDetailShowsLevelExpAndHead()
+		{
+			ToTown("demo01", "123456");
+			G.Click("commonFrame/OnClickShowPlayerDetail");
+			Assert.Equal("星辰猎人", G.Label(Detail + "playerInfo/player_Nick_Name_UIlabel"));
+			Assert.Equal("5", G.Label(Detail + "baseInfo/baseLevel_UIlabel"));
+			Assert.Equal("120", G.Label(Detail + "baseInfo/baseExp_Current_UIlabel"));
+			Assert.Equal("500", G.Label(Detail + "baseInfo/baseExp_Max_UIlabel"));
+			Assert.Equal("5", G.Label(Detail + "baseInfo/hero_Level_Limit_UIlabel"));
+			Assert.Equal("head_101", Sprite(Detail + "playerInfo/player_Head_Image_UIsprite"));
+			Assert.Equal("frame_1", Sprite(Detail + "playerInfo/player_Frame_UIsprite"));
+			G.Click(Detail + "OnClickCloseBtn");
+			Assert.False(G.Shown("PlayerDetailFrame(Clone)"));
+		}
+
+		/// <summary>The prefab's switch: its slider tells the switch its value, and it has an on and an off sprite.</summary>
+		static void WireSwitch(string path)
+		{
+			var sw = G.H.Find(path).GetComponent<Elem_Switch>();
+			sw._strSliderSpriteName = sw._strThumbSpriteName = new[] { "on", "off" };
+			sw._sldSwitch.onChange.Add(new EventDelegate(() => sw.OnSwitchValueChanged(UIProgressBar.current.value)));
+		}
+
+		[Fact]
+		public void MusicAndSoundSwitchesKeptAcrossRestart()
+		{
+			const string Set = "FrameSystemSetting(Clone)/";
+			ToTown("demo01", "123456");
+			G.Click("commonFrame/OnClickShowPlayerDetail");
+			G.Click(Detail + "OnClickSystemSettings");
+			Assert.Equal(1f, G.H.Find(Set + "_switchMusic/_sldSwitch").GetComponent<UISlider>().value);
+			WireSwitch(Set + "_switchMusic");
+			WireSwitch(Set + "_switchSoundEffect");
+			G.Click(Set + "_switchMusic/OnBnClickThumb");
+			Assert.Equal("off", Sprite(Set + "_switchMusic/_spriteThumb"));
+			Assert.False(AudioManager.instance.EnablePlayMusic);
+			G.Click(Set + "_switchSoundEffect/OnBnClickThumb");
+			Assert.True(AudioListener.pause);	// both off
+			G.Click(Set + "_switchSoundEffect/OnBnClickThumb");
+			Assert.False(AudioListener.pause);
+			// a restart: the settings are read anew from what was saved
+			typeof(SystemSettingMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			ToTown("demo01", "123456");
+			Assert.False(AudioManager.instance.EnablePlayMusic);
+			Assert.True(AudioManager.instance.EnablePlayEffectSound);
+			G.Click("commonFrame/OnClickShowPlayerDetail");
+			G.Click(Detail + "OnClickSystemSettings");
+			Assert.Equal(0f, G.H.Find(Set + "_switchMusic/_sldSwitch").GetComponent<UISlider>().value);
+			Assert.Equal(1f, G.H.Find(Set + "_switchSoundEffect/_sldSwitch").GetComponent<UISlider>().value);
+			SystemSettingMgr.Instance.SetToggleValue(SystemSettingToggle.Music, true);
+		}
+
+		[Fact]
+		public void ChangeNickCostsDiamondsAndRandomNick()
+		{
+			NewRole();
+			G.Click("commonFrame/OnClickShowPlayerDetail");
+			G.Click(Detail + "OnClickChangeNickName");
+			G.Click(Nick + "/OnClickRandomNick");
+			G.Wait();
+			string nick = G.H.Find(Nick + "/inputField_UIinput").GetComponent<UIInput>().value;
+			Assert.NotEqual(PlayerInfo.Instance().playerNickname, nick);
+			Tap(Nick, "OnConfirmNickName");
+			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
+			G.Wait();
+			Assert.False(G.Shown("ChangeNickFrame(Clone)"));
+			Assert.Equal(nick, G.Label(Detail + "playerInfo/player_Nick_Name_UIlabel"));
+			Assert.Equal(nick, G.Label("commonFrame/playerInfo/playerNickName_UIlabel"));
+			Assert.Equal("0", G.Label("commonFrame/resourceInfo/diamond_UIlabel"));
+			lock (G.H.Server.State) { Assert.Equal(nick, Me().Nick); Assert.Equal(0, Me().GetBank(1)); }
+		}
+
+		[Fact]
+		public void EmptyOrFilteredNickIsRefused()
+		{
+			NewRole();
+			string nick = PlayerInfo.Instance().playerNickname;
+			G.Click("commonFrame/OnClickShowPlayerDetail");
+			G.Click(Detail + "OnClickChangeNickName");
+			ChangeNick("");
+			Assert.Equal("昵称不能为空", G.Message());
+			ChangeNick("mybadword1");
+			Assert.Equal("昵称含有非法字符", G.Message());
+			Assert.False(G.Shown("ChooseWarningFrame(Clone)"));
+			Assert.True(G.Shown("ChangeNickFrame(Clone)"));
+			lock (G.H.Server.State) { Assert.Equal(nick, Me().Nick); Assert.Equal(100, Me().GetBank(1)); }
+		}
+
+		[Fact]
+		public void NickTakenOrPoorAndLockedHeadsAreRefused()
+		{
+			NewRole();
+			G.Click("commonFrame/OnClickShowPlayerDetail");
+			G.Click(Detail + "OnClickChangeNickName");
+			// the client lets a nick through that another player has: the server refuses it
+			ChangeNick("星辰猎人");
+			Assert.Equal("昵称已被使用", G.Message());
+			Assert.Equal(100, BankInfo.Instance().Diamond.value);
+			ChangeNick("Walker777");
+			G.Click(Detail + "OnClickChangeNickName");
+			ChangeNick("Walker888");
+			Assert.Equal("钻石不足", G.Message());
+			Assert.Equal("Walker777", PlayerInfo.Instance().playerNickname);
+			// what the choose frames never offer: a hero icon of a rank not reached, a VIP frame, the head in use
+			var rets = new List<uint>();
+			PublicHolder.Instance.NetWorkCallBack.Callback_Change_Head_Icon_Event += (ok, b) => rets.Add(ProtoBuf.Serializer.Deserialize<sysaria.player_change_headimg_resp>(new MemoryStream(b)).ret);
+			PublicHolder.Instance.NetWorkCallBack.Callback_Change_Head_Frame_Event += (ok, b) => rets.Add(ProtoBuf.Serializer.Deserialize<sysaria.player_change_headframe_resp>(new MemoryStream(b)).ret);
+			uint id = (uint)PlayerInfo.Instance().playerId;
+			foreach (var send in new System.Action[] { () => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 4), () => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 1),
+				() => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 9), () => ClientAssistant.Instance().ChangePlayerHeadFrame(id, 2) })
+			{
+				send();
+				G.Wait();
+			}
+			Assert.Equal(new uint[] { 43, 42, 41, 45 }, rets);
+			lock (G.H.Server.State) { Assert.Equal(1, Me().HeadIcon); Assert.Equal(1, Me().HeadFrame); }
+		}
+
+		[Fact]
+		public void ChangeHeadIconAndHeadFrame()
+		{
+			NewRole();
+			G.Click("commonFrame/OnClickShowPlayerDetail");
+			G.Click(Detail + "OnClickChangeHeadImage");
+			Tap("HeadIconChooseFrame(Clone)/baseIcons_UIgrid/HeadIcon[1]", "OnClickHeadIcon");
+			Assert.False(G.Shown("HeadIconChooseFrame(Clone)"));
+			Assert.Equal(2, PlayerInfo.Instance().headIconID);
+			Assert.Equal("head_102", Sprite("commonFrame/playerInfo/playerHeadIcon_UIsprite"));
+			Assert.Equal("head_102", Sprite(Detail + "playerInfo/player_Head_Image_UIsprite"));
+			G.Click(Detail + "OnClickChangeHeadFrame");
+			Assert.Equal("Frame 2", G.Label("HeadFrameChooseFrame(Clone)/lockFrames_UIgrid/HeadFrameChoose/headFrameDes_UILabel"));
+			// a locked frame shows what unlocks it
+			Tap("HeadFrameChooseFrame(Clone)/lockFrames_UIgrid/HeadFrameChoose", "OnPressHeadFrame");
+			Assert.Equal("Reach VIP 1 to unlock", G.Label("ToolTipManager/TextToolTip/text_UIlocalize"));
+			Tap("HeadFrameChooseFrame(Clone)/unlockFrames_UIgrid/HeadFrameChoose[1]", "OnPressHeadFrame");
+			Assert.False(G.Shown("HeadFrameChooseFrame(Clone)"));
+			Assert.Equal("frame_3", Sprite("commonFrame/playerInfo/playerHeadFrame_UIsprite"));
+			Assert.Equal("frame_3", Sprite(Detail + "playerInfo/player_Frame_UIsprite"));
+			lock (G.H.Server.State) { Assert.Equal(2, Me().HeadIcon); Assert.Equal(3, Me().HeadFrame); }
+		}
+
+		[Fact]
+		public void LevelUpPopupThenTheNewHeroShow()
+		{
+			NewRole();
+			ArtData("FramePlayerLevelUp");
+			PlayerArea.LevelUp up;
+			lock (G.H.Server.State) up = PlayerArea.AddExp(SessionOf(PlayerInfo.Instance().playerId), Me(), 130);
+			G.Wait();
+			// the server's level and gifts, shown as a reply that carries them does (a task award, a stage's end)
+			lock (G.H.Server.State) { Assert.Equal(2, Me().Level); Assert.Equal(30, Me().Exp); }
+			Assert.Equal(new uint[] { 7102, 3001 }, up.Shown.Select(i => i.itemid));
+			PlayerLevelUpManager.Instance.ShowLevelUpFrame(2, 1, up.Shown, up.Added);
+			G.H.Frames(70);
+			const string F = "FramePlayerLevelUp(Clone)/";
+			Assert.Equal("1", G.Label(F + "_lbPre0"));
+			Assert.Equal("2", G.Label(F + "_lbAfter0"));
+			Assert.Equal("2", G.Label(F + "_lbAfter1"));
+			Assert.Equal("Next goal: level 2", G.Label(F + "_lbRemainder"));
+			Assert.Equal("Hero 102 Card", G.Label(F + "_lstItem/comGrid/_prefabItem/itemName_UIlabel"));
+			// the card's hero was new: the show, without the pieces it turns into when owned
+			Assert.Equal("恭喜你获得英雄", G.Label("FrameExhibitShow(Clone)/_heroShow/_lbTitle"));
+			Assert.False(G.Shown("FrameExhibitShow(Clone)/_heroShow/_trHeroItemWnd"));
+			G.Click("FrameExhibitShow(Clone)/_heroShow/OnBnClickOk");
+			G.H.Frames(90);
+			Assert.False(G.Shown("FrameExhibitShow(Clone)"));
+			G.Click(F + "OnBnClickClose");
+			Assert.False(G.Shown("FramePlayerLevelUp(Clone)"));
+		}
+
+		[Fact]
+		public void NewHeroOrPetIsPushedAndAnOwnedOneTurnsToPieces()
+		{
+			// as after a fresh start: TreasureInfo listens to the NetWorkCallBack of the login it was made in,
+			// and a switch of account (what the tests do between them) makes a new one
+			G.ToLogin();
+			typeof(TreasureInfo).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			NewRole();
+			var added = new List<sysaria.itemdata>();
+			lock (G.H.Server.State)
+			{
+				var s = SessionOf(PlayerInfo.Instance().playerId);
+				PlayerArea.Give(s, Me(), 7102, 1, added);
+				PlayerArea.Give(s, Me(), 7201, 1, added);
+			}
+			G.Wait();
+			Assert.True(HeroInfo.Instance().heroProperDic.ContainsKey(102));
+			Assert.True(PetInfo.Instance().petInfoDic.ContainsKey(201));
+			Assert.Empty(added);
+			lock (G.H.Server.State)
+			{
+				PlayerArea.Give(SessionOf(PlayerInfo.Instance().playerId), Me(), 7102, 2, added);
+				Assert.Equal(20, Me().Items[2102]);
+				Assert.Equal(2, Me().Heroes.Count);
+				Assert.Equal(5, Me().GetHero(102).Skills.Count);
+			}
+			Assert.Equal(20u, added.Single(i => i.itemid == 2102).itemnum);
+		}
+
+		[Fact]
+		public void RedPointsFromServerAndLocalChecks()
+		{
+			NewRole();
+			var logic = RedPointCheckManager.Instance;
+			Assert.False(logic.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
+			Assert.False(logic.GetCheckLogic(RedPointCheckType.WidgetCanEquiped).CheckParam());
+			var seen = new List<RedPointCheckType>();
+			logic._event._eventRedPointStateChanged += (t, on, p) => { if (on) seen.Add(t); };
+			// a mail arrives and the arena defence is fought: the server pushes its red spots
+			lock (G.H.Server.State)
+			{
+				Me().Mails.Add(new Mail { Id = 1, Title = "Hi" });
+				Me().ArenaAttacksUnseen = 1;
+				Town.SendRedSpots(SessionOf(Me().Id));
+			}
+			G.Wait();
+			Assert.True(logic.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
+			Assert.True(logic.GetCheckLogic(RedPointCheckType.BeAttackedInArena).CheckParam());
+			Assert.False(logic.GetCheckLogic(RedPointCheckType.CompleteTask).CheckParam());
+			Assert.Contains(RedPointCheckType.NewMail, seen);
+			// the local checks of a richer player: a widget to wear, hero 101 can rank up, pet 201 can too, a free draw
+			ToTown("demo01", "123456");
+			logic = RedPointCheckManager.Instance;
+			Assert.True(logic.GetCheckLogic(RedPointCheckType.WidgetCanEquiped).CheckParam(101));
+			Assert.True(logic.GetCheckLogic(RedPointCheckType.HeroRankUp).CheckParam(101));
+			Assert.True(logic.GetCheckLogic(RedPointCheckType.PetRankUp).CheckParam(201));
+			Assert.False(logic.GetCheckLogic(RedPointCheckType.ItemCanCombine).CheckParam());
+			Assert.True(logic.GetCheckLogic(RedPointCheckType.LotteryFree).CheckParam());
+		}
+	}
+}
