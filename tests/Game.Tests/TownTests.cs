@@ -95,15 +95,16 @@ namespace Game.Tests
 			G.Click("commonFrame/OnClickBackBtn");
 			Assert.True(G.Shown("MainFrame(Clone)"));
 			Assert.False(G.Shown("FramePetList(Clone)"));
-			foreach (var b in new[] { "MainFrame(Clone)/OnClickLottery", "MainFrame(Clone)/OnClickEnterDungeon", "commonFrame/OnBnClickLotter" })
+			// the heroes and the stage buttons call ClickshowCharInterface and StartGame
+			foreach (var b in new[] { "MainFrame(Clone):OnClickLottery", "MainFrame(Clone):StartGame", "commonFrame:OnBnClickLotter", "commonFrame:ClickshowCharInterface" })
 			{
-				G.Click(b);
-				G.Wait();
+				Tap(b.Split(':')[0], b.Split(':')[1]);
 				Assert.False(G.Shown("MainFrame(Clone)"), b);
 				G.Click("commonFrame/OnClickBackBtn");
 				Assert.True(G.Shown("MainFrame(Clone)"), b);
 			}
 			Assert.False(G.Shown("StageChooseFrame(Clone)"));
+			Assert.False(G.Shown("CharacterInterfaceFrame(Clone)"));
 			// frames opened over the town
 			var frames = new Dictionary<string, string>
 			{
@@ -124,6 +125,8 @@ namespace Game.Tests
 			Assert.True(G.Shown("FrameArena(Clone)"));
 			G.Click("commonFrame/OnClickBackBtn");
 			Assert.True(G.Shown("MainFrame(Clone)"));
+			Tap("commonFrame", "OnBnClicRecharge");
+			Assert.True(G.Shown("FrameVIP(Clone)"));
 			G.Click("commonFrame/OnBnClickFirend");
 			Assert.Equal("暂未开放，敬请期待", G.Message());
 		}
@@ -232,19 +235,23 @@ namespace Game.Tests
 			ChangeNick("Walker888");
 			Assert.Equal("钻石不足", G.Message());
 			Assert.Equal("Walker777", PlayerInfo.Instance().playerNickname);
-			// what the choose frames never offer: a hero icon of a rank not reached, a VIP frame, the head in use
+			// what the client itself never sends: a filtered word, a short nick, a nick without the diamonds;
+			// a hero icon of a rank not reached, the icon in use, one not in the table, a VIP frame
 			var rets = new List<uint>();
+			PublicHolder.Instance.NetWorkCallBack.Callback_Change_Nick_Event += (ok, b) => rets.Add(ProtoBuf.Serializer.Deserialize<sysaria.player_change_nick_resp>(new MemoryStream(b)).ret);
 			PublicHolder.Instance.NetWorkCallBack.Callback_Change_Head_Icon_Event += (ok, b) => rets.Add(ProtoBuf.Serializer.Deserialize<sysaria.player_change_headimg_resp>(new MemoryStream(b)).ret);
 			PublicHolder.Instance.NetWorkCallBack.Callback_Change_Head_Frame_Event += (ok, b) => rets.Add(ProtoBuf.Serializer.Deserialize<sysaria.player_change_headframe_resp>(new MemoryStream(b)).ret);
 			uint id = (uint)PlayerInfo.Instance().playerId;
-			foreach (var send in new System.Action[] { () => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 4), () => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 1),
+			foreach (var send in new System.Action[] { () => ClientAssistant.Instance().ChangePlayerNickName(id, "xbadwordx"),
+				() => ClientAssistant.Instance().ChangePlayerNickName(id, "abc"), () => ClientAssistant.Instance().ChangePlayerNickName(id, "Walker999"),
+				() => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 4), () => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 1),
 				() => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 9), () => ClientAssistant.Instance().ChangePlayerHeadFrame(id, 2) })
 			{
 				send();
 				G.Wait();
 			}
-			Assert.Equal(new uint[] { 43, 42, 41, 45 }, rets);
-			lock (G.H.Server.State) { Assert.Equal(1, Me().HeadIcon); Assert.Equal(1, Me().HeadFrame); }
+			Assert.Equal(new uint[] { 6, 71, 40, 43, 42, 41, 45 }, rets);
+			lock (G.H.Server.State) { Assert.Equal("Walker777", Me().Nick); Assert.Equal(1, Me().HeadIcon); Assert.Equal(1, Me().HeadFrame); }
 		}
 
 		[Fact]

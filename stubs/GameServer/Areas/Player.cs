@@ -128,27 +128,13 @@ namespace GameServer
 			return false;
 		}
 
-		/// <summary>The StringFilter words, as ChatWordFilter.IsHaveStr matches them (plain substrings).</summary>
+		/// <summary>The StringFilter words (Resources/StringFilter.csv, column word), as ChatWordFilter.IsHaveStr matches them: plain substrings.</summary>
 		public static bool HasFilteredWord(string text)
 		{
-			return FilterWords().Any(w => text.Contains(w));
-		}
-
-		static List<string> _filterWords;
-		static List<string> FilterWords()
-		{
-			if (_filterWords != null)
-				return _filterWords;
-			var words = new List<string>();
 			string path = Tables.Dir == null ? null : Path.Combine(Tables.Dir, "StringFilter.csv");
-			if (path != null && File.Exists(path))
-				foreach (var line in File.ReadLines(path).Skip(3))
-				{
-					var cells = line.Split(',');
-					if (cells.Length > 1 && cells[1].Trim().Length > 0)
-						words.Add(cells[1].Trim());
-				}
-			return _filterWords = words;
+			if (path == null || !File.Exists(path))
+				return false;
+			return File.ReadLines(path).Skip(3).Select(l => l.Split(',')).Any(c => c.Length > 1 && c[1].Trim().Length > 0 && text.Contains(c[1].Trim()));
 		}
 
 		#region exp, level-ups and new heroes or pets, for the areas whose replies carry them
