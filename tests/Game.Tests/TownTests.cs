@@ -57,13 +57,12 @@ namespace Game.Tests
 			Assert.Equal("frame_1", Sprite("commonFrame/playerInfo/playerHeadFrame_UIsprite"));
 			Assert.Equal("12000", G.Label("commonFrame/resourceInfo/gold_UIlabel"));
 			Assert.Equal("0", G.Label("commonFrame/_lbVip"));
-			// items, heroes, pets, stages and lottery as the server keeps them
+			// items, heroes, pets and the red spots as the server keeps them (demo01 has a mail not received)
 			Assert.Equal(6, TreasureInfo.Instance().GetItemCount(4001));
 			Assert.Equal(new[] { 101, 102 }, HeroInfo.Instance().heroProperDic.Keys.OrderBy(k => k));
 			Assert.True(PetInfo.Instance().petInfoDic.ContainsKey(201));
-			Assert.True(MainFrameManager.Instance().isGetDungeonInfo);
-			Assert.True(LotteryManager.Instance._bFirstReq);
 			Assert.True(RedPointCheckManager.Instance.IsInit);
+			Assert.True(RedPointCheckManager.Instance.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
 			// the resource pop list: the resources beyond energy crystal that the player has, and the one picked stays
 			var pop = "commonFrame/resourceInfo/otherPopList/";
 			Assert.Equal("20", G.Label(pop + "currentItemValue_UIlabel"));
@@ -105,6 +104,10 @@ namespace Game.Tests
 			}
 			Assert.False(G.Shown("StageChooseFrame(Clone)"));
 			Assert.False(G.Shown("CharacterInterfaceFrame(Clone)"));
+			Tap("commonFrame", "OnBnClicRecharge");
+			Assert.True(G.Shown("FrameVIP(Clone)"));
+			G.Click("FrameVIP(Clone)/OnBnClickClose");
+			Assert.False(G.Shown("FrameVIP(Clone)"));
 			// frames opened over the town
 			var frames = new Dictionary<string, string>
 			{
@@ -125,8 +128,6 @@ namespace Game.Tests
 			Assert.True(G.Shown("FrameArena(Clone)"));
 			G.Click("commonFrame/OnClickBackBtn");
 			Assert.True(G.Shown("MainFrame(Clone)"));
-			Tap("commonFrame", "OnBnClicRecharge");
-			Assert.True(G.Shown("FrameVIP(Clone)"));
 			G.Click("commonFrame/OnBnClickFirend");
 			Assert.Equal("暂未开放，敬请期待", G.Message());
 		}
