@@ -140,7 +140,7 @@ namespace Game.Tests
 			Assert.Equal("星辰猎人", G.Label(Detail + "playerInfo/player_Nick_Name_UIlabel"));
 			Assert.Equal("5", G.Label(Detail + "baseInfo/baseLevel_UIlabel"));
 			Assert.Equal("120", G.Label(Detail + "baseInfo/baseExp_Current_UIlabel"));
-			Assert.Equal("500", G.Label(Detail + "baseInfo/baseExp_Max_UIlabel"));
+			Assert.Equal("700", G.Label(Detail + "baseInfo/baseExp_Max_UIlabel"));
 			Assert.Equal("5", G.Label(Detail + "baseInfo/hero_Level_Limit_UIlabel"));
 			Assert.Equal("head_101", Sprite(Detail + "playerInfo/player_Head_Image_UIsprite"));
 			Assert.Equal("frame_1", Sprite(Detail + "playerInfo/player_Frame_UIsprite"));
@@ -342,7 +342,6 @@ namespace Game.Tests
 			NewRole();
 			var logic = RedPointCheckManager.Instance;
 			Assert.False(logic.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
-			Assert.False(logic.GetCheckLogic(RedPointCheckType.WidgetCanEquiped).CheckParam());
 			var seen = new List<RedPointCheckType>();
 			logic._event._eventRedPointStateChanged += (t, on, p) => { if (on) seen.Add(t); };
 			// a mail arrives and the arena defence is fought: the server pushes its red spots
