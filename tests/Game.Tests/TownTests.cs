@@ -32,11 +32,7 @@ namespace Game.Tests
 		static string Sprite(string path) { return G.H.Find(path).GetComponent<UISprite>().spriteName; }
 		static void Tap(string path, string method) { G.H.Find(path).SendMessage(method); G.Wait(); }
 
-		static Session SessionOf(int id)
-		{
-			var all = (List<Session>)typeof(Server).GetField("_sessions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(G.H.Server);
-			lock (all) return all.Single(s => s.Player != null && s.Player.Id == id && !s.Closed);
-		}
+		static Session SessionOf(int id) { return G.H.Server.Online().Single(s => s.Player.Id == id); }
 		static Player Me() { return G.H.Server.State.FindPlayer(PlayerInfo.Instance().playerId); }
 
 		/// <summary>Types the nick and confirms it (the confirm button calls OnConfirmNickName), then confirms the price.</summary>
@@ -310,10 +306,6 @@ namespace Game.Tests
 		[Fact]
 		public void NewHeroOrPetIsPushedAndAnOwnedOneTurnsToPieces()
 		{
-			// as after a fresh start: TreasureInfo listens to the NetWorkCallBack of the login it was made in,
-			// and a switch of account (what the tests do between them) makes a new one
-			G.ToLogin();
-			typeof(TreasureInfo).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			NewRole();
 			var added = new List<sysaria.itemdata>();
 			lock (G.H.Server.State)
