@@ -565,8 +565,7 @@ public class Building_ResCreatorMgr
 				BankInfo.Instance().AddResource(nResID,-(int)tmp.num);
 			}
 
-			// All progress bars are cleared, not rebuilt; they stay empty until FillMaterials runs
-			// again.
+			// All progress bars are cleared; the total panel fills them again on the wind-up event.
 			_factory.Clear(); //清理进度条
 			_event.OnWindUpEvent();
 		}

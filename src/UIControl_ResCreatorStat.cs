@@ -42,6 +42,11 @@ public class Elem_ResCreatorTotalStatContainer : MonoBehaviour
             return false;
         }, false);
 
+        // The totals start again from the robots with no turn counted; Update then replays the turns
+        // done so far (data that came after the last count, a harvest, a level-up).
+        Building_ResCreatorMgr.Instance.FillMaterials();
+        _nLastGainsCount = 0;
+
         // Custom sort must be set before onCustomSort takes effect on reposition.
         _lstGrid.sorting = UIGrid.Sorting.Custom;
 

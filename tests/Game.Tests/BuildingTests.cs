@@ -1,65 +1,236 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
+	/// <summary>The buildings: resource creator, storage, time building, workshop, their level-up popup and the resource detail.</summary>
 	public class BuildingTests
 	{
-		static GameServer.Player Role(Action<GameServer.Player> setup)
+		const string Res = "FrameBuildingResCreator(Clone)/", Store = "FrameBuildingStorage(Clone)/", Time = "FrameBuidingUpgrade(Clone)/";
+		const string Shop = "MakeItemBuildingFrame(Clone)/", Popup = "FrameBuildingLeveUpInfo(Clone)/";
+		const string Lines = Res + "_lstResContainer/_grid/_prefabResListLine", Total = Res + "_lstTotalStatContainer/_lstGrid/_prefabLine";
+
+		static bool prefabsDone;
+
+		/// <summary>
+		/// The building prefabs' data the host does not build yet: the cost slots, the time building's
+		/// two rows and the workshop's recipe cells (serialized arrays and a grid's cell pool), the item
+		/// slot's type-icon atlas, the buttons of the slots, rows and cells, the recipe materials' grid
+		/// that counts hidden slots, and the resource creator's list templates (prefab assets, active)
+		/// with their links to the list that holds them.
+		/// </summary>
+		static void Prefabs()
 		{
-			string name = G.NewRole();
-			var st = G.H.Server.State;
-			lock (st) setup(st.FindPlayerByLoginId(st.FindAccount(name).LoginId));
-			G.ToTown(name, "secret1");
-			lock (st) return st.FindPlayerByLoginId(st.FindAccount(name).LoginId);
+			if (prefabsDone) return;
+			prefabsDone = true;
+			GameObject Asset(string n) => Resources.Load<GameObject>("UI/" + n);
+			UIAtlas Atlas(Transform t) => Engine.NewPlaceholder("atlas", t, typeof(UIAtlas)).GetComponent<UIAtlas>();
+			void Button(MonoBehaviour b, string method) => Engine.NewPlaceholder(method, b.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(b, method));
+			void Template(Component c) { var hold = Engine.NewPlaceholder("templates", c.transform.parent); hold.SetActive(false); c.transform.parent = hold.transform; c.gameObject.SetActive(true); }
+			SingleItem[] Items(Transform t, int n) => Enumerable.Range(0, n).Select(i =>
+			{
+				var item = Engine.NewPlaceholder("item" + i, t, typeof(SingleItem)).GetComponent<SingleItem>();
+				item.itemType_UISprite.atlas = Atlas(item.transform);
+				Button(item, "OnClickItem");
+				return item;
+			}).ToArray();
+
+			var single = Asset("SingleItem").GetComponent<SingleItem>();
+			single.itemType_UISprite.atlas = Atlas(single.transform);
+			Button(single, "OnClickItem");
+			var res = Asset("FrameBuildingResCreator").GetComponent<FrameBuildingResCreator>();
+			res._itemsLevelUp = Items(res.transform, 3);
+			res._lstResContainer._prefabResListLine._parent = res._lstResContainer;
+			Template(res._lstResContainer._prefabResListLine);
+			UnityEngine.Object.DestroyImmediate(res._lstTurnStatContainer._ResContainter.gameObject);
+			res._lstTurnStatContainer._ResContainter = res._lstResContainer;
+			Template(res._lstTurnStatContainer._PrefabLine);
+			Template(res._lstTotalStatContainer._prefabLine);
+			var storage = Asset("FrameBuildingStorage").GetComponent<FrameBuildingStorage>();
+			storage._itemsLevelUp = Items(storage.transform, 3);
+			var time = Asset("FrameBuidingUpgrade").GetComponent<FrameBuidingUpgrade>();
+			time._items = Enumerable.Range(0, 2).Select(i =>
+			{
+				var row = Engine.NewPlaceholder("_items" + i, time.transform, typeof(Elem_BuildingUpgradeItem)).GetComponent<Elem_BuildingUpgradeItem>();
+				row._lstLevelUpItems = Items(row.transform, 3);
+				row._btnUpgrade.onClick.Add(new EventDelegate(row, "OnClickUpgrade"));
+				return row;
+			}).ToArray();
+			var shop = Asset("MakeItemBuildingFrame").GetComponent<MakeItemBuildingFrame>();
+			for (int i = 0; i < 4; i++)
+			{
+				var cell = Engine.NewPlaceholder("recipe" + i, shop.betterGrid.transform, typeof(MakeItemRecipe)).GetComponent<MakeItemRecipe>();
+				cell.needItemGrid_UIgrid.hideInactive = false;
+				Button(cell, "OnClickMakeItem");
+			}
 		}
 
-		static void D(string s) { System.IO.File.AppendAllText("/tmp/explore/1.txt", s + "\n"); }
-		static void C(string path) { try { G.H.Click(path); } catch (Exception e) { D("CLICK FAIL " + e.Message); } }
-		static string S(string path) { return G.H.TryFind(path) == null ? "(none " + path + ")\n" : G.H.Show(path); }
+		/// <summary>A new role at level 5 with the building materials and 100 crystal and iron, set up on the server, then logged in again.</summary>
+		static GameServer.Player Role(Action<GameServer.Player> setup = null)
+		{
+			string name = G.NewRole();
+			Prefabs();
+			var st = G.H.Server.State;
+			GameServer.Player p;
+			lock (st)
+			{
+				p = st.FindPlayerByLoginId(st.FindAccount(name).LoginId);
+				p.Level = 5;
+				p.Bank[6] = p.Bank[7] = 100;
+				p.Items[8001] = 10;
+				p.Items[8002] = p.Items[8003] = 5;
+				setup?.Invoke(p);
+			}
+			G.ToTown(name, "secret1");
+			return p;
+		}
+
+		static void Open(string button)
+		{
+			G.Click(button);
+			G.Wait();
+			G.H.Frames(3);
+			G.Wait();
+		}
+
+		static void Do(string button) { Open(button); }
 
 		[Fact]
-		public void Explore()
+		public void ResCreatorShowsRobotsAndOutput()
 		{
-			System.IO.File.WriteAllText("/tmp/explore/1.txt", "");
-			var w = new System.IO.StreamWriter("/tmp/explore/log.txt") { AutoFlush = true };
-			Console.SetError(w); UnityEngine.Debug.Quiet = false;
-			var p = Role(x => { x.Level = 5; x.Robots[6] = 2; x.Bank[7] = 100; x.Items[8001] = 10; x.Items[8002] = 5; x.PassTime(1300); });
-			UnityEngine.Debug.Quiet = false;
-			C("OnClickShowBuildingResCreator");
-			G.Wait();
-			var m = Building_ResCreatorMgr.Instance;
-			D("robots " + string.Join(",", m.ResMapRobot.Select(k => k.Key + "=" + k.Value)) + " left " + m.LeftRobotCount + "/" + m.MaxRobotCount + " gains " + m.GetGainTimes() + " mats " + string.Join(",", m.Factory.DictMats.Select(k => k.Key + "=" + k.Value._nTotalCount)) + "\n");
-			C("FrameBuildingResCreator(Clone)/OnClickWindUp");
-			G.Wait();
-			D("after harvest bank crystal " + BankInfo.Instance().Crystal.value + " msg " + G.Message() + "\n");
-			C("FrameBuildingResCreator(Clone)/OnClickLevelUp");
-			G.Wait();
-			D("after lvup " + m.Level + " items " + TreasureInfo.Instance().GetItemCount(8001) + " msg " + G.Message() + "\n");
-			D(string.Join("\n", GameHost.GameHost.Active().Select(k => k.Key).Where(k => k.Contains("LevelUp") || k.Contains("LeveUp"))));
-			D(string.Join(" ", CommonUIManager.Instance.m_LoadedFrame.Select(k => k.Key + ":" + k.Value.name + ":" + k.Value.gameObject.activeSelf + ":" + k.Value.transform.parent?.name)));
-			D(S("FrameBuildingLeveUpInfo(Clone)"));
-			C("FrameBuildingLeveUpInfo(Clone)/OnBnClickClose");
-			C("FrameBuildingResCreator(Clone)/OnClickBtnClose");
-			C("OnClickShowBuildingStorage");
-			G.Wait();
-			D(S("FrameBuildingStorage(Clone)"));
-			C("FrameBuildingStorage(Clone)/OnBnClickLevelUp");
-			G.Wait();
-			D("after storage lvup " + BankInfo.Instance().BankLev + " msg " + G.Message() + "\n");
-			D(S("FrameBuildingLeveUpInfo(Clone)"));
-			C("FrameBuildingLeveUpInfo(Clone)/OnBnClickClose");
-			C("FrameBuildingStorage(Clone)/OnBnClickClose");
-			C("OnClickShowBuildingUpgrade");
-			G.Wait();
-			D(S("FrameBuidingUpgrade(Clone)"));
-			C("OnClickShowResourceBtn");
-			G.Wait();
-			G.H.Frames(5);
-			D(S("MakeItemBuildingFrame(Clone)"));
-			
+			Role(p => { p.Robots[6] = 2; p.PassTime(1300); });
+			Open("OnClickShowBuildingResCreator");
+			Assert.Equal("等级1", G.Label(Res + "_lbLev"));
+			Assert.Equal("8小时", G.Label(Res + "_lbTimeTotal"));
+			Assert.Equal("3/5", G.Label(Res + "_lstResContainer/_lbPointCount"));
+			Assert.Equal(new[] { "Crystal", "2", "Iron", "0" }, new[] { Lines + "/_lbName", Lines + "/_lbCount", Lines + "[1]/_lbName", Lines + "[1]/_lbCount" }.Select(G.Label));
+			// a turn's output, and the two turns of 600 s made since the last harvest
+			Assert.Equal("+20", G.Label(Res + "_lstTurnStatContainer/_lstGrid/6_PrefabLine/_lbCount"));
+			Assert.Equal("+40", G.Label(Total + "/_lbCount"));
+		}
+
+		[Fact]
+		public void ReassignRobotsSettlesTheOldSplit()
+		{
+			var p = Role(p => { p.Robots[6] = 2; p.PassTime(1300); });
+			Open("OnClickShowBuildingResCreator");
+			G.Click(Lines + "[1]/OnClickAdd");
+			G.Click(Lines + "[1]/OnClickAdd");
+			G.H.Frames(1);
+			Assert.Equal("2", G.Label(Lines + "[1]/_lbCount"));
+			Assert.Equal("1/5", G.Label(Res + "_lstResContainer/_lbPointCount"));
+			Assert.Equal("+20", G.Label(Res + "_lstTurnStatContainer/_lstGrid/7_PrefabLine/_lbCount"));
+			Do(Res + "OnClickRobotPointOK");
+			Assert.Equal(2, Building_ResCreatorMgr.Instance.ResMapRobot[BankItemID.Iron]);
+			Assert.Equal(140, BankInfo.Instance().Crystal.value);
+			lock (G.H.Server.State)
+			{
+				Assert.Equal(new Dictionary<int, int> { { 6, 2 }, { 7, 2 } }, p.Robots);
+				Assert.Equal(140, p.GetBank(6));
+			}
+		}
+
+		[Fact]
+		public void HarvestAddsWhatTheRobotsMade()
+		{
+			var p = Role(p => { p.Robots[6] = 2; p.Robots[7] = 1; p.PassTime(1300); });
+			Open("OnClickShowBuildingResCreator");
+			Do(Res + "OnClickWindUp");
+			Assert.Equal("获得Crystal×40", G.Message());
+			Assert.Equal(new[] { 140, 120 }, new[] { BankInfo.Instance().Crystal.value, BankInfo.Instance().Iron.value });
+			Assert.False(G.Shown(Total));
+			lock (G.H.Server.State) Assert.Equal(new long[] { 140, 120 }, new[] { p.GetBank(6), p.GetBank(7) });
+		}
+
+		[Fact]
+		public void UpgradeResCreatorShowsThePopup()
+		{
+			var p = Role();
+			Open("OnClickShowBuildingResCreator");
+			Assert.Equal("Brick", G.Label(Res + "item0/itemName_UIlabel"));
+			Do(Res + "OnClickLevelUp");
+			Assert.Equal(new[] { "1", "2", "5", "8" }, new[] { "previousLevel_UIlabel", "currentLevel_UIlabel", "_resCreator/_lbPreRobotCount", "_resCreator/_lbCurRobotCount" }.Select(l => G.Label(Popup + l)));
+			Assert.Equal("等级2", G.Label(Res + "_lbLev"));
+			Assert.Equal("8/8", G.Label(Res + "_lstResContainer/_lbPointCount"));
+			Assert.Equal(8, TreasureInfo.Instance().GetItemCount(8001));
+			lock (G.H.Server.State) Assert.Equal((2, 8, 4), (p.Buildings.ResCreator, p.Items[8001], p.Items[8002]));
+		}
+
+		[Fact]
+		public void StorageShowsStockAndUpgrades()
+		{
+			var p = Role();
+			Open("OnClickShowBuildingStorage");
+			Assert.Equal(new[] { "260", "1000", "3000" }, new[] { "_lbCurCount", "_lbUpperLimitCount", "_lbNextLimitCount" }.Select(l => G.Label(Store + l)));
+			Assert.Equal(new[] { "Energy Crystal", "60", "Iron", "100" }, new[] { "/_lbName", "/_lbCount", "[2]/_lbName", "[2]/_lbCount" }.Select(l => G.Label(Store + "_lstStorage/comGrid/_prefabItem" + l)));
+			Do(Store + "OnBnClickLevelUp");
+			Assert.Equal(new[] { "1000", "3000", "2" }, new[] { "_storage/_lbPreLimitUp", "_storage/_lbCurLimitUp", "currentLevel_UIlabel" }.Select(l => G.Label(Popup + l)));
+			Assert.Equal("6000", G.Label(Store + "_lbNextLimitCount"));
+			lock (G.H.Server.State) Assert.Equal((2, 9), (p.Buildings.Warehouse, p.Items[8001]));
+		}
+
+		[Fact]
+		public void TimeBuildingShowsAndUpgradesItsSpeedTypes()
+		{
+			var p = Role();
+			Open("OnClickShowBuildingUpgrade");
+			Assert.Equal(new[] { "生产加速", "每600秒获得一次资源", "每480秒获得一次资源", "最大生产", "最多可生产8小时" },
+				new[] { "_items0/_lbTitleName", "_items0/_lbCurContent", "_items0/_lbNextContent", "_items1/_lbTitleName", "_items1/_lbCurContent" }.Select(l => G.Label(Time + l)));
+			Do(Time + "_items1/_btnUpgrade");
+			Assert.Equal(new[] { "最大生产", "8", "10" }, new[] { "_lbTitle", "_lbPreValue", "_lbCurValue" }.Select(l => G.Label(Popup + "_speed/" + l)));
+			Assert.Equal("Lv.2", G.Label(Time + "_items1/_lbLev"));
+			Assert.Equal(10, Building_Upgrade.Instance.GetCurValue(BuildingUpgradeType.MaxDuration));
+			lock (G.H.Server.State) Assert.Equal((1, 2, 3), (p.Buildings.GenLevel, p.Buildings.MaxTimeLevel, p.Items[8002]));
+		}
+
+		[Fact]
+		public void WorkshopListsRecipesMakesAndUpgrades()
+		{
+			var p = Role();
+			Open("OnClickShowResourceBtn");
+			Assert.Equal(new[] { "Equip 3006", "Equip 3005" }, new[] { "recipe0", "recipe1" }.Select(c => G.Label(Shop + "betterGrid/" + c + "/makeItemName_UIlabel")));
+			Do(Shop + "betterGrid/recipe1/OnClickMakeItem");
+			Assert.Equal("[64fa00]Equip 3005[-]制作成功", G.Message());
+			Assert.Equal(1, TreasureInfo.Instance().GetItemCount(3005));
+			Assert.Equal((80, 4500), (BankInfo.Instance().Iron.value, BankInfo.Instance().Gold.value));
+			Do(Shop + "OnClickUpGradeBtn");
+			Assert.Equal("Equip 3004", G.Label(Popup + "_makeitem/ItemGrid_UIgrid/SingleItem/itemName_UIlabel"));
+			Assert.Equal("等级2", G.Label(Shop + "buildLevel_UIlabel"));
+			Assert.Equal("需要基地等级10", G.Label(Shop + "levelHint_UIlabel"));
+			lock (G.H.Server.State) Assert.Equal((2, 1, 80, 2500, 7), (p.Buildings.Workshop, p.Items[3005], p.GetBank(7), p.GetBank(2), p.Items[8001]));
+		}
+
+		[Fact]
+		public void ResourceDetailLeadsToItsBuilding()
+		{
+			Role();
+			Open("OnClickShowResourceBtn");
+			Do(Shop + "RequireItemGrid_UIgrid/SingleItem/OnClickItem");
+			Assert.Equal(new[] { "Gold", "Gold coins", "5000", "前往生产" }, new[] { "resourceName_UIlabel", "resourceDesc_UIlabel", "resourceValue_UIlabel", "btnText_UIlabel" }.Select(l => G.Label("ResourceDetailFrame(Clone)/" + l)));
+			Do("ResourceDetailFrame(Clone)/OnClickGoUpgradeBtn");
+			Assert.True(G.Shown("FrameBuildingResCreator(Clone)"));
+			Assert.False(G.Shown("MakeItemBuildingFrame(Clone)"));
+			Assert.False(G.Shown("ResourceDetailFrame(Clone)"));
+		}
+
+		[Fact]
+		public void UpgradeOrMakeWithoutEnoughIsRefused()
+		{
+			var p = Role(p => { p.Items.Clear(); p.Bank[7] = 5; });
+			Open("OnClickShowBuildingStorage");
+			Assert.Equal("材料不足", G.Label(Store + "_lbLevUpInfo"));
+			Do(Store + "OnBnClickLevelUp");
+			Assert.Equal("道具不足", G.Message());
+			Assert.Equal("等级1", G.Label(Store + "_lbLev"));
+			Do(Store + "OnBnClickClose");
+			Open("OnClickShowResourceBtn");
+			Assert.Equal(("材料不足", "Button02"), (G.Label(Shop + "betterGrid/recipe1/btnText_UIlabel"), G.H.Find(Shop + "betterGrid/recipe1/btnSprite_UIsprite").GetComponent<UISprite>().spriteName));
+			Do(Shop + "betterGrid/recipe1/OnClickMakeItem");
+			Assert.Equal(0, TreasureInfo.Instance().GetItemCount(3005));
+			lock (G.H.Server.State) Assert.Equal((1, 5, false), (p.Buildings.Warehouse, p.GetBank(7), p.Items.ContainsKey(3005)));
 		}
 	}
 }
