@@ -182,8 +182,10 @@ public class Building_ResCreatorMgr
 	public void Init(player_init_extrainfo_resp stAck)
 	{
 		// Init does not set the robot counts; those come only from OnGetData or the change-robot
-		// reply.
+		// reply. The map holds the level's resources, none from a player logged in before.
 		_nLev = (int)stAck.resfaclvl;
+		GenerateResMap();
+		FillMaterials();
 
 		_nInitTotalTime = (int)stAck.resstartime;
 		// The local clock restarts here and the server's seconds become the base, so the two must

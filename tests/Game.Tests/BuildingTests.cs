@@ -232,5 +232,52 @@ namespace Game.Tests
 			Assert.Equal(0, TreasureInfo.Instance().GetItemCount(3005));
 			lock (G.H.Server.State) Assert.Equal((1, 5, false), (p.Buildings.Warehouse, p.GetBank(7), p.Items.ContainsKey(3005)));
 		}
+		[Fact]
+		public void OutputIsCappedByMaxDurationAndStorage()
+		{
+			var p = Role(p => { p.Robots[6] = 5; p.Bank[6] = 900; p.Bank[7] = 0; p.PassTime(20 * 3600); });
+			Open("OnClickShowBuildingResCreator");
+			Assert.Equal("+2400", G.Label(Total + "/_lbCount"));	// 8 hours of 600 s turns, 50 a turn
+			Do(Res + "OnClickWindUp");
+			Assert.Equal("超出仓库上限，多出的资源将丢失，是否继续？", G.H.Find("ChooseWarningFrame(Clone)/content_UIlocalize").GetComponent<UILocalize>().key);
+			Do("ChooseWarningFrame(Clone)/OnClickConfirm");
+			// the storage of 1000 holds the 60 energy crystals and 940 crystals
+			Assert.Equal(940, BankInfo.Instance().Crystal.value);
+			lock (G.H.Server.State) Assert.Equal(940, p.GetBank(6));
+		}
+
+		[Fact]
+		public void AResourceIsMadeOnlyWhenItsInputsAreThere()
+		{
+			var p = Role(p => { p.Buildings.ResCreator = 3; p.Robots[10] = 2; p.Bank[7] = 12; p.PassTime(1300); });
+			Open("OnClickShowBuildingResCreator");
+			Assert.Equal("资源生产器已是最高等级", G.Label(Res + "_lbMaxLevel"));
+			// two turns: the first takes 8 of the 12 iron, the second finds 4
+			Assert.Equal(new[] { "Fine Steel +4", "Iron -8" }, new[] { "", "[1]" }.Select(l => G.Label(Total + l + "/_lbName") + " " + G.Label(Total + l + "/_lbCount")).OrderBy(x => x));
+			Do(Res + "OnClickWindUp");
+			Assert.Equal((4, 4), (BankInfo.Instance().Iron.value, BankInfo.Instance().FineSteel.value));
+			lock (G.H.Server.State) Assert.Equal((4L, 4L), (p.GetBank(7), p.GetBank(10)));
+		}
+
+		[Fact]
+		public void ResCreatorRefusals()
+		{
+			var p = Role();
+			Open("OnClickShowBuildingResCreator");
+			Do(Res + "OnClickWindUp");
+			Assert.Equal("没有分配机器人", G.Message());
+			var mgr = Building_ResCreatorMgr.Instance;
+			mgr.Req_ResetRobotDistribute(new Dictionary<BankItemID, int> { { BankItemID.Crystal, 6 } });
+			G.Wait();
+			Assert.Equal("机器人数量超过上限", G.Message());
+			mgr.Req_ResetRobotDistribute(new Dictionary<BankItemID, int> { { BankItemID.Silver, 1 } });
+			G.Wait();
+			Assert.Equal("资源尚未开启", G.Message());
+			G.Click(Lines + "/OnClickAdd");
+			Do(Res + "OnClickRobotPointOK");
+			Do(Res + "OnClickWindUp");
+			Assert.Equal("生产时间不足一个周期", G.Message());
+			lock (G.H.Server.State) Assert.Equal(new Dictionary<int, int> { { 6, 1 } }, p.Robots);
+		}
 	}
 }
