@@ -18,9 +18,9 @@ namespace Game.Tests
 		/// <summary>
 		/// The building prefabs' data the host does not build yet: the cost slots, the time building's
 		/// two rows and the workshop's recipe cells (serialized arrays and a grid's cell pool), the item
-		/// slot's type-icon atlas, the buttons of the slots, rows and cells, the recipe materials' grid
-		/// that counts hidden slots, and the resource creator's list templates (prefab assets, active)
-		/// with their links to the list that holds them.
+		/// slot's type-icon atlas, the buttons of the item slot, the rows and the cells, the recipe
+		/// materials' grid that counts hidden slots, and the resource creator's list templates (prefab
+		/// assets, active) with their links to the list that holds them.
 		/// </summary>
 		static void Prefabs()
 		{
@@ -34,7 +34,6 @@ namespace Game.Tests
 			{
 				var item = Engine.NewPlaceholder("item" + i, t, typeof(SingleItem)).GetComponent<SingleItem>();
 				item.itemType_UISprite.atlas = Atlas(item.transform);
-				Button(item, "OnClickItem");
 				return item;
 			}).ToArray();
 
@@ -88,7 +87,8 @@ namespace Game.Tests
 			return p;
 		}
 
-		static void Open(string button)
+		/// <summary>Clicks and lets the replies and the frames' deferred loads (Invoke after a frame) run.</summary>
+		static void Do(string button)
 		{
 			G.Click(button);
 			G.Wait();
@@ -96,13 +96,11 @@ namespace Game.Tests
 			G.Wait();
 		}
 
-		static void Do(string button) { Open(button); }
-
 		[Fact]
 		public void ResCreatorShowsRobotsAndOutput()
 		{
 			Role(p => { p.Robots[6] = 2; p.PassTime(1300); });
-			Open("OnClickShowBuildingResCreator");
+			Do("OnClickShowBuildingResCreator");
 			Assert.Equal("等级1", G.Label(Res + "_lbLev"));
 			Assert.Equal("8小时", G.Label(Res + "_lbTimeTotal"));
 			Assert.Equal("3/5", G.Label(Res + "_lstResContainer/_lbPointCount"));
@@ -116,7 +114,7 @@ namespace Game.Tests
 		public void ReassignRobotsSettlesTheOldSplit()
 		{
 			var p = Role(p => { p.Robots[6] = 2; p.PassTime(1300); });
-			Open("OnClickShowBuildingResCreator");
+			Do("OnClickShowBuildingResCreator");
 			G.Click(Lines + "[1]/OnClickAdd");
 			G.Click(Lines + "[1]/OnClickAdd");
 			G.H.Frames(1);
@@ -137,7 +135,7 @@ namespace Game.Tests
 		public void HarvestAddsWhatTheRobotsMade()
 		{
 			var p = Role(p => { p.Robots[6] = 2; p.Robots[7] = 1; p.PassTime(1300); });
-			Open("OnClickShowBuildingResCreator");
+			Do("OnClickShowBuildingResCreator");
 			Do(Res + "OnClickWindUp");
 			Assert.Equal("获得Crystal×40", G.Message());
 			Assert.Equal(new[] { 140, 120 }, new[] { BankInfo.Instance().Crystal.value, BankInfo.Instance().Iron.value });
@@ -149,7 +147,7 @@ namespace Game.Tests
 		public void UpgradeResCreatorShowsThePopup()
 		{
 			var p = Role();
-			Open("OnClickShowBuildingResCreator");
+			Do("OnClickShowBuildingResCreator");
 			Assert.Equal("Brick", G.Label(Res + "item0/itemName_UIlabel"));
 			Do(Res + "OnClickLevelUp");
 			Assert.Equal(new[] { "1", "2", "5", "8" }, new[] { "previousLevel_UIlabel", "currentLevel_UIlabel", "_resCreator/_lbPreRobotCount", "_resCreator/_lbCurRobotCount" }.Select(l => G.Label(Popup + l)));
@@ -163,7 +161,7 @@ namespace Game.Tests
 		public void StorageShowsStockAndUpgrades()
 		{
 			var p = Role();
-			Open("OnClickShowBuildingStorage");
+			Do("OnClickShowBuildingStorage");
 			Assert.Equal(new[] { "260", "1000", "3000" }, new[] { "_lbCurCount", "_lbUpperLimitCount", "_lbNextLimitCount" }.Select(l => G.Label(Store + l)));
 			Assert.Equal(new[] { "Energy Crystal", "60", "Iron", "100" }, new[] { "/_lbName", "/_lbCount", "[2]/_lbName", "[2]/_lbCount" }.Select(l => G.Label(Store + "_lstStorage/comGrid/_prefabItem" + l)));
 			Do(Store + "OnBnClickLevelUp");
@@ -176,7 +174,7 @@ namespace Game.Tests
 		public void TimeBuildingShowsAndUpgradesItsSpeedTypes()
 		{
 			var p = Role();
-			Open("OnClickShowBuildingUpgrade");
+			Do("OnClickShowBuildingUpgrade");
 			Assert.Equal(new[] { "生产加速", "每600秒获得一次资源", "每480秒获得一次资源", "最大生产", "最多可生产8小时" },
 				new[] { "_items0/_lbTitleName", "_items0/_lbCurContent", "_items0/_lbNextContent", "_items1/_lbTitleName", "_items1/_lbCurContent" }.Select(l => G.Label(Time + l)));
 			Do(Time + "_items1/_btnUpgrade");
@@ -190,7 +188,7 @@ namespace Game.Tests
 		public void WorkshopListsRecipesMakesAndUpgrades()
 		{
 			var p = Role();
-			Open("OnClickShowResourceBtn");
+			Do("OnClickShowResourceBtn");
 			Assert.Equal(new[] { "Equip 3006", "Equip 3005" }, new[] { "recipe0", "recipe1" }.Select(c => G.Label(Shop + "betterGrid/" + c + "/makeItemName_UIlabel")));
 			Do(Shop + "betterGrid/recipe1/OnClickMakeItem");
 			Assert.Equal("[64fa00]Equip 3005[-]制作成功", G.Message());
@@ -207,7 +205,7 @@ namespace Game.Tests
 		public void ResourceDetailLeadsToItsBuilding()
 		{
 			Role();
-			Open("OnClickShowResourceBtn");
+			Do("OnClickShowResourceBtn");
 			Do(Shop + "RequireItemGrid_UIgrid/SingleItem/OnClickItem");
 			Assert.Equal(new[] { "Gold", "Gold coins", "5000", "前往生产" }, new[] { "resourceName_UIlabel", "resourceDesc_UIlabel", "resourceValue_UIlabel", "btnText_UIlabel" }.Select(l => G.Label("ResourceDetailFrame(Clone)/" + l)));
 			Do("ResourceDetailFrame(Clone)/OnClickGoUpgradeBtn");
@@ -220,13 +218,13 @@ namespace Game.Tests
 		public void UpgradeOrMakeWithoutEnoughIsRefused()
 		{
 			var p = Role(p => { p.Items.Clear(); p.Bank[7] = 5; });
-			Open("OnClickShowBuildingStorage");
+			Do("OnClickShowBuildingStorage");
 			Assert.Equal("材料不足", G.Label(Store + "_lbLevUpInfo"));
 			Do(Store + "OnBnClickLevelUp");
 			Assert.Equal("道具不足", G.Message());
 			Assert.Equal("等级1", G.Label(Store + "_lbLev"));
 			Do(Store + "OnBnClickClose");
-			Open("OnClickShowResourceBtn");
+			Do("OnClickShowResourceBtn");
 			Assert.Equal(("材料不足", "Button02"), (G.Label(Shop + "betterGrid/recipe1/btnText_UIlabel"), G.H.Find(Shop + "betterGrid/recipe1/btnSprite_UIsprite").GetComponent<UISprite>().spriteName));
 			Do(Shop + "betterGrid/recipe1/OnClickMakeItem");
 			Assert.Equal(0, TreasureInfo.Instance().GetItemCount(3005));
@@ -236,7 +234,7 @@ namespace Game.Tests
 		public void OutputIsCappedByMaxDurationAndStorage()
 		{
 			var p = Role(p => { p.Robots[6] = 5; p.Bank[6] = 900; p.Bank[7] = 0; p.PassTime(20 * 3600); });
-			Open("OnClickShowBuildingResCreator");
+			Do("OnClickShowBuildingResCreator");
 			Assert.Equal("+2400", G.Label(Total + "/_lbCount"));	// 8 hours of 600 s turns, 50 a turn
 			Do(Res + "OnClickWindUp");
 			Assert.Equal("超出仓库上限，多出的资源将丢失，是否继续？", G.H.Find("ChooseWarningFrame(Clone)/content_UIlocalize").GetComponent<UILocalize>().key);
@@ -250,7 +248,7 @@ namespace Game.Tests
 		public void AResourceIsMadeOnlyWhenItsInputsAreThere()
 		{
 			var p = Role(p => { p.Buildings.ResCreator = 3; p.Robots[10] = 2; p.Bank[7] = 12; p.PassTime(1300); });
-			Open("OnClickShowBuildingResCreator");
+			Do("OnClickShowBuildingResCreator");
 			Assert.Equal("资源生产器已是最高等级", G.Label(Res + "_lbMaxLevel"));
 			// two turns: the first takes 8 of the 12 iron, the second finds 4
 			Assert.Equal(new[] { "Fine Steel +4", "Iron -8" }, new[] { "", "[1]" }.Select(l => G.Label(Total + l + "/_lbName") + " " + G.Label(Total + l + "/_lbCount")).OrderBy(x => x));
@@ -263,7 +261,7 @@ namespace Game.Tests
 		public void ResCreatorRefusals()
 		{
 			var p = Role();
-			Open("OnClickShowBuildingResCreator");
+			Do("OnClickShowBuildingResCreator");
 			Do(Res + "OnClickWindUp");
 			Assert.Equal("没有分配机器人", G.Message());
 			var mgr = Building_ResCreatorMgr.Instance;
