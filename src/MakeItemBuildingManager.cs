@@ -209,6 +209,14 @@ public class MakeItemBuildingManager
     /// <param name="stAck"></param>
     public void InitData(player_init_extrainfo_resp stAck)
     {
+        // A login keeps none of the recipes, nor the listeners of the workshop info, of a player
+        // logged in before; the server's list is asked again.
+        foreach (List<int> list in rememberRecipeIDDic.Values)
+        {
+            list.Clear();
+        }
+        MainFrameManager.Instance().isGetMakeBuildingInfo = false;
+        MainFrameManager.Instance()._event.On_Get_Make_BuildingInfo = null;
         SetBuildLevel((int)stAck.mkbuildlvl);
     }
 

@@ -38,7 +38,8 @@ namespace Game.Tests
 			}).ToArray();
 
 			var single = Asset("SingleItem").GetComponent<SingleItem>();
-			single.itemType_UISprite.atlas = Atlas(single.transform);
+			if (single.itemType_UISprite.atlas == null)
+				single.itemType_UISprite.atlas = Atlas(single.transform);
 			Button(single, "OnClickItem");
 			var res = Asset("FrameBuildingResCreator").GetComponent<FrameBuildingResCreator>();
 			res._itemsLevelUp = Items(res.transform, 3);
@@ -219,9 +220,9 @@ namespace Game.Tests
 		{
 			var p = Role(p => { p.Items.Clear(); p.Bank[7] = 5; });
 			Do("OnClickShowBuildingStorage");
-			Assert.Equal("材料不足", G.Label(Store + "_lbLevUpInfo"));
+			Assert.Equal("Require_Material", G.Label(Store + "_lbLevUpInfo"));
 			Do(Store + "OnBnClickLevelUp");
-			Assert.Equal("道具不足", G.Message());
+			Assert.Equal("ErrorCode_34", G.Message());	// PROPS_ITEM_LACK
 			Assert.Equal("等级1", G.Label(Store + "_lbLev"));
 			Do(Store + "OnBnClickClose");
 			Do("OnClickShowResourceBtn");
