@@ -59,20 +59,24 @@ namespace Game.Tests
 			Assert.True(PetInfo.Instance().petInfoDic.ContainsKey(201));
 			Assert.True(RedPointCheckManager.Instance.IsInit);
 			Assert.True(RedPointCheckManager.Instance.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
-			// the resource pop list: the resources beyond energy crystal that the player has, and the one picked stays
+			// the resource pop list: the resources beyond energy crystal that the player has; the first shows, the one picked stays
+			string name = NewRole();
+			lock (G.H.Server.State) { Me().Bank[6] = 100; Me().Bank[7] = 2500; }
+			ToTown(name, "secret1");
 			var pop = "commonFrame/resourceInfo/otherPopList/";
-			Assert.Equal("20", G.Label(pop + "currentItemValue_UIlabel"));
+			Assert.Equal("100", G.Label(pop + "currentItemValue_UIlabel"));
+			Assert.Equal("res_crystal", Sprite(pop + "currentItemSprite_UIsprite"));
 			Tap(pop.TrimEnd('/'), "OnClickPopList");
 			G.H.Frames(30);
-			Assert.Equal("Star Stone", G.Label(pop + "popItemGrid_UIgrid/05/resourceName_UIlabel"));
-			Assert.Equal("300", G.Label(pop + "popItemGrid_UIgrid/06/resourceValue_UIlabel"));
-			Tap(pop + "popItemGrid_UIgrid/06", "OnClickSingleResource");
+			Assert.Equal("Iron", G.Label(pop + "popItemGrid_UIgrid/07/resourceName_UIlabel"));
+			Assert.Equal("2500", G.Label(pop + "popItemGrid_UIgrid/07/resourceValue_UIlabel"));
+			Tap(pop + "popItemGrid_UIgrid/07", "OnClickSingleResource");
 			G.H.Frames(30);
-			Assert.Equal("300", G.Label(pop + "currentItemValue_UIlabel"));
-			Assert.Equal("res_6", Sprite(pop + "currentItemSprite_UIsprite"));
-			Assert.False(G.Shown(pop + "popItemGrid_UIgrid/05"));
-			ToTown("demo01", "123456");
-			Assert.Equal("300", G.Label(pop + "currentItemValue_UIlabel"));
+			Assert.Equal("2500", G.Label(pop + "currentItemValue_UIlabel"));
+			Assert.Equal("res_iron", Sprite(pop + "currentItemSprite_UIsprite"));
+			Assert.False(G.Shown(pop + "popItemGrid_UIgrid/06"));
+			ToTown(name, "secret1");
+			Assert.Equal("res_iron", Sprite(pop + "currentItemSprite_UIsprite"));
 			PlayerPrefs.DeleteKey("DefaultResource");
 		}
 
