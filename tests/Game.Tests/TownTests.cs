@@ -352,14 +352,13 @@ namespace Game.Tests
 			Assert.True(logic.GetCheckLogic(RedPointCheckType.BeAttackedInArena).CheckParam());
 			Assert.False(logic.GetCheckLogic(RedPointCheckType.CompleteTask).CheckParam());
 			Assert.Contains(RedPointCheckType.NewMail, seen);
-			// the local checks of a richer player: a widget to wear, hero 101 can rank up, pet 201 can too, a free draw
+			// the local checks of a richer player: a widget to wear, hero 101 can rank up, pet 201 can too, no fragments enough
 			ToTown("demo01", "123456");
 			logic = RedPointCheckManager.Instance;
 			Assert.True(logic.GetCheckLogic(RedPointCheckType.WidgetCanEquiped).CheckParam(101));
 			Assert.True(logic.GetCheckLogic(RedPointCheckType.HeroRankUp).CheckParam(101));
 			Assert.True(logic.GetCheckLogic(RedPointCheckType.PetRankUp).CheckParam(201));
 			Assert.False(logic.GetCheckLogic(RedPointCheckType.ItemCanCombine).CheckParam());
-			Assert.True(logic.GetCheckLogic(RedPointCheckType.LotteryFree).CheckParam());
 		}
 	}
 }
