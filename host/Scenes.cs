@@ -241,6 +241,7 @@ namespace GameHost
 						if (go != null && Under(go.transform, asset.transform) && go != b.gameObject) go.SetActive(false);
 					}
 			}
+			BuildingFrames.Setup(asset);
 		}
 	}
 

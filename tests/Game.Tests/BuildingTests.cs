@@ -13,66 +13,11 @@ namespace Game.Tests
 		const string Shop = "MakeItemBuildingFrame(Clone)/", Popup = "FrameBuildingLeveUpInfo(Clone)/";
 		const string Lines = Res + "_lstResContainer/_grid/_prefabResListLine", Total = Res + "_lstTotalStatContainer/_lstGrid/_prefabLine";
 
-		static bool prefabsDone;
-
-		/// <summary>
-		/// The building prefabs' data the host does not build yet: the cost slots, the time building's
-		/// two rows and the workshop's recipe cells (serialized arrays and a grid's cell pool), the item
-		/// slot's type-icon atlas, the buttons of the item slot, the rows and the cells, the recipe
-		/// materials' grid that counts hidden slots, and the resource creator's list templates (prefab
-		/// assets, active) with their links to the list that holds them.
-		/// </summary>
-		static void Prefabs()
-		{
-			if (prefabsDone) return;
-			prefabsDone = true;
-			GameObject Asset(string n) => Resources.Load<GameObject>("UI/" + n);
-			UIAtlas Atlas(Transform t) => Engine.NewPlaceholder("atlas", t, typeof(UIAtlas)).GetComponent<UIAtlas>();
-			void Button(MonoBehaviour b, string method) => Engine.NewPlaceholder(method, b.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(b, method));
-			void Template(Component c) { var hold = Engine.NewPlaceholder("templates", c.transform.parent); hold.SetActive(false); c.transform.parent = hold.transform; c.gameObject.SetActive(true); }
-			SingleItem[] Items(Transform t, int n) => Enumerable.Range(0, n).Select(i =>
-			{
-				var item = Engine.NewPlaceholder("item" + i, t, typeof(SingleItem)).GetComponent<SingleItem>();
-				item.itemType_UISprite.atlas = Atlas(item.transform);
-				return item;
-			}).ToArray();
-
-			var single = Asset("SingleItem").GetComponent<SingleItem>();
-			if (single.itemType_UISprite.atlas == null)
-				single.itemType_UISprite.atlas = Atlas(single.transform);
-			Button(single, "OnClickItem");
-			var res = Asset("FrameBuildingResCreator").GetComponent<FrameBuildingResCreator>();
-			res._itemsLevelUp = Items(res.transform, 3);
-			res._lstResContainer._prefabResListLine._parent = res._lstResContainer;
-			Template(res._lstResContainer._prefabResListLine);
-			UnityEngine.Object.DestroyImmediate(res._lstTurnStatContainer._ResContainter.gameObject);
-			res._lstTurnStatContainer._ResContainter = res._lstResContainer;
-			Template(res._lstTurnStatContainer._PrefabLine);
-			Template(res._lstTotalStatContainer._prefabLine);
-			var storage = Asset("FrameBuildingStorage").GetComponent<FrameBuildingStorage>();
-			storage._itemsLevelUp = Items(storage.transform, 3);
-			var time = Asset("FrameBuidingUpgrade").GetComponent<FrameBuidingUpgrade>();
-			time._items = Enumerable.Range(0, 2).Select(i =>
-			{
-				var row = Engine.NewPlaceholder("_items" + i, time.transform, typeof(Elem_BuildingUpgradeItem)).GetComponent<Elem_BuildingUpgradeItem>();
-				row._lstLevelUpItems = Items(row.transform, 3);
-				row._btnUpgrade.onClick.Add(new EventDelegate(row, "OnClickUpgrade"));
-				return row;
-			}).ToArray();
-			var shop = Asset("MakeItemBuildingFrame").GetComponent<MakeItemBuildingFrame>();
-			for (int i = 0; i < 4; i++)
-			{
-				var cell = Engine.NewPlaceholder("recipe" + i, shop.betterGrid.transform, typeof(MakeItemRecipe)).GetComponent<MakeItemRecipe>();
-				cell.needItemGrid_UIgrid.hideInactive = false;
-				Button(cell, "OnClickMakeItem");
-			}
-		}
 
 		/// <summary>A new role at level 5 with the building materials and 100 crystal and iron, set up on the server, then logged in again.</summary>
 		static GameServer.Player Role(Action<GameServer.Player> setup = null)
 		{
 			string name = G.NewRole();
-			Prefabs();
 			var st = G.H.Server.State;
 			GameServer.Player p;
 			lock (st)
