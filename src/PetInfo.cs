@@ -484,12 +484,10 @@ public class PetInfo : PetInfoBase {
 		
 		if(resp.ret == 0)
 		{
-            // Advancing uses up every equipped item, one of each. Slots with 0 are passed to
-            // ConsumeItem too. The slots are zeroed before ChangePetRank, so rank listeners see
-            // the pet already stripped.
+            // Advancing uses up the equipped items, which left the bag when they were put on. The
+            // slots are zeroed before ChangePetRank, so rank listeners see the pet already stripped.
             for (int i = 0; i < petInfoDic[(int)resp.petid].equipItem.Length; i++)
             {
-                TreasureInfo.Instance().ConsumeItem(petInfoDic[(int)resp.petid].equipItem[i], 1, TreasureInfo.Instance().FindItemTypeByID(petInfoDic[(int)resp.petid].equipItem[i]));
                 petInfoDic[(int)resp.petid].equipItem[i] = 0;
             }
             ChangePetRank((int)resp.petid, (int)resp.rank);
