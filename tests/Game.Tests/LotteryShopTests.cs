@@ -66,6 +66,11 @@ namespace Game.Tests
 			Assert.Equal(600, area.LeftCD);
 			Assert.Equal(4, area.LeftFreeTimes);
 			Assert.Equal("100K", G.Label("commonFrame/resourceInfo/gold_UIlabel"));	// nothing paid
+			// within the cooldown a single draw is paid
+			G.Click(Lottery + "OnBnClickLotteryAwardWndOk");
+			var paid = Draw(Wnd1 + "OnBnClickBuyOnce");
+			Assert.Equal(10000u, paid.costvect.Single(c => c.itemid == 2).itemnum);
+			Assert.Equal(1u, paid.freestod);
 		}
 
 		[Fact]
@@ -107,13 +112,17 @@ namespace Game.Tests
 		[Fact]
 		public void PaidDrawWithoutEnoughIsRefused()
 		{
-			Tamer.New();
+			Tamer.New().Bank[2] = 50000;
 			OpenLottery();
 			G.Click(Wnd2 + "OnBnClickBuyTen");	// 2520 diamonds, 300 held
 			G.Wait();
 			Assert.Equal("tishi_ziyuanbuzu", G.Message());
 			Assert.True(G.Shown(Lottery + "_lotteryWnd"));
-			Assert.Equal(1, Tamer.Server(p => p.Lotteries.Find(l => l.Id == 2).Times));
+			// short of gold, the game offers to buy some
+			G.Click(Wnd1 + "OnBnClickBuyTen");	// 90000 gold
+			G.Wait();
+			Assert.True(G.Shown("FrameDiamondToGold(Clone)"));
+			Assert.Equal(new[] { 7, 1 }, Tamer.Server(p => p.Lotteries.Select(l => l.Times).ToArray()));
 			Assert.Equal(300, Tamer.Server(p => p.GetBank(1)));
 		}
 
@@ -170,14 +179,21 @@ namespace Game.Tests
 			Tamer.ToTown();
 			FrameRandomShop.OpenRandomShop(2, true, ID_FRAME.ID_MAINFRAME);
 			G.Wait();
-			var before = ServerGoods(2);
 			G.Click(Shop + "OnBnClickRefresh");
 			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
 			G.Wait();
 			Assert.Equal(ServerGoods(2), Goods());
 			Assert.Equal(1, RandomShopManager.Instance.GetRefreshTimes(2));
 			Assert.Equal("290", G.Label("commonFrame/resourceInfo/diamond_UIlabel"));
-			Assert.Equal(290, Tamer.Server(p => p.GetBank(1)));
+			// the price steps up at the third refresh of the day (shopRefreshTime 0:3:6, shopRefreshPrice 10:20:50)
+			for (int i = 0; i < 2; i++)
+			{
+				G.Click(Shop + "OnBnClickRefresh");
+				G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
+				G.Wait();
+			}
+			Assert.Equal("260", G.Label("commonFrame/resourceInfo/diamond_UIlabel"));
+			Assert.Equal(260, Tamer.Server(p => p.GetBank(1)));
 		}
 
 		[Fact]

@@ -193,5 +193,28 @@ namespace Game.Tests
 			Assert.Null(Pet(204));
 			Assert.Equal(4, Tamer.Server(p => p.Items[2204]));
 		}
+
+		[Fact]
+		public void RefusalsOfTheServerAndTheClient()
+		{
+			var tamer = Tamer.New();
+			tamer.Pets.Find(x => x.Id == 202).Level = 5;	// the player's level
+			OpenList();
+			// the pieces went elsewhere after the list showed pet 203 ready: the server refuses
+			lock (G.H.Server.State) tamer.Items[2203] = 10;
+			G.Click(Item(203) + "OnClickItem");
+			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
+			G.Wait();
+			Assert.Equal("ErrorCode_34", G.Message());
+			Assert.Null(Pet(203));
+			Assert.Equal("2/4", G.Label("FramePetList(Clone)/_lbOwnPetCount"));
+			// a pet stays below the player's level: the client refuses
+			G.Click(Item(202) + "OnClickItem");
+			G.Wait();
+			G.Click(Grade + "_zonglan/OnBnClickLevelUp");
+			G.Wait();
+			Assert.Equal("tishi_jididengjibuzu_chongwu", G.Message());
+			Assert.Equal(5, Tamer.Server(p => p.Pets.Find(x => x.Id == 202).Level));
+		}
 	}
 }
