@@ -207,6 +207,7 @@ namespace GameHost
 			}
 			LinkElements(asset);
 			EmptyLists(asset);
+			PetLotteryFrames.Setup(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				Type t = b.GetType();

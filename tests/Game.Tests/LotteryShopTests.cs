@@ -144,7 +144,7 @@ namespace Game.Tests
 		{
 			Tamer.New();
 			Tamer.ToTown();
-			((MainFrame)CommonUIManager.Instance.GetFrame(ID_FRAME.ID_MAINFRAME)).OnClickShop(1);	// the town's shop button
+			G.Click("MainFrame(Clone)/OnClickShop");
 			G.Wait();
 			Assert.Equal("Shop_Town", G.Label(Shop + "_lbTitle"));
 			Assert.Equal(ServerGoods(1), Goods());

@@ -66,7 +66,6 @@ namespace Game.Tests
 
 		static SinglePetInfo Pet(int id) { return PetInfo.Instance().petInfoDic.TryGetValue(id, out var p) ? p : null; }
 		static int Count(int item) { return TreasureInfo.Instance().GetItemCount(item); }
-		static FramePetGrade GradeFrame { get { return (FramePetGrade)CommonUIManager.Instance.GetFrame(ID_FRAME.ID_FRAMEPETGRADE); } }
 
 		[Fact]
 		public void PetListShowsOwnedAndLockedPets()
@@ -133,14 +132,14 @@ namespace Game.Tests
 		{
 			Tamer.New();
 			OpenPet(201);
-			GradeFrame.onToggleJinJie(true);	// the advance tab's toggle
+			G.Click(Grade + "_toggleJinJie");
 			Assert.True(G.Shown(Grade + "_jinjie/_btnEquip"));
-			G.Click(Grade + "_jinjie/OnClickBtnOneKey");	// what _btnEquip's OnBnClick runs
+			G.Click(Grade + "_jinjie/_btnEquip");
 			G.Wait();
 			Assert.Equal(new[] { 3003, 3004, 3005, 3006 }, Pet(201).equipItem);
 			Assert.False(G.Shown(Grade + "_jinjie/_btnEquip"));
 			Assert.True(G.Shown(Grade + "_jinjie/_btnJinJie"));
-			G.Click(Grade + "_jinjie/OnClickBtnJinJie");	// what _btnJinJie's OnBnClick runs
+			G.Click(Grade + "_jinjie/_btnJinJie");
 			G.Wait();
 			Assert.Equal(2, Pet(201).petRank);
 			Assert.Equal(new[] { 0, 0, 0, 0 }, Pet(201).equipItem);
@@ -155,7 +154,7 @@ namespace Game.Tests
 		{
 			Tamer.New();
 			OpenPet(202);
-			GradeFrame.OnToggleJueXing(true);	// the awaken tab's toggle
+			G.Click(Grade + "_toggleJueXing");
 			Assert.Equal("25", G.Label(Grade + "_juexing/_itemCurCount"));
 			Assert.Equal("20", G.Label(Grade + "_juexing/_itemNeedCount"));
 			Assert.Equal("1000", G.Label(Grade + "_juexing/_lbConsumeContent"));
