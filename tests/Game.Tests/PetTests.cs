@@ -96,8 +96,9 @@ namespace Game.Tests
 			Assert.True(Tamer.Server(p => p.Pets.Exists(x => x.Id == 203)));
 		}
 
+		/// <summary>The job "where its pieces drop", and the harmless mistake: a pet short of pieces is not activated.</summary>
 		[Fact]
-		public void LockedPetShowsWherePiecesDrop()
+		public void LockedPetShowsWherePiecesDropInsteadOfActivating()
 		{
 			Tamer.New();
 			OpenList();
@@ -109,7 +110,9 @@ namespace Game.Tests
 			Assert.Equal("Pet 204", G.Label(Route + "petName_UIlabel"));
 			// the item's obtain routes, the stages 1 and 2
 			Assert.Equal(new[] { "Stage 1", "Stage 2" }, GameHost.GameHost.Active().Where(kv => kv.Key.Contains(Route + "normal/") && kv.Key.EndsWith("/copyName_UIlabel")).Select(kv => kv.Value.GetComponent<UILabel>().text));
+			Assert.False(G.Shown("ChooseWarningFrame(Clone)"));
 			Assert.Null(Pet(204));
+			Assert.Equal(4, Tamer.Server(p => p.Items[2204]));
 		}
 
 		[Fact]
@@ -178,19 +181,6 @@ namespace Game.Tests
 			Assert.Equal(first, Tamer.Server(p => p.Pets.Find(x => x.Id == 202).HeroId));
 			// the hero's former pet comes off
 			Assert.Equal(0, Pet(201).heroId);
-		}
-
-		[Fact]
-		public void ActivatingWithoutEnoughPiecesShowsTheRouteInstead()
-		{
-			Tamer.New();
-			OpenList();
-			G.Click(Item(204) + "OnClickItem");
-			G.Wait();
-			Assert.True(G.Shown("PetPieceObtain(Clone)"));
-			Assert.False(G.Shown("ChooseWarningFrame(Clone)"));
-			Assert.Null(Pet(204));
-			Assert.Equal(4, Tamer.Server(p => p.Items[2204]));
 		}
 
 		[Fact]
