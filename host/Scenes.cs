@@ -207,7 +207,6 @@ namespace GameHost
 			}
 			LinkElements(asset);
 			EmptyLists(asset);
-			PetLotteryFrames.Setup(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				Type t = b.GetType();
