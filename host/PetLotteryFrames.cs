@@ -1,4 +1,4 @@
-// The start: the pet, lottery and random shop frame prefabs' data their code implies (the pet screen's tabs, the rank item slots and buttons, the draw show's clips, the town's shop button, resource lines, the item sprites' atlases).
+// The start: the pet, lottery and random shop frame prefabs' data their code implies (the pet screen's tabs, the rank item slots and buttons, the route row template, the draw show's clips, the town's shop button, resource lines, the item sprites' atlases).
 using System.Linq;
 using UnityEngine;
 
@@ -34,6 +34,9 @@ namespace GameHost
 				j._btnEquip.onClick.Add(new EventDelegate(j, "OnBnClick"));
 				j._btnJinJie.onClick.Add(new EventDelegate(j, "OnBnClick"));
 			}
+			// the obtain route's row template stays off
+			foreach (Elem_PetPieceNormal n in asset.GetComponentsInChildren<Elem_PetPieceNormal>(true))
+				n.singleCopyInfo.SetActive(false);
 			foreach (Elem_LotteryAnimEffect e in asset.GetComponentsInChildren<Elem_LotteryAnimEffect>(true))
 				e._anims = new[] { "start", "model" }.Select(n => Engine.NewPlaceholder(n, e.transform).AddComponent<Animation>()).ToArray();
 			// resource lines nested too deep for the placeholder filling

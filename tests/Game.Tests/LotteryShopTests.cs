@@ -56,8 +56,10 @@ namespace Game.Tests
 			Assert.Equal("90000", G.Label(Wnd1 + "_buyTenTimeRes/_lbResCount"));
 			Assert.Equal("2520", G.Label(Wnd2 + "_buyTenTimeRes/_lbResCount"));
 			Assert.Equal("Pet 201 Soul Stone", G.Label(Wnd1 + "_viewItem/itemName_UIlabel"));
+			Assert.Equal("再购买3次必得宠物碎片", G.Label(Wnd1 + "_lbGainGoodStuffCountBack"));
+			Assert.Equal("免费次数5/5", G.Label(Wnd1 + "_buyFreeTimeArea/_lbFreeTime"));
+			Assert.Equal("免费次数1/1", G.Label(Wnd2 + "_buyFreeTimeArea/_lbFreeTime"));
 			Assert.Equal(Elem_LotteryFreeTimeArea.State.HasFreeTimesNotInCD, Free(Wnd1));
-			Assert.Equal(Elem_LotteryFreeTimeArea.State.HasFreeTimesNotInCD, Free(Wnd2));
 			// the free draw starts lottery 1's cooldown (LotteryCDTime 600 s), counted down on the screen
 			Draw(Wnd1 + "OnBnClickBuyOnce");
 			G.Click(Lottery + "OnBnClickLotteryAwardWndOk");
@@ -65,6 +67,8 @@ namespace Game.Tests
 			Assert.Equal(Elem_LotteryFreeTimeArea.State.HasFreeTimesInCD, area.GetCurStateID());
 			Assert.Equal(600, area.LeftCD);
 			Assert.Equal(4, area.LeftFreeTimes);
+			G.H.Frames(2);
+			Assert.Matches("^00:(10:00|09:5[0-9])后免费$", G.Label(Wnd1 + "_buyFreeTimeArea/_lbFreeTime"));
 			Assert.Equal("100K", G.Label("commonFrame/resourceInfo/gold_UIlabel"));	// nothing paid
 			// within the cooldown a single draw is paid
 			G.Click(Lottery + "OnBnClickLotteryAwardWndOk");
@@ -101,7 +105,7 @@ namespace Game.Tests
 		{
 			Tamer.New().Lotteries.Find(l => l.Id == 2).Times = 9;	// the next draw of lottery 2 is its tenth: the hero 101 card
 			OpenLottery();
-			Assert.Equal("bencibidesanxing", G.Label(Wnd2 + "_lbGainGoodStuffCountBack"));
+			Assert.Equal("本次必得英雄", G.Label(Wnd2 + "_lbGainGoodStuffCountBack"));
 			var won = Draw(Wnd2 + "OnBnClickBuyOnce");
 			Assert.Equal(7301u, won.awardvect.Single().itemid);
 			Assert.Equal("Hero 101 Soul Stone", Shown("_lstOne").Single());
@@ -116,7 +120,7 @@ namespace Game.Tests
 			OpenLottery();
 			G.Click(Wnd2 + "OnBnClickBuyTen");	// 2520 diamonds, 300 held
 			G.Wait();
-			Assert.Equal("tishi_ziyuanbuzu", G.Message());
+			Assert.Equal(Localization.Get("tishi_ziyuanbuzu"), G.Message());
 			Assert.True(G.Shown(Lottery + "_lotteryWnd"));
 			// short of gold, the game offers to buy some
 			G.Click(Wnd1 + "OnBnClickBuyTen");	// 90000 gold
@@ -146,28 +150,28 @@ namespace Game.Tests
 			Tamer.ToTown();
 			G.Click("MainFrame(Clone)/OnClickShop");
 			G.Wait();
-			Assert.Equal("Shop_Town", G.Label(Shop + "_lbTitle"));
+			Assert.Equal("城镇商店", G.Label(Shop + "_lbTitle"));
 			Assert.Equal(ServerGoods(1), Goods());
 			Assert.Equal(6, Goods().Length);
 			Assert.False(G.Shown(Shop + "_preShopBtn"));
 			G.Click(Shop + "OnBnClickNextShop");
 			G.Wait();
-			Assert.Equal("Shop_Arena", G.Label(Shop + "_lbTitle"));
+			Assert.Equal("竞技场商店", G.Label(Shop + "_lbTitle"));
 			Assert.Equal(ServerGoods(2), Goods());
 			Assert.Equal("300", G.Label(Shop + "_resLine/_lbResCount"));	// diamonds
 			G.Click(Shop + "OnBnClickPreShop");
 			G.Wait();
-			Assert.Equal("Shop_Town", G.Label(Shop + "_lbTitle"));
+			Assert.Equal("城镇商店", G.Label(Shop + "_lbTitle"));
 			G.Click(Shop + "OnBnClickClose");
 			// the arena's and the endless screen's shop buttons (Elem_ArenaRightBottom.OnBnClickAward, EndlessEntryFrame._nShopId 3)
 			FrameRandomShop.OpenRandomShop(2, true, ID_FRAME.ID_FRAMEARENA);
 			G.Wait();
-			Assert.Equal("Shop_Arena", G.Label(Shop + "_lbTitle"));
+			Assert.Equal("竞技场商店", G.Label(Shop + "_lbTitle"));
 			Assert.Equal(ID_FRAME.ID_FRAMEARENA, ShopFrame._lastFrameId);
 			G.Click(Shop + "OnBnClickClose");
 			FrameRandomShop.OpenRandomShop(3, true, ID_FRAME.ID_ENDLESSENTRY);
 			G.Wait();
-			Assert.Equal("Shop_Endless", G.Label(Shop + "_lbTitle"));
+			Assert.Equal("无尽商店", G.Label(Shop + "_lbTitle"));
 			Assert.False(G.Shown(Shop + "_nextShopBtn"));
 			Assert.Equal(ServerGoods(3), Goods());
 		}
@@ -218,7 +222,7 @@ namespace Game.Tests
 			Assert.Equal(100000 - grid.price, Tamer.Server(p => p.GetBank(2)));
 			// a sold grid is refused on the client
 			G.Click(item + "OnBnClickItem");
-			Assert.Equal("gaidaojuyishouchu", G.Message());
+			Assert.Equal("该道具已售出", G.Message());
 			Assert.False(G.Shown("FrameShopItemDetail(Clone)"));
 		}
 
@@ -232,7 +236,7 @@ namespace Game.Tests
 			G.Click(GameHost.GameHost.PathOf(ShopFrame._lstItems.Items[0].gameObject) + "/OnBnClickItem");
 			G.Click(Detail + "OnBnClickBuy");
 			G.Wait();
-			Assert.Equal("tishi_ziyuanbuzu", G.Message());
+			Assert.Equal(Localization.Get("tishi_ziyuanbuzu"), G.Message());
 			Assert.True(G.Shown("FrameShopItemDetail(Clone)"));
 			Assert.True(Tamer.Server(p => p.Shops.Find(s => s.Id == 2).Grids.All(g => !g.Sold)));
 			Assert.Equal(50, Tamer.Server(p => p.GetBank(1)));

@@ -194,7 +194,7 @@ namespace Game.Tests
 			G.Click(Item(203) + "OnClickItem");
 			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
 			G.Wait();
-			Assert.Equal("ErrorCode_34", G.Message());
+			Assert.Equal(Localization.Get("ErrorCode_34"), G.Message());
 			Assert.Null(Pet(203));
 			Assert.Equal("2/4", G.Label("FramePetList(Clone)/_lbOwnPetCount"));
 			// a pet stays below the player's level: the client refuses
@@ -202,7 +202,7 @@ namespace Game.Tests
 			G.Wait();
 			G.Click(Grade + "_zonglan/OnBnClickLevelUp");
 			G.Wait();
-			Assert.Equal("tishi_jididengjibuzu_chongwu", G.Message());
+			Assert.Equal("宠物等级不能超过玩家等级", G.Message());
 			Assert.Equal(5, Tamer.Server(p => p.Pets.Find(x => x.Id == 202).Level));
 		}
 	}

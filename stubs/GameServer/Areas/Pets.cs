@@ -1,4 +1,4 @@
-// Stands in for the game's servers: the pets' requests (activate, equip rank items, rank, star, level, carry by a hero).
+// Stands in for the game's servers: the pets' requests (activate, equip rank items, rank, star, level); carrying by a hero is Heroes.HoldPet.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -188,48 +188,6 @@ namespace GameServer
 				}
 				resp.level = (uint)pet.Level;
 				resp.gold = (uint)Math.Max(0, p.GetBank(LotteryShops.Gold));
-			}
-			s.Send(resp);
-		}
-
-		/// <summary>
-		/// heroid puts the pet on that hero (off any other), the hero's former pet coming off; heroid 0
-		/// takes the pet off its hero. The reply names the pet put on and the pet taken off (0 for none).
-		/// </summary>
-		[Request(BasicProtoBufGameMsg.BasicMsg_Player_HoldOff_Pet_Req)]
-		static void Carry(Session s, byte[] body)
-		{
-			var req = Handlers.Parse<player_hero_hold_off_pet_req>(body);
-			var (p, pet) = Find(s, req.playerid, req.petid, out uint ret);
-			var resp = new player_hero_hold_off_pet_resp { ret = ret };
-			int hero = (int)req.heroid;
-			if (pet != null && hero == 0)
-			{
-				if (pet.HeroId == 0)
-					resp.ret = Ret(albeza_errordef.ALBEZA_ERROR_PET_HADNOT_HOLDON);
-				else
-				{
-					resp.offpetid = (uint)pet.Id;
-					resp.offheroid = (uint)pet.HeroId;
-					pet.HeroId = 0;
-				}
-			}
-			else if (pet != null && p.GetHero(hero) == null)
-				resp.ret = Ret(albeza_errordef.ALBEZA_ERROR_HERO_IS_NOTEXIST);
-			else if (pet != null && pet.HeroId == hero)
-				resp.ret = Ret(albeza_errordef.ALBEZA_ERROR_PET_REPEATED_HOLDON);
-			else if (pet != null)
-			{
-				var former = p.Pets.Find(x => x.HeroId == hero);
-				if (former != null)
-				{
-					former.HeroId = 0;
-					resp.offpetid = (uint)former.Id;
-					resp.offheroid = (uint)hero;
-				}
-				pet.HeroId = hero;
-				resp.onpetid = (uint)pet.Id;
-				resp.onheroid = (uint)hero;
 			}
 			s.Send(resp);
 		}
