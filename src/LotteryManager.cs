@@ -27,6 +27,7 @@ public class LotteryItem
 public class LotteryManager
 {
     private static LotteryManager _Instance;
+    private static NetWorkCallBack _cachedFor;
     public static LotteryManager Instance
     {
         get
@@ -34,6 +35,13 @@ public class LotteryManager
             if (_Instance == null)
             {
                 _Instance = new LotteryManager();
+            }
+            // the new NetWorkCallBack of a switch of account: the last account's draws are asked for again
+            if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != _cachedFor)
+            {
+                _cachedFor = PublicHolder.Instance.NetWorkCallBack;
+                _Instance._dict.Clear();
+                _Instance._bFirstReq = false;
             }
 
             return _Instance;

@@ -35,13 +35,20 @@ public class PetInfo : PetInfoBase {
 	public bool isGetPetInfo = false;
     public bool _bIsSendReqGainPetList = false;
 
+    private static NetWorkCallBack cachedFor;
     /// <summary>
     /// Created lazily on the first call, and the same instance is returned afterwards. OnActived
-    /// reads the static field directly, so it relies on this having run.
+    /// reads the static field directly, so it relies on this having run. The new NetWorkCallBack
+    /// that a switch of account makes drops the last account's pets, to be asked for again.
     /// </summary>
     public static PetInfo Instance() {
         if (instance == null)
             instance = new PetInfo();
+        if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != cachedFor) {
+            cachedFor = PublicHolder.Instance.NetWorkCallBack;
+            instance.ClearInfo();
+            instance.isGetPetInfo = instance._bIsSendReqGainPetList = false;
+        }
         return instance;
     }
     public PetInfo()

@@ -75,6 +75,10 @@ namespace Game.Tests
 			var paid = Draw(Wnd1 + "OnBnClickBuyOnce");
 			Assert.Equal(10000u, paid.costvect.Single(c => c.itemid == 2).itemnum);
 			Assert.Equal(1u, paid.freestod);
+			// another account's town counts its own free draws (the lottery button's red point)
+			Tamer.New();
+			Tamer.ToTown();
+			Assert.True(LotteryManager.Instance.CheckCanUseFree(1));
 		}
 
 		[Fact]

@@ -27,14 +27,7 @@ namespace Game.Tests
 			}
 		}
 
-		public static void ToTown()
-		{
-			// the game keeps the last account's pets and lottery views over an account switch (reported): a fresh start's
-			PetInfo.Instance().ClearInfo();
-			PetInfo.Instance().isGetPetInfo = PetInfo.Instance()._bIsSendReqGainPetList = false;
-			LotteryManager.Instance._bFirstReq = false;
-			G.ToTown(Player.Nick, "secret1");
-		}
+		public static void ToTown() { G.ToTown(Player.Nick, "secret1"); }
 
 		public static T Server<T>(System.Func<GameServer.Player, T> read) { lock (G.H.Server.State) return read(Player); }
 	}
@@ -94,6 +87,10 @@ namespace Game.Tests
 			Assert.Equal(0, Count(2203));
 			Assert.Equal("99000", G.Label("commonFrame/resourceInfo/gold_UIlabel"));
 			Assert.True(Tamer.Server(p => p.Pets.Exists(x => x.Id == 203)));
+			// another account's list has its own pets, not the last account's
+			Tamer.New();
+			OpenList();
+			Assert.Equal("2/4", G.Label("FramePetList(Clone)/_lbOwnPetCount"));
 		}
 
 		/// <summary>The job "where its pieces drop", and the harmless mistake: a pet short of pieces is not activated.</summary>
