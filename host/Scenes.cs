@@ -208,7 +208,6 @@ namespace GameHost
 			LinkElements(asset);
 			EmptyLists(asset);
 			BagHeroFrames.Setup(asset);
-			PetLotteryFrames.Setup(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				Type t = b.GetType();
