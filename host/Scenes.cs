@@ -208,6 +208,8 @@ namespace GameHost
 			LinkElements(asset);
 			EmptyLists(asset);
 			BagHeroFrames.Setup(asset);
+			VipMailTaskFrames.Setup(asset);
+			PetLotteryFrames.Setup(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				Type t = b.GetType();
@@ -240,6 +242,7 @@ namespace GameHost
 						if (go != null && Under(go.transform, asset.transform) && go != b.gameObject) go.SetActive(false);
 					}
 			}
+			BuildingFrames.Setup(asset);
 		}
 	}
 

@@ -182,8 +182,10 @@ public class Building_ResCreatorMgr
 	public void Init(player_init_extrainfo_resp stAck)
 	{
 		// Init does not set the robot counts; those come only from OnGetData or the change-robot
-		// reply.
+		// reply. The map holds the level's resources, none from a player logged in before.
 		_nLev = (int)stAck.resfaclvl;
+		GenerateResMap();
+		FillMaterials();
 
 		_nInitTotalTime = (int)stAck.resstartime;
 		// The local clock restarts here and the server's seconds become the base, so the two must
@@ -565,8 +567,7 @@ public class Building_ResCreatorMgr
 				BankInfo.Instance().AddResource(nResID,-(int)tmp.num);
 			}
 
-			// All progress bars are cleared, not rebuilt; they stay empty until FillMaterials runs
-			// again.
+			// All progress bars are cleared; the total panel fills them again on the wind-up event.
 			_factory.Clear(); //清理进度条
 			_event.OnWindUpEvent();
 		}
