@@ -16,7 +16,7 @@ namespace GameServer
 		const int ActiveHero = 2, ActivePet = 3;
 
 		/// <summary>The draws and the shops' goods.</summary>
-		public static Random Rng = new Random();
+		static readonly Random Rng = new Random();
 
 		static uint Ret(albeza_errordef e) { return (uint)e; }
 
