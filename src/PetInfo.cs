@@ -35,13 +35,20 @@ public class PetInfo : PetInfoBase {
 	public bool isGetPetInfo = false;
     public bool _bIsSendReqGainPetList = false;
 
+    private static NetWorkCallBack cachedFor;
     /// <summary>
     /// Created lazily on the first call, and the same instance is returned afterwards. OnActived
-    /// reads the static field directly, so it relies on this having run.
+    /// reads the static field directly, so it relies on this having run. The new NetWorkCallBack
+    /// that a switch of account makes drops the last account's pets, to be asked for again.
     /// </summary>
     public static PetInfo Instance() {
         if (instance == null)
             instance = new PetInfo();
+        if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != cachedFor) {
+            cachedFor = PublicHolder.Instance.NetWorkCallBack;
+            instance.ClearInfo();
+            instance.isGetPetInfo = instance._bIsSendReqGainPetList = false;
+        }
         return instance;
     }
     public PetInfo()
@@ -484,12 +491,10 @@ public class PetInfo : PetInfoBase {
 		
 		if(resp.ret == 0)
 		{
-            // Advancing uses up every equipped item, one of each. Slots with 0 are passed to
-            // ConsumeItem too. The slots are zeroed before ChangePetRank, so rank listeners see
-            // the pet already stripped.
+            // Advancing uses up the equipped items, which left the bag when they were put on. The
+            // slots are zeroed before ChangePetRank, so rank listeners see the pet already stripped.
             for (int i = 0; i < petInfoDic[(int)resp.petid].equipItem.Length; i++)
             {
-                TreasureInfo.Instance().ConsumeItem(petInfoDic[(int)resp.petid].equipItem[i], 1, TreasureInfo.Instance().FindItemTypeByID(petInfoDic[(int)resp.petid].equipItem[i]));
                 petInfoDic[(int)resp.petid].equipItem[i] = 0;
             }
             ChangePetRank((int)resp.petid, (int)resp.rank);
