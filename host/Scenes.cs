@@ -209,6 +209,7 @@ namespace GameHost
 			EmptyLists(asset);
 			BagHeroFrames.Setup(asset);
 			VipMailTaskFrames.Setup(asset);
+			PetLotteryFrames.Setup(asset);
 			ArenaEndlessFrames.Setup(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
@@ -242,6 +243,7 @@ namespace GameHost
 						if (go != null && Under(go.transform, asset.transform) && go != b.gameObject) go.SetActive(false);
 					}
 			}
+			BuildingFrames.Setup(asset);
 		}
 	}
 
