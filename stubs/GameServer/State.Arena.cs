@@ -17,7 +17,6 @@ namespace GameServer
 	{
 		/// <summary>The arena rank (1 is the top), 0 until the player first opens the arena.</summary>
 		public int ArenaRank;
-		public int ArenaBestRank;
 		/// <summary>Unix seconds when the challenge cooldown ends.</summary>
 		public long ArenaCdEnd;
 		/// <summary>The rival of the challenge started and not yet ended, 0 when none.</summary>

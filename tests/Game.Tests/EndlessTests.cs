@@ -120,7 +120,7 @@ namespace Game.Tests
 		static void Restart() { Engine.PersistentDataPath = Application.persistentDataPath; }
 
 		[Fact]
-		public void HelpAndPrizesAndTheEndlessRankList()
+		public void HelpAndPrizesTheEndlessRankListAndShop()
 		{
 			var p = Open(x => x.EndlessBest = 1700);
 			G.Click(Entry + "OnBnClickHelp");
@@ -138,6 +138,11 @@ namespace Game.Tests
 			Assert.Equal("5200", G.Label("FrameRankList(Clone)/_lstRank/row0/_lbScoreValue"));
 			Assert.Equal(place, RankListManager.Instance.SelfRank);
 			Assert.Equal(1700, RankListManager.Instance.SelfValue);
+			G.Click("FrameRankList(Clone)/OnBnClickClose");
+			// the endless shop: the random shop of id 3
+			G.Click(Entry + "OnBnClickShop");
+			G.Wait();
+			Assert.Equal(Localization.Get(ShopConfig.dic[3].shopName), G.Label("FrameRandomShop(Clone)/_lbTitle"));
 		}
 	}
 }

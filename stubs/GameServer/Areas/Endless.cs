@@ -147,7 +147,7 @@ namespace GameServer
 		/// <summary>
 		/// The end of the run started: the score (the client's combo and distance scores, each kill's MonsterConfig
 		/// baseScore raised by the kill item, the score items picked up, the score bonus), gold (a tenth of the score
-		/// and the coin items picked up) and exp (a twentieth), each raised by the run's bonus items; records and place.
+		/// and the coin items picked up) and exp (a twentieth, with its level-ups), each raised by the run's bonus items; records and place.
 		/// </summary>
 		[Request(BasicProtoBufGameMsg.BasicMsg_Player_End_Ulimit_Rungun_Req)]
 		static void End(Session s, byte[] body)
@@ -195,7 +195,9 @@ namespace GameServer
 			p.EndlessLastPlace = Place(s.State, p);
 			p.EndlessUuid = null;
 			Add(p, Gold, gold);
-			AddExp(p, exp, resp.lvlupaward);
+			var up = PlayerArea.AddExp(s, p, exp);
+			resp.lvlupaward.AddRange(up.Shown);
+			resp.itemaward.AddRange(up.Added);
 			resp.score = (uint)sc;
 			resp.billboard = (uint)p.EndlessLastPlace;
 			resp.level = (uint)p.Level;
@@ -203,11 +205,6 @@ namespace GameServer
 			resp.addexp = (uint)exp;
 			resp.resvect.Add(new res_item_data { resid = Gold, count = (uint)Math.Clamp(p.GetBank(Gold), 0, uint.MaxValue) });
 			s.Send(resp);
-		}
-
-		static void AddExp(Player p, int exp, List<itemdata> awards)
-		{
-			p.Exp += exp;
 		}
 	}
 }
