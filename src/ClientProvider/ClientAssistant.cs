@@ -228,16 +228,15 @@ namespace ClientProvider
         /// <returns>The result of completing</returns>
         private bool EnableServer()
         {
-            // DisableServer sets the status to Disconnected and empties both queues. The status is
-            // raised to TryConnect only after Connect2Server returns.
+            // DisableServer sets the status to Disconnected and empties both queues.
             DisableServer();
             DisableArgs();
             if (GetIPEndPoint(mIp, mPort, out mIpEndPoint))
             {
-                Connect2Server();
-                // This is set after Connect2Server, so a failure reported synchronously inside it
-                // still sees Disconnected.
+                // Set before connecting: the connect may complete on another thread before
+                // Connect2Server returns, and ChangeConnectStatus ignores a Disconnected client.
                 mStatus = ClientStatus.TryConnect;
+                Connect2Server();
                 return true;
             }
             else
@@ -822,6 +821,8 @@ namespace ClientProvider
         /// <param name="_args"></param>
         private void IO_Complete(object _sender, SocketAsyncEventArgs _args)
         {
+            // A completion of args that a reconnect has since replaced belongs to the old socket.
+            if (_args != mRecvArgs && _args != mSendArgs) return;
             // Receive and send share one Completed handler, and are routed by the last operation.
             switch (_args.LastOperation)
             {
