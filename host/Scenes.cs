@@ -209,6 +209,7 @@ namespace GameHost
 			EmptyLists(asset);
 			BagHeroFrames.Setup(asset);
 			VipMailTaskFrames.Setup(asset);
+			StageBattle.Setup(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				Type t = b.GetType();

@@ -18,7 +18,7 @@ public enum ItemType
     WEAPON      =   3,
     WIGEDIT     =   4,
     INVISIBLE   =   5,
-    MATERIAL = CONSUME, Buff = 7, PassItem = 8, Award = 9, UseItem = 10, Magnet = 11, // 材料: the bag's consumables; 7-11: SceneItem.myType 场景拾取物
+    MATERIAL = CONSUME, Buff = 2, PassItem = 3, Award = 4, UseItem = 7, Magnet = 11, // 材料: the bag's consumables; Buff..UseItem: SceneItem.myType 场景拾取物, the MonsterPoint's PointType
 }
 
 #endregion
