@@ -102,26 +102,7 @@ namespace GameHost
 
 		static void Game()
 		{
-			GameObject Off(string name) { var go = Engine.NewPlaceholder(name, null); go.SetActive(false); return go; }
-			var gm = Off("GameManager");
-			var scene = Off("Scene");
-			foreach (string n in new[] { "Bg1", "Bg2", "Bg3", "Bg4", "Bg5", "Bg6", "Bg7", "Bg8", "Front1", "Front2" })
-				Engine.NewPlaceholder(n, scene.transform, typeof(MyBg));
-			Engine.NewPlaceholder("Road1", scene.transform, typeof(MyRoad));
-			Engine.NewPlaceholder("Road2", scene.transform, typeof(MyRoad2));
-			scene.AddComponent<MyScene>();
-			var start = Off("StartPosition");
-			var cams = Off("Cameras");
-			cams.AddComponent<CameraFollow>();
-			// the main camera, its player and effect cameras found by name, and its shake
-			var main = Engine.NewPlaceholder("Main Camera", cams.transform, typeof(Camera), typeof(CameraShake));
-			main.tag = "MainCamera";
-			Engine.NewPlaceholder("cameraPlayer", main.transform, typeof(Camera));
-			Engine.NewPlaceholder("cameraEffect", main.transform, typeof(Camera));
-			main.AddComponent<MainCameraMgr>();
-			gm.AddComponent<GameManager>();
-			// GameManager wakes first: MyScene and the roads read GameManager.self
-			foreach (GameObject go in new[] { gm, scene, start, cams }) { EmptyLists(go); go.SetActive(true); }
+			StageBattle.Game();
 		}
 
 		/// <summary>A loaded scene or prefab has its serialized arrays and lists, never null ones.</summary>

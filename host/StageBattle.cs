@@ -1,5 +1,6 @@
 // The start: the stage and battle frames' prefab data their code implies, and the game scene's content (roads, heroes, monsters).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -9,6 +10,231 @@ namespace GameHost
 {
 	public static class StageBattle
 	{
+		/// <summary>
+		/// The game scene: GameManager (the team's default hero), the Scene with its eight background layers,
+		/// two roads and two front layers, the start position, the cameras; and the prefabs the battle loads.
+		/// </summary>
+		public static void Game()
+		{
+			BattleAssets();
+			var start = Root("StartPosition");
+			// GameManager first: its Start builds the roads before theirs run
+			var gm = Root("GameManager");
+			var pvp = Child("PvPMonoManager", gm);
+			pvp.SetActive(false);
+			pvp.AddComponent<PvPMonoManager>()._testTeam = new int[0];
+			var manager = gm.AddComponent<GameManager>();
+			manager.startPosition = start.transform;
+			manager._defaultPlayerList = new[] { Hero.dic.Keys.Min() };
+			manager.targetFrame = 30;
+			manager._pvpMonoManager = pvp.GetComponent<PvPMonoManager>();
+			var cams = Root("Cameras");
+			cams.transform.position = new Vector3(CameraX, CameraY, 0);
+			var follow = cams.AddComponent<CameraFollow>();
+			follow.xOffset = CameraX; follow.yOffset = CameraY; follow.yMin = -5; follow.yMax = 20; follow.playerYMax = 3; follow.playerYMin = -3;
+			follow.followUpSpeedy = follow.followDownSpeedy = 5;
+			// the camera keeps the hero's pace: the further behind, the faster
+			float[] dis = { 1, 2, 4, 8, 16 }, speed = { 5, 6, 7, 9, 12 };
+			for (int i = 0; i < 5; i++)
+			{
+				typeof(CameraFollow).GetField("disParameter" + (i + 1)).SetValue(follow, dis[i]);
+				typeof(CameraFollow).GetField("speedParameter" + (i + 1)).SetValue(follow, speed[i]);
+			}
+			var main = Child("Main Camera", cams, typeof(Camera), typeof(CameraShake));
+			main.tag = "MainCamera";
+			main.transform.localPosition = new Vector3(0, 0, -20);
+			Child("cameraPlayer", main, typeof(Camera));
+			Child("cameraEffect", main, typeof(Camera));
+			main.AddComponent<MainCameraMgr>();
+
+			var scene = Root("Scene");
+			foreach (string n in new[] { "Bg1", "Bg2", "Bg3", "Bg4", "Bg5", "Bg6", "Bg7", "Bg8", "Front1", "Front2" })
+				Child(n, scene, typeof(MyBg));
+			Child("Road1", scene, typeof(MyRoad));
+			Child("Road2", scene, typeof(MyRoad2));
+
+			var myScene = scene.AddComponent<MyScene>();
+			myScene.bgNumList = new string[0];
+			// GameManager wakes first: MyScene and the roads read GameManager.self
+			foreach (GameObject go in new[] { gm, scene, start, cams })
+				go.SetActive(true);
+		}
+
+		const float CameraX = 6, CameraY = 3;
+
+		static GameObject Root(string name, params Type[] components)
+		{
+			var go = new GameObject(name);
+			go.SetActive(false);
+			foreach (Type t in components) go.AddComponent(t);
+			return go;
+		}
+
+		static GameObject Child(string name, GameObject parent, params Type[] components)
+		{
+			var go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
+			foreach (Type t in components) go.AddComponent(t);
+			return go;
+		}
+
+		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+
+		/// <summary>The prefab at path as written here, null when it is already there (it lasts until the engine resets).</summary>
+		static GameObject Prefab(string path)
+		{
+			if (prefabs.TryGetValue(path, out GameObject old) && Resources.Load<GameObject>(path) == old)
+				return null;
+			return prefabs[path] = Engine.NewPrefab(path);
+		}
+
+		/// <summary>A part of a prefab: a child with its components, at a local position.</summary>
+		static GameObject Part(GameObject parent, string name, Vector3 at, params Type[] components)
+		{
+			var go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			go.transform.localPosition = at;
+			foreach (Type t in components) go.AddComponent(t);
+			return go;
+		}
+
+		/// <summary>A prefab's serialized arrays and lists are there, empty, never null.</summary>
+		static void EmptyLists(GameObject root)
+		{
+			foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>(true))
+				for (Type t = b.GetType(); t.Assembly == typeof(GameManager).Assembly; t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && f.GetValue(b) == null
+							&& (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+							f.SetValue(b, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+		}
+
+		/// <summary>The prefabs the battle loads, written once per boot.</summary>
+		static void BattleAssets()
+		{
+			foreach (Hero h in Hero.dic.Values)
+				HeroPrefab(Prefab("Prefabs/player/" + h.heroProfeb));
+			// the road pieces the roads chain: 20 long, three spawn points each; the boss roads hold their boss
+			foreach (string name in new[] { "RoadA", "RoadB" })
+				Piece(Prefab("Prefabs/Scenes/RoadPart/" + name), 20, 3);
+			BossRoad(Prefab("Prefabs/Scenes/RoadPart/BossRoad"), 3, 2001);
+			BossRoad(Prefab("Prefabs/Scenes/RoadPart/QTERoad"), 4, 3001);
+			GameObject hills = Prefab("Prefabs/Scenes/Background/Hills");
+			Piece(hills, 40, 0);
+			if (hills != null)
+				hills.AddComponent<bgFollow>();
+			if (MonsterPrefabConfig.dic.Count == 0)
+				MonsterPrefabConfig.load();
+			foreach (MonsterPrefabConfig m in MonsterPrefabConfig.dic.Values)
+				MonsterPrefab(Prefab("Prefabs/Monster/" + m.m_Name), m.m_Name);
+			// pick-ups: trigger boxes; bullets: small trigger boxes; effects: plain
+			foreach (string name in new[] { "BuffAttack", "AwardBox", "StageKey" })
+				Box(Prefab("Particle/icon/" + name), Vector3.one, typeof(SceneItem));
+			GameObject floating = Prefab("Particle/icon/FloatBuff");
+			if (floating != null)
+				Box(Part(floating, "icon", Vector3.zero), Vector3.one);
+			Box(Prefab("Particle/Bullet/HeroBullet"), new Vector3(0.5f, 0.5f, 1), typeof(Bullet));
+			Box(Prefab("Particle/Bullet/MonsterBullet"), new Vector3(0.5f, 0.5f, 1), typeof(Bullet));
+			// the layer collision matrix: pick-ups meet heroes only, bullets meet hit boxes only
+			int item = LayerMask.NameToLayer("Item"), bullet = LayerMask.NameToLayer("Bullet");
+			foreach (string other in new[] { "Default", "Enemy", "EnemyCollider", "PlayerCollider", "Bullet", "Item", "Floor", "RoadBlock" })
+				Physics.IgnoreLayerCollision(item, LayerMask.NameToLayer(other));
+			foreach (string other in new[] { "Default", "Player", "Enemy", "Bullet", "Floor", "RoadBlock" })
+				Physics.IgnoreLayerCollision(bullet, LayerMask.NameToLayer(other));
+		}
+
+		/// <summary>
+		/// A hero: the runner (speeds, gravity, a character controller 2 high, its buffs), its model holding the
+		/// animator, the shot and skill controllers and the fire point, its hit body on PlayerCollider, head and foot.
+		/// </summary>
+		static void HeroPrefab(GameObject a)
+		{
+			if (a == null)
+				return;
+			a.layer = LayerMask.NameToLayer("Player");
+			var cc = a.AddComponent<CharacterController>();
+			cc.radius = 0.5f; cc.height = 2; cc.center = new Vector3(0, 1, 0);
+			a.AddComponent<RunBuffManager>();
+			GameObject model = Part(a, "model", Vector3.zero, typeof(Animator), typeof(ShotController), typeof(PlayerSkillController), typeof(HeroClips));
+			Part(model, "firepoint", new Vector3(0.8f, 1.2f, 0));
+			var body = Part(a, "body", Vector3.zero);
+			body.layer = LayerMask.NameToLayer("PlayerCollider");
+			body.AddComponent<Collider>().size = new Vector3(1, 2, 1);
+			body.GetComponent<Collider>().center = new Vector3(0, 1, 0);
+			body.AddComponent<RunHealth>().myAIType = AIType.PLayer;
+			Part(Part(a, "underfootpoint", Vector3.zero), "smoke", Vector3.zero);
+			var run = a.AddComponent<RunPlayerController>();
+			run.moveSpeed = 6; run.jumpSpeed = 12; run.jumpSpeed2 = 10; run.gravity = -30; run.dodgeSpeed = 8; run.jumpInterval = 0.1f;
+			run.playerTop = Part(a, "top", new Vector3(0, 2, 0)).transform;
+			run._headtop = Part(a, "headtop", new Vector3(0, 2.2f, 0)).transform;
+			run.myYao = Part(model, "yao", new Vector3(0, 1.2f, 0)).transform;
+			run.skillController = model.GetComponent<PlayerSkillController>();
+			model.GetComponent<ShotController>().skillController = run.skillController;
+			EmptyLists(a);
+		}
+
+		/// <summary>A road or background piece: a start point, an end point length further, and count spawn points between.</summary>
+		static void Piece(GameObject a, float length, int count)
+		{
+			if (a == null)
+				return;
+			Part(a, "startpoint", Vector3.zero);
+			Part(a, "endpoint", new Vector3(length, 0, 0));
+			if (count > 0)
+			{
+				GameObject points = Part(a, "monsterpoint", Vector3.zero);
+				for (int i = 1; i <= count; i++)
+					Part(points, "p" + i, new Vector3(length * i / (count + 1), 0, 0), typeof(MonsterPoint));
+			}
+			EmptyLists(a);
+		}
+
+		static void BossRoad(GameObject a, int prefab, int monster)
+		{
+			if (a == null)
+				return;
+			Piece(a, 30, 1);
+			MonsterPoint p = a.GetComponentsInChildren<MonsterPoint>(true)[0];
+			p.generateType = 1;
+			p.monsterId = prefab;
+			p.monInfoId = monster;
+			p.monsterNum = 1;
+		}
+
+		/// <summary>A monster: its AI (the component its name names) with its skills and clips on a character controller on Enemy, its hit box (the RunHealth) on EnemyCollider, its fire point.</summary>
+		static void MonsterPrefab(GameObject a, string ai)
+		{
+			if (a == null)
+				return;
+			a.layer = LayerMask.NameToLayer("Enemy");
+			var cc = a.AddComponent<CharacterController>();
+			cc.radius = 0.5f; cc.height = 2; cc.center = new Vector3(0, 1, 0);
+			var body = Part(a, "body", Vector3.zero);
+			body.layer = LayerMask.NameToLayer("EnemyCollider");
+			body.AddComponent<Collider>().size = new Vector3(1, 2, 1);
+			body.GetComponent<Collider>().center = new Vector3(0, 1, 0);
+			body.AddComponent<RunHealth>();
+			Part(a, "firepoint", new Vector3(-0.6f, 1.2f, 0));
+			a.AddComponent<Animation>();
+			a.AddComponent<RunAnimation>();
+			a.AddComponent<RunSkill>();
+			a.AddComponent(typeof(GameManager).Assembly.GetType(ai));
+			EmptyLists(a);
+		}
+
+		/// <summary>A trigger box with the components.</summary>
+		static void Box(GameObject a, Vector3 size, params Type[] components)
+		{
+			if (a == null)
+				return;
+			var c = a.AddComponent<Collider>();
+			c.size = size;
+			c.isTrigger = true;
+			foreach (Type t in components) a.AddComponent(t);
+			EmptyLists(a);
+		}
+
 		/// <summary>Called by Scenes.Wire before it adds the buttons.</summary>
 		public static void Setup(GameObject asset)
 		{
@@ -96,6 +322,54 @@ namespace GameHost
 		static void Button(MonoBehaviour b, string method)
 		{
 			Engine.NewPlaceholder(method, b.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(b, method));
+		}
+	}
+
+	/// <summary>
+	/// Stands in for the hero's animator controller and its clips: when the animator's fireInt turns to a
+	/// clip's number the clip plays, calling its events on the model as the engine would (the shot, the
+	/// skill's damage, the end of the skill).
+	/// </summary>
+	public class HeroClips : MonoBehaviour
+	{
+		/// <summary>fireInt -> (time of the hit event, the hit event, the clip's length, the end event).</summary>
+		static readonly Dictionary<int, (float hit, string hitEvent, float length, string endEvent)> clips = new Dictionary<int, (float, string, float, string)>
+		{
+			{ 1, (0.1f, "FireBullet1", 0.25f, "EndofSkill1") },
+			{ 2, (0.3f, "AddCurSkillDamage", 0.6f, "OnAnimEndAct") },
+			{ 4, (0f, null, 0.5f, "EndEvade") },
+			{ 5, (0f, null, 0.5f, "OnAnimEndAct") },
+		};
+		Animator animator;
+		int playing;
+		float time;
+		bool hit;
+
+		void Update()
+		{
+			if (animator == null)
+				animator = GetComponent<Animator>();
+			int clip = animator.GetInteger("fireInt");
+			if (clip != playing)
+			{
+				playing = clip;
+				time = 0;
+				hit = false;
+			}
+			if (!clips.TryGetValue(playing, out var c))
+				return;
+			time += Time.deltaTime;
+			if (!hit && c.hitEvent != null && time >= c.hit)
+			{
+				hit = true;
+				gameObject.SendMessage(c.hitEvent, 0, SendMessageOptions.DontRequireReceiver);
+			}
+			if (time >= c.length)
+			{
+				time = 0;
+				hit = false;
+				gameObject.SendMessage(c.endEvent, 0, SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 }

@@ -135,7 +135,7 @@ public class CharacterChooseFrame : IFrame
         // behind.
         CharacterChooseFrameManager.Instance().heroIDList.Clear();
         CharacterChooseFrameManager.Instance().heroIDList.AddRange(heroIDList);
-        CharacterChooseFrameManager.Instance().EnterDungeon();
+        CharacterChooseFrameManager.Instance().Req_EnterDungeon();
 
     }
 
@@ -166,7 +166,7 @@ public class CharacterChooseFrame : IFrame
         CharacterChooseFrameManager.Instance()._event.On_StartGame_Endless_Network += AfterEnterEndlessMode;
         CharacterChooseFrameManager.Instance().heroIDList.Clear();
         CharacterChooseFrameManager.Instance().heroIDList.AddRange(heroIDList);
-        CharacterChooseFrameManager.Instance().EnterEndlessMode();
+        CharacterChooseFrameManager.Instance().Req_EnterEndlessMode();
     }
 
     void AfterEnterEndlessMode()

@@ -51,6 +51,7 @@ namespace UnityEngine
 				RunStarts();
 				foreach (MonoBehaviour b in behaviours.ToArray()) if (Runs(b)) CallMessage(b, "FixedUpdate", null);
 				ResumeCoroutines(c => c.wait is WaitForFixedUpdate && c.waitFrame < Time.frameCount);
+				Physics.Simulate();
 				RunStarts();
 				foreach (MonoBehaviour b in behaviours.ToArray()) if (Runs(b)) CallMessage(b, "Update", null);
 				ResumeCoroutines(c => !(c.wait is WaitForFixedUpdate || c.wait is WaitForEndOfFrame) && Ready(c));
@@ -105,6 +106,7 @@ namespace UnityEngine
 			gameObjects.Clear(); behaviours.Clear(); ticked.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear();
 			scenes.Clear(); assetAliases.Clear(); pendingLoads.Clear();
 			Resources.cache.Clear();
+			Physics.Reset();
 			Time.Reset(); Input.Reset(); Random.InitState(0);
 			Application.loadedLevelName = ""; Application.loadedLevel = -1;
 			QuitRequested = false;
@@ -180,6 +182,18 @@ namespace UnityEngine
 				Safe(scenes[name]);
 			}
 			finally { loading = false; }
+		}
+
+		/// <summary>
+		/// The prefab a Resources path loads, as the host writes its data: a plain object (no placeholder rules)
+		/// that Resources.Load returns from then on. Its parts are children parented to it before they get components.
+		/// </summary>
+		public static GameObject NewPrefab(string path)
+		{
+			GameObject go = GameObject.NewAsset(path.Substring(path.LastIndexOf('/') + 1));
+			go._placeholder = false;
+			Resources.cache[typeof(Object).FullName + "|" + path] = go;
+			return go;
 		}
 
 		/// <summary>A placeholder object in the scene (the placeholder rules apply to it and to its components).</summary>
