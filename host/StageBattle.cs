@@ -135,7 +135,10 @@ namespace GameHost
 			if (floating != null)
 				Box(Part(floating, "icon", Vector3.zero), Vector3.one);
 			Box(Prefab("Particle/Bullet/HeroBullet"), new Vector3(0.5f, 0.5f, 1), typeof(Bullet));
-			Box(Prefab("Particle/Bullet/MonsterBullet"), new Vector3(0.5f, 0.5f, 1), typeof(Bullet));
+			GameObject shot = Prefab("Particle/Bullet/MonsterBullet");
+			Box(shot, new Vector3(0.5f, 0.5f, 1), typeof(Bullet));
+			if (shot != null)
+				shot.GetComponent<Bullet>().transDirecttion = Vector3.left;	// monsters shoot back at the hero
 			// the layer collision matrix: pick-ups meet heroes only, bullets meet hit boxes only
 			int item = LayerMask.NameToLayer("Item"), bullet = LayerMask.NameToLayer("Bullet");
 			foreach (string other in new[] { "Default", "Enemy", "EnemyCollider", "PlayerCollider", "Bullet", "Item", "Floor", "RoadBlock" })
@@ -164,6 +167,7 @@ namespace GameHost
 			body.GetComponent<Collider>().center = new Vector3(0, 1, 0);
 			body.AddComponent<RunHealth>().myAIType = AIType.PLayer;
 			Part(Part(a, "underfootpoint", Vector3.zero), "smoke", Vector3.zero);
+			Part(a, "petpoint", new Vector3(-1.5f, 1.5f, 0));
 			var run = a.AddComponent<RunPlayerController>();
 			run.moveSpeed = 6; run.jumpSpeed = 12; run.jumpSpeed2 = 10; run.gravity = -30; run.dodgeSpeed = 8; run.jumpInterval = 0.1f;
 			run.playerTop = Part(a, "top", new Vector3(0, 2, 0)).transform;
@@ -183,6 +187,12 @@ namespace GameHost
 			Part(a, "endpoint", new Vector3(length, 0, 0));
 			if (count > 0)
 			{
+				// the road's surface: a floor box whose top is the piece's height
+				var floor = Part(a, "floor", Vector3.zero);
+				floor.layer = LayerMask.NameToLayer("Floor");
+				var box = floor.AddComponent<Collider>();
+				box.size = new Vector3(length, 1, 4);
+				box.center = new Vector3(length / 2, -0.5f, 0);
 				GameObject points = Part(a, "monsterpoint", Vector3.zero);
 				for (int i = 1; i <= count; i++)
 					Part(points, "p" + i, new Vector3(length * i / (count + 1), 0, 0), typeof(MonsterPoint));
@@ -215,11 +225,18 @@ namespace GameHost
 			body.AddComponent<Collider>().size = new Vector3(1, 2, 1);
 			body.GetComponent<Collider>().center = new Vector3(0, 1, 0);
 			body.AddComponent<RunHealth>();
-			Part(a, "firepoint", new Vector3(-0.6f, 1.2f, 0));
+			// facing the hero (yaw 270: the model's front, +z, to the left), the fire point in front
+			a.transform.eulerAngles = new Vector3(0, 270, 0);
+			Part(a, "firepoint", new Vector3(0, 1.2f, 0.6f));
 			a.AddComponent<Animation>();
 			a.AddComponent<RunAnimation>();
 			a.AddComponent<RunSkill>();
-			a.AddComponent(typeof(GameManager).Assembly.GetType(ai));
+			Component c = a.AddComponent(typeof(GameManager).Assembly.GetType(ai));
+			if (c is Block block)
+			{
+				block._normalBlock = Part(a, "normal", Vector3.zero);
+				block._brokenBlock = Part(a, "broken", Vector3.zero);
+			}
 			EmptyLists(a);
 		}
 
@@ -254,6 +271,40 @@ namespace GameHost
 			foreach (ChallengeStarFrame f in asset.GetComponentsInChildren<ChallengeStarFrame>(true))
 				foreach (string n in new[] { "dropItems", "trObtainedMark", "recommandPower_UIlabel", "requireCondition_UIlabel" })
 					Slots(f, n, 2);
+			foreach (BattleFrame f in asset.GetComponentsInChildren<BattleFrame>(true))
+			{
+				// three hero portraits (a tap switches), three skill buttons and the combined skill's
+				Slots(f, "_players", 3);
+				Slots(f, "_skillIcons", 3);
+				foreach (BattleSkillIconItem icon in f._skillIcons.Concat(new[] { f._skillCombileIcon }))
+					Button(icon, "OnSkillClick");
+				// the jump and fire buttons act while held
+				Hold(f.JumpCollider.gameObject, f, "OnPressJump", "OnReleaseJump");
+				Hold(f.FireCollider.gameObject, f, "OnPressFire", "OnRealseFire");
+				// the other modes' parts and the dash prompt are off
+				foreach (Component c in new Component[] { f._PvpFrame, f.trEndlessTarget, f._endlessChangeScene, f.blackCover })
+					c.gameObject.SetActive(false);
+				foreach (GameObject go in new[] { f.StartDashUI, f.startDashBt, f.endDashBt })
+					go.SetActive(false);
+			}
+			foreach (PauseFrame f in asset.GetComponentsInChildren<PauseFrame>(true))
+			{
+				// the countdown: each number scales and fades for half a second, then the next comes
+				foreach (var (t, next) in new[] { (f.label3, "End3"), (f.label2, "End2"), (f.label1, "End1"), (f.trGo, "EndGo") })
+				{
+					t.gameObject.SetActive(false);
+					var scale = t.gameObject.AddComponent<TweenScale>();
+					var alpha = t.gameObject.AddComponent<TweenAlpha>();
+					scale.duration = alpha.duration = 0.5f;
+					scale.enabled = alpha.enabled = false;
+					alpha.onFinished.Add(new EventDelegate(f, next));
+				}
+				f.bossWarn.gameObject.SetActive(false);
+				// the pause panel's buttons
+				OnClick(f.cancelPauseBt, f, "OnClickPause");
+				OnClick(f.restartBt, f, "OnClickRestart");
+				OnClick(f.exitToUIBt, f, "OnClickExitToUI");
+			}
 			foreach (CharacterChooseFrame f in asset.GetComponentsInChildren<CharacterChooseFrame>(true))
 			{
 				// the hero icon is a prefab of its own, copied into the list and the three team slots
@@ -274,6 +325,19 @@ namespace GameHost
 					if (atlas.GetSprite(c.m_Icon) == null)
 						atlas.spriteList.Add(new UISpriteData { name = c.m_Icon });
 			}
+		}
+
+		static void OnClick(GameObject go, MonoBehaviour target, string method)
+		{
+			go.AddComponent<UIButton>().onClick.Add(new EventDelegate(target, method));
+		}
+
+		/// <summary>A button held down: UICamera.Press calls the first method, the release the second.</summary>
+		static void Hold(GameObject go, MonoBehaviour target, string press, string release)
+		{
+			var t = go.AddComponent<UIEventTrigger>();
+			t.onPress.Add(new EventDelegate(target, press));
+			t.onRelease.Add(new EventDelegate(target, release));
 		}
 
 		/// <summary>An inspector array of n slots, each a placeholder child (a struct's widgets under one child each).</summary>

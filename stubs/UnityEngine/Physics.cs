@@ -11,7 +11,7 @@ namespace UnityEngine
 		static LayerMask()
 		{
 			string[] n = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null,
-				"Floor", "Player", "Enemy", "Bullet", "Item", "RoadBlock", "PlayerCollider", "EnemyCollider", "NGUI" };
+				"Floor", "Player", "Enemy", "Item", "Bullet", "RoadBlock", "PlayerCollider", "EnemyCollider", "NGUI" };
 			Array.Copy(n, names, n.Length);
 		}
 		int mask;
@@ -38,7 +38,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Moves its transform as asked; grounded whenever the move is not upwards.
+	// Moves its transform as asked; a move down stops on the top of a solid collider below (a floor), and stands there grounded.
 	public class CharacterController : Collider
 	{
 		public bool isGrounded { get; private set; } = true;
@@ -49,8 +49,14 @@ namespace UnityEngine
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(transform.lossyScale, new Vector3(2 * radius, height, 2 * radius))); } }
 		public CollisionFlags Move(Vector3 motion)
 		{
+			float bottom = bounds.min.y;
 			transform.position += motion;
-			isGrounded = motion.y <= 0;
+			isGrounded = false;
+			if (motion.y <= 0 && Physics.Floor(this, bottom, out float top))
+			{
+				transform.position += new Vector3(0, top - bounds.min.y, 0);
+				isGrounded = true;
+			}
 			collisionFlags = isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 			return collisionFlags;
 		}
@@ -156,6 +162,23 @@ namespace UnityEngine
 			foreach (var p in touching)
 				if (!now.Contains(p) && !p.Item1._destroyed && !p.Item2._destroyed) Tell(p, "OnTriggerExit");
 			touching = now;
+		}
+
+		/// <summary>The highest top of a solid collider (not a trigger, on a layer that meets the controller's) under the controller's feet, at most as high as they were before the move.</summary>
+		internal static bool Floor(CharacterController cc, float wasBottom, out float top)
+		{
+			top = float.NegativeInfinity;
+			Bounds me = cc.bounds;
+			foreach (Collider c in Live())
+			{
+				if (c.isTrigger || c is CharacterController || c.transform.root == cc.transform.root
+					|| ignored.Contains(Pair(c.gameObject.layer, cc.gameObject.layer))) continue;
+				Bounds b = c.bounds;
+				if (b.max.y > wasBottom + 1e-3f || b.max.y < me.min.y - 1e-3f) continue;
+				if (me.min.x > b.max.x || me.max.x < b.min.x || me.min.z > b.max.z || me.max.z < b.min.z) continue;
+				top = Math.Max(top, b.max.y);
+			}
+			return top > float.NegativeInfinity;
 		}
 
 		static bool Moved(Collider c) { return c is CharacterController || c.attachedRigidbody != null; }
