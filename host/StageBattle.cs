@@ -305,6 +305,17 @@ namespace GameHost
 				OnClick(f.restartBt, f, "OnClickRestart");
 				OnClick(f.exitToUIBt, f, "OnClickExitToUI");
 			}
+			foreach (GameEndFrame f in asset.GetComponentsInChildren<GameEndFrame>(true))
+			{
+				// the stars and the best-record texts come on one by one; the way back once all have
+				Slots(f, "trStars", 3);
+				Slots(f, "trBestRecordTexts", 3);
+				foreach (Transform t in f.trStars.Concat(f.trBestRecordTexts).Concat(new[] { f.trNoStarMessage, f.trBestRecord }))
+					t.gameObject.SetActive(false);
+				Back(f, f.trOnceMore, f.trComeBack);
+			}
+			foreach (GameLoseFrame f in asset.GetComponentsInChildren<GameLoseFrame>(true))
+				Back(f, f.trOnceMore, f.trComeBack);
 			foreach (CharacterChooseFrame f in asset.GetComponentsInChildren<CharacterChooseFrame>(true))
 			{
 				// the hero icon is a prefab of its own, copied into the list and the three team slots
@@ -325,6 +336,16 @@ namespace GameHost
 					if (atlas.GetSprite(c.m_Icon) == null)
 						atlas.spriteList.Add(new UISpriteData { name = c.m_Icon });
 			}
+		}
+
+		/// <summary>A result screen: its opening clip fills it in (RealSetGameEndInfo); replay and back show when it is done.</summary>
+		static void Back(MonoBehaviour frame, Transform again, Transform back)
+		{
+			frame.gameObject.AddComponent<OpeningClip>().method = "RealSetGameEndInfo";
+			OnClick(again.gameObject, frame, "OnClickReStartBtn");
+			OnClick(back.gameObject, frame, "OnClickBackBtn");
+			again.gameObject.SetActive(false);
+			back.gameObject.SetActive(false);
 		}
 
 		static void OnClick(GameObject go, MonoBehaviour target, string method)
@@ -434,6 +455,21 @@ namespace GameHost
 				hit = false;
 				gameObject.SendMessage(c.endEvent, 0, SendMessageOptions.DontRequireReceiver);
 			}
+		}
+	}
+
+	/// <summary>Stands in for a frame's opening animation: when it ends (half a second after the frame shows) its event calls the method.</summary>
+	public class OpeningClip : MonoBehaviour
+	{
+		public string method;
+		int frames;
+
+		void OnEnable() { frames = 15; }
+
+		void Update()
+		{
+			if (frames > 0 && --frames == 0)
+				SendMessage(method, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
