@@ -45,7 +45,8 @@ namespace GameHost
 			main.transform.localPosition = new Vector3(0, 0, -20);
 			Child("cameraPlayer", main, typeof(Camera));
 			Child("cameraEffect", main, typeof(Camera));
-			main.AddComponent<MainCameraMgr>();
+			// a combined skill darkens the main camera to its heroes
+			main.AddComponent<MainCameraMgr>().stgateCombineSkill._camCullingData = new[] { new CamCullingData { _cam = main.GetComponent<Camera>(), _maskTranslateTo = 1 << LayerMask.NameToLayer("Player") } };
 
 			var scene = Root("Scene");
 			foreach (string n in new[] { "Bg1", "Bg2", "Bg3", "Bg4", "Bg5", "Bg6", "Bg7", "Bg8", "Front1", "Front2" })
@@ -229,9 +230,17 @@ namespace GameHost
 			a.transform.eulerAngles = new Vector3(0, 270, 0);
 			Part(a, "firepoint", new Vector3(0, 1.2f, 0.6f));
 			a.AddComponent<Animation>();
-			a.AddComponent<RunAnimation>();
+			// its clips: 1 idle, 2 turn, 3 alert, 4 attack, 5 hurt, 6 dead, 7 shot, 8 jump, 9 move, 10 debut
+			a.AddComponent<RunAnimation>().myRAnimSets = Enumerable.Range(1, 10).Select(i => new RunAnimationSet
+			{
+				bLoop = i == 1 || i == 9, nState = i, normalSpeed = 1, m_efSet = new AnimEffect[0],
+				m_szAniClip = new AnimationClip { name = ai + "_" + i, length = 1 },
+			}).ToArray();
+			a.AddComponent<MonsterClips>();
 			a.AddComponent<RunSkill>();
 			Component c = a.AddComponent(typeof(GameManager).Assembly.GetType(ai));
+			if (c is BossAI boss)
+				boss.myTop = Part(a, "top", new Vector3(0, 3, 0)).transform;
 			if (c is Block block)
 			{
 				block._normalBlock = Part(a, "normal", Vector3.zero);
@@ -417,13 +426,16 @@ namespace GameHost
 	/// </summary>
 	public class HeroClips : MonoBehaviour
 	{
-		/// <summary>fireInt -> (time of the hit event, the hit event, the clip's length, the end event).</summary>
-		static readonly Dictionary<int, (float hit, string hitEvent, float length, string endEvent)> clips = new Dictionary<int, (float, string, float, string)>
+		/// <summary>fireInt -> (time of the hit event, the hit event, the clip's length, the end event and its number).</summary>
+		static readonly Dictionary<int, (float hit, string hitEvent, float length, string endEvent, int endValue)> clips = new Dictionary<int, (float, string, float, string, int)>
 		{
-			{ 1, (0.1f, "FireBullet1", 0.25f, "EndofSkill1") },
-			{ 2, (0.3f, "AddCurSkillDamage", 0.6f, "OnAnimEndAct") },
-			{ 4, (0f, null, 0.5f, "EndEvade") },
-			{ 5, (0f, null, 0.5f, "OnAnimEndAct") },
+			{ 1, (0.1f, "FireBullet1", 0.25f, "EndofSkill1", 0) },	// the shot
+			{ 2, (0.3f, "AddCurSkillDamage", 0.6f, "OnAnimEndAct", 0) },	// a skill
+			{ 3, (0.3f, "AddCurSkillDamage", 0.6f, "OnAnimEndAct", 1) },	// a called hero's strike, its end ends the call
+			{ 4, (0f, null, 0.5f, "EndEvade", 0) },	// the evade
+			{ 5, (0f, null, 0.5f, "OnAnimEndAct", 0) },	// the dash
+			{ 6, (0.3f, "AddCurSkillDamage", 0.8f, "OnAnimEndAct", 2) },	// a combined strike
+			{ 99, (0f, null, 0.5f, "OnAnimEndAct", 99) },	// appearing on stage
 		};
 		Animator animator;
 		int playing;
@@ -453,7 +465,7 @@ namespace GameHost
 			{
 				time = 0;
 				hit = false;
-				gameObject.SendMessage(c.endEvent, 0, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage(c.endEvent, c.endValue, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -470,6 +482,28 @@ namespace GameHost
 		{
 			if (frames > 0 && --frames == 0)
 				SendMessage(method, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>Stands in for a monster's attack clips: 0.3 s into its attack clip (set 4) the clip's event fires the skill's bullets; a QTE boss's skill clip (set 3) starts its touch points.</summary>
+	public class MonsterClips : MonoBehaviour
+	{
+		readonly Dictionary<string, float> last = new Dictionary<string, float>();
+
+		void Update()
+		{
+			foreach (AnimationState st in GetComponent<Animation>())
+			{
+				last.TryGetValue(st.name, out float was);
+				float now = st.enabled ? st.time : -1;
+				last[st.name] = now;
+				if (now < 0.3f || was >= 0.3f && was <= now)
+					continue;
+				if (st.name.EndsWith("_4"))
+					SendMessage("FireBullet", 0, SendMessageOptions.DontRequireReceiver);
+				else if (st.name == "QTEBoss_3")
+					SendMessage("AnimationStartTouch", SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 }

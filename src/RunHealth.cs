@@ -311,6 +311,7 @@ public class RunHealth : MonoBehaviour
 				if (enemy != null)
 				{
 					enemy.myEnemyState = EnemyState.dead;
+					PublicHolder.Instance.GlobalData.killEnemyIDList.Add(enemy.MonsterInfoId);
 				}
 				if (GameManager.self != null)
 				{
@@ -337,6 +338,7 @@ public class RunHealth : MonoBehaviour
 				if (boss != null)
 				{
 					boss.myEnemyState = EnemyState.dead;
+					PublicHolder.Instance.GlobalData.killBossIDList.Add(boss.MonsterInfoId);
 				}
 				BossKilled();
 				break;
@@ -345,6 +347,7 @@ public class RunHealth : MonoBehaviour
 				if (qteBoss != null)
 				{
 					qteBoss.myEnemyState = EnemyState.dead;
+					PublicHolder.Instance.GlobalData.killBossIDList.Add(qteBoss.MonsterInfoId);
 				}
 				BossKilled();
 				break;
