@@ -276,6 +276,9 @@ namespace GameHost
 			{
 				Slots(f, "stageStars", 3);
 				Slots(f, "dropItems", 3);
+				// sweeping as many times as are left (up to ten): the button passes that count
+				f._btnWipeTen.gameObject.AddComponent<WipeMany>().frame = f;
+				f._btnWipeTen.onClick.Add(new EventDelegate(f._btnWipeTen.GetComponent<WipeMany>(), "Run"));
 			}
 			foreach (ChallengeStarFrame f in asset.GetComponentsInChildren<ChallengeStarFrame>(true))
 				foreach (string n in new[] { "dropItems", "trObtainedMark", "recommandPower_UIlabel", "requireCondition_UIlabel" })
@@ -505,5 +508,12 @@ namespace GameHost
 					SendMessage("AnimationStartTouch", SendMessageOptions.DontRequireReceiver);
 			}
 		}
+	}
+
+	/// <summary>Stands in for the sweep-many button's NGUI delegate, which passes the frame's CanWipeCount.</summary>
+	public class WipeMany : MonoBehaviour
+	{
+		[HideInInspector] public StageDetailFrame frame;
+		public void Run() { frame.OnClickWipe10(frame.CanWipeCount); }
 	}
 }

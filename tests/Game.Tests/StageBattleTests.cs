@@ -1,0 +1,160 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Player = GameServer.Player;
+
+namespace Game.Tests
+{
+	/// <summary>The stages and the battle run: the map, a stage's detail, entering, the run on the frame loop, its end, sweeping.</summary>
+	public class StageBattleTests
+	{
+		const string Detail = "StageDetailFrame(Clone)/";
+
+		/// <summary>A keeper copy that has passed the copies before <paramref name="copy"/>, on the stage map.</summary>
+		static Player Map(int copy, Action<Player> edit = null)
+		{
+			var p = Keep.Town(x =>
+			{
+				for (int c = 1; c < copy; c++) { x.Copies[c] = new GameServer.CopyRecord(); x.Copies[c].Scores[1] = 150; }
+				edit?.Invoke(x);
+			});
+			G.Click("MainFrame(Clone)/StartGame");
+			G.Wait();
+			return p;
+		}
+
+		static void Pick(int copy) { G.Click("Stage" + CopyConfig.dic[copy].copyGroupId + "/" + copy + "/BossEnemyIcon/OnClickChooseStage"); G.Wait(); }
+
+		/// <summary>Waits for the network and the loading screen.</summary>
+		static void Settle()
+		{
+			G.Wait();
+			for (int i = 0; i < 300 && G.Shown("LoadingFrame(Clone)"); i++) G.H.Frames(1);
+		}
+
+		static void Frames(int n) { G.H.Frames(n); G.Wait(); }
+
+		static bool Until(Func<bool> done, int frames = 3000)
+		{
+			for (int i = 0; i < frames && !done(); i += 10) Frames(10);
+			return done();
+		}
+
+		/// <summary>The copy's battle with the heroes chosen, past the opening countdown (and its story, answered).</summary>
+		static Player Battle(int copy, Action<Player> edit, params int[] heroes)
+		{
+			var p = Map(copy, edit);
+			Pick(copy);
+			G.Click("OnClickShowChooseHero");
+			G.Wait();
+			var icons = G.H.Find("allHero_UITable").GetComponentsInChildren<HeroIcon>();
+			foreach (int h in heroes) G.Click(GameHost.GameHost.PathOf(icons.First(i => i.heroID == h).gameObject) + "/OnClickHero");
+			G.Click("OnClickStartGame");
+			Settle();
+			Assert.Equal("game", G.Scene);
+			Assert.True(Until(() => { Story(); return Gm.state == GameState.run && Time.timeScale > 0; }));
+			return p;
+		}
+
+		static GameManager Gm { get { return GameManager.self; } }
+		static RunPlayerController Hero { get { return Gm.curPlayer; } }
+
+		/// <summary>Reads a story dialog to its end.</summary>
+		static void Story() { while (G.Shown("DialogFrame(Clone)/OnClickNextDialog")) G.Click("DialogFrame(Clone)/OnClickNextDialog"); }
+
+		static void Hold(string button, bool down) { Assert.True(UICamera.Press(G.H.Find(button), down)); }
+
+		static T Read<T>(Player p, Func<Player, T> f) { lock (G.H.Server.State) return f(p); }
+
+		[Fact]
+		public void StageMapDetailStarChallengeAndTheEliteChapter()
+		{
+			var p = Map(3, x => x.Copies[1].Scores = new System.Collections.Generic.Dictionary<int, int> { { 1, 999 }, { 2, 260 } });
+			// copies 1 and 2 passed (two stars and one), 3 the next, 4 on locked
+			Assert.True(G.Shown("Stage1/1/BossEnemyIcon/star1"));
+			Assert.False(G.Shown("Stage1/1/BossEnemyIcon/star2"));
+			Assert.True(G.Shown("Stage1/2/BossEnemyIcon/star0"));
+			Assert.False(G.Shown("Stage1/2/BossEnemyIcon/star1"));
+			Assert.True(G.Shown("Stage1/3/BossEnemyIcon"));
+			Assert.True(G.Shown("Stage1/4/LockIcon"));
+			// the elite chapter opens once the first chapter's last stage (14) is passed
+			G.Click("OnClickElliteBtn");
+			Assert.Equal("请先通关第一章", G.Message());
+			Pick(1);
+			Assert.Equal(p.Nick, G.Label(Detail + "bestPlayerName_UIlabel"));
+			Assert.Equal("999", G.Label(Detail + "recordScore_UIlabel"));
+			Assert.Equal("5", G.Label(Detail + "currentTimes_UIlabel"));
+			Assert.Equal("6", G.Label(Detail + "singleCost_UIlabel"));
+			Assert.Equal("item_3001", G.H.Find(Detail + "dropItems0/itemIcon_UIsprite").GetComponent<UISprite>().spriteName);
+			Assert.Equal("Stage 1", G.H.Find(Detail + "StageName_UIlocalize").GetComponent<UILocalize>().key);
+			// the star challenge: two stars won, the third costs copyNeedGamePoint[2]
+			G.Click(Detail + "OnClickShowChallengeStar");
+			G.Wait();
+			Assert.True(G.Shown("ChallengeStarFrame(Clone)/trObtainedMark0"));
+			Assert.False(G.Shown("ChallengeStarFrame(Clone)/trObtainedMark1"));
+			Assert.Equal("10", G.Label("ChallengeStarFrame(Clone)/challengeCost_UIlabel"));
+
+			Map(15);
+			G.Click("OnClickElliteBtn");
+			G.Wait();
+			Assert.True(G.Shown("stageParent/Stage1001/1001/BossEnemyIcon"));
+		}
+
+		[Fact]
+		public void EnteringTakesTheEnergyAndTheHeroRunsJumpsAndShoots()
+		{
+			var p = Battle(6, null, 101);
+			Assert.Equal(54, BankInfo.Instance().EnergyCrystal.value);
+			Assert.Equal(54L, Read(p, x => x.GetBank(4)));
+			Assert.Equal(Read(p, x => x.Run.Uuid), CopyInfo.Instance().currentDungeonUUID);
+			Assert.Equal("60", G.Label("BattleFrame(Clone)/MaxTargetValue_UIlabel"));
+			float x0 = Hero.transform.position.x;
+			Frames(30);
+			Assert.True(Hero.transform.position.x > x0 + 4);
+			// a jump lifts the hero off the road and it lands again
+			Hold("JumpCollider", true);
+			Frames(6);
+			Hold("JumpCollider", false);
+			Assert.True(Hero.transform.position.y > 1);
+			Assert.True(Until(() => Hero.character.isGrounded, 60));
+			// fire held: the bullets kill the monsters ahead
+			Hold("FireCollider", true);
+			Assert.True(Until(() => Gm.killedEnemy >= 2, 300));
+			Hold("FireCollider", false);
+			Assert.Equal(((int)Gm.curDistance).ToString(), G.Label("BattleFrame(Clone)/currentTargetValue_UIlabel"));
+		}
+	
+		[Fact]
+		public void SkillSwitchCalledAndCombinedSkills()
+		{
+			Battle(6, null, 101, 102);
+			Frames(20);
+			// skill 2 (the first skill button): its energy is spent, its cooldown shows, it hits the monsters around
+			float mp = Hero.PlayerMP;
+			G.Click("_skillIcons0/OnSkillClick");
+			Frames(30);
+			Assert.True(Hero.PlayerMP < mp - 10);
+			Assert.NotEqual("", G.Label("_skillIcons0/_cdNum"));
+			Assert.True(Gm.killedEnemy > 0);
+			// the called skill: hero 102 comes in, strikes and leaves
+			G.Click("_skillIcons1/OnSkillClick");
+			var other = Gm.playerTeam.GetHeroPlayer(102);
+			Assert.Equal(RunPlayerController.States.Called, other.GetCurStateID());
+			Assert.True(Until(() => other.GetCurStateID() == RunPlayerController.States.CalledEnd, 120));
+			// the combined skill: both heroes strike together
+			Frames(60);
+			G.Click("_skillCombileIcon/OnSkillClick");
+			Assert.True(G.Shown("FrameConbimeSkill(Clone)"));
+			Assert.True(Until(() => Hero.GetCurStateID() == RunPlayerController.States.CombineSkill, 60));
+			Assert.Equal(RunPlayerController.States.CombineSkill, other.GetCurStateID());
+			Assert.True(Until(() => Hero.GetCurStateID() != RunPlayerController.States.CombineSkill, 300));
+			// a tap on the other portrait switches the hero on stage
+			Frames(600);
+			G.Click("_players1/OnClickHero");
+			Frames(30);
+			Assert.Equal(102, Hero.heroID);
+			Assert.True(Hero.isOnStage);
+		}
+	}
+}
