@@ -132,6 +132,7 @@ namespace GameHost
 			// pick-ups: trigger boxes; bullets: small trigger boxes; effects: plain
 			foreach (string name in new[] { "BuffAttack", "AwardBox", "StageKey" })
 				Box(Prefab("Particle/icon/" + name), Vector3.one, typeof(SceneItem));
+			Box(Prefab("Particle/icon/GoldCoin"), Vector3.one);	// a monster's gold: MonsterDropItem is added to it
 			GameObject floating = Prefab("Particle/icon/FloatBuff");
 			if (floating != null)
 				Box(Part(floating, "icon", Vector3.zero), Vector3.one);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -70,7 +71,7 @@ namespace Game.Tests
 		[Fact]
 		public void StageMapDetailStarChallengeAndTheEliteChapter()
 		{
-			var p = Map(3, x => x.Copies[1].Scores = new System.Collections.Generic.Dictionary<int, int> { { 1, 999 }, { 2, 260 } });
+			var p = Map(3, x => x.Copies[1].Scores = new Dictionary<int, int> { { 1, 999 }, { 2, 260 } });
 			// copies 1 and 2 passed (two stars and one), 3 the next, 4 on locked
 			Assert.True(G.Shown("Stage1/1/BossEnemyIcon/star1"));
 			Assert.False(G.Shown("Stage1/1/BossEnemyIcon/star2"));
@@ -155,6 +156,65 @@ namespace Game.Tests
 			Frames(30);
 			Assert.Equal(102, Hero.heroID);
 			Assert.True(Hero.isOnStage);
+		}
+	
+		[Fact]
+		public void SweepOnceThenTheRestAndNoTimesLeft()
+		{
+			var p = Map(2);
+			int items = Read(p, x => x.Items.GetValueOrDefault(3001));
+			Pick(1);
+			G.Click(Detail + "OnClickWipe1");
+			G.Wait();
+			Assert.True(Until(() => G.Shown("WipeResultFrame(Clone)/rewardTable_UItalbe/WipeReward"), 60));
+			Assert.Equal("4", G.Label(Detail + "currentTimes_UIlabel"));
+			Assert.Equal(59, BankInfo.Instance().EnergyCrystal.value);
+			// the sweep's award (3001) and the stage's first drop (3001) once more
+			Assert.Equal((1, items + 2, 59L), Read(p, x => (x.Copies[1].Runs, x.Items[3001], x.GetBank(4))));
+			G.Click("WipeResultFrame(Clone)/OnClickChangeScrollView");
+			// the rest of the day's runs (4) at once: a row each
+			G.Click(Detail + "_btnWipeTen");
+			G.Wait();
+			Assert.True(Until(() => G.H.Find("WipeResultFrame(Clone)/rewardTable_UItalbe").transform.childCount == 4, 60));
+			Assert.Equal("0", G.Label(Detail + "currentTimes_UIlabel"));
+			Assert.Equal((5, 55L), Read(p, x => (x.Copies[1].Runs, x.GetBank(4))));
+			// no times left: the screen refuses, nothing is sent
+			G.Click(Detail + "OnClickWipe1");
+			Assert.Equal("次数不足", G.Message());
+			Assert.Equal(5, Read(p, x => x.Copies[1].Runs));
+		}
+
+		[Fact]
+		public void EnteringWithoutEnoughEnergyIsRefused()
+		{
+			var p = Map(6, x => x.Bank[4] = 5);
+			Pick(6);
+			G.Click(Detail + "OnClickShowChooseHero");
+			G.Wait();
+			Assert.Equal("资源不足", G.Message());
+			Assert.False(G.Shown("CharacterChooseFrame(Clone)"));
+			Assert.Equal((5L, (string)null), Read(p, x => (x.GetBank(4), x.Run?.Uuid)));
+		}
+	
+		[Fact]
+		public void MonstersShootDropGoldAndThePickUpsAndThePetCount()
+		{
+			Battle(6, x => x.Pets[0].HeroId = 101, 101);
+			int attack = Hero.shootController.attackPower;
+			// the monster ahead shoots the hero
+			Assert.True(Until(() => Hero.myRunhealth.curHealth < Hero.myRunhealth.totalHealth, 300));
+			// the buff picked up on the first piece raises the attack for a while
+			Assert.True(Hero.shootController.attackPower > attack);
+			Hold("FireCollider", true);
+			Assert.True(Until(() => Hero.transform.position.x > 45));
+			// the dead drop their gold, picked up on the way; an award box and a stage key too
+			Assert.True(Gm.killedEnemy >= 3);
+			Assert.True(Gm.curCoinNum > 0);
+			Assert.True(Gm.getAwardItemNum >= 1);
+			Assert.True(Gm.getPassItemNum >= 1);
+			// the pet carried by the hero runs beside it
+			Vector3 pet = G.H.Find("Pet201(Clone)").transform.position;
+			Assert.InRange(pet.x - Hero.transform.position.x, -3f, 0f);
 		}
 	}
 }
