@@ -216,5 +216,103 @@ namespace Game.Tests
 			Vector3 pet = G.H.Find("Pet201(Clone)").transform.position;
 			Assert.InRange(pet.x - Hero.transform.position.x, -3f, 0f);
 		}
+	
+		[Fact]
+		public void BossWarningStoryWinScreenAndReplay()
+		{
+			var p = Battle(3, null, 101);
+			long gold = Read(p, x => x.GetBank(2));
+			Hold("FireCollider", true);
+			// past 30 the boss road comes: its warning, the boss's words, the fight
+			Assert.True(Until(() => G.Shown("PauseFrame(Clone)/bossWarn")));
+			Assert.True(Until(() => G.Shown("DialogFrame(Clone)"), 300));
+			Assert.Equal("Story_3_1", G.H.Find("DialogFrame(Clone)/rightDialogText_UIlocalize").GetComponent<UILocalize>().key);
+			Story();
+			Assert.True(Until(() => Gm.bossDead));
+			// the run ends (the hero's last words first): the end request, the win screen
+			Assert.True(Until(() => { Story(); return G.Shown("GameEndFrame(Clone)/trOnceMore"); }));
+			int score = Read(p, x => x.Copies[3].Scores[1]);
+			Assert.Equal(score.ToString(), G.Label("GameEndFrame(Clone)/resultSocre_UIlabel"));
+			Assert.Equal("10", G.Label("GameEndFrame(Clone)/playerExp_UIlabel"));
+			Assert.True(G.Shown("GameEndFrame(Clone)/trStars0"));
+			Assert.Contains("Equip 3001", G.H.Find("GameEndFrame(Clone)/dropItemTable_UItable").GetComponentsInChildren<UILabel>().Select(l => l.text));
+			Assert.Equal((1, (string)null), Read(p, x => (x.Copies[3].Runs, x.Run?.Uuid)));
+			Assert.True(Read(p, x => x.GetBank(2)) >= gold + 50);	// the boss's gold
+			Assert.Equal(1, CopyInfo.Instance().copyInfoDic[3].stars);
+			// once more: back in the town on the stage's detail
+			G.Click("GameEndFrame(Clone)/trOnceMore");
+			Settle();
+			Assert.Equal("MainFrame", G.Scene);
+			Assert.Equal("4", G.Label(Detail + "currentTimes_UIlabel"));
+		}
+
+		[Fact]
+		public void AWinThatLevelsUpShowsThePopupAndBackLeadsToTheMap()
+		{
+			var p = Battle(1, x => { x.Copies.Clear(); x.Exp = 2395; }, 101);
+			// the floating buff of stage 1 comes past 20
+			Assert.True(Until(() => MyScene.self.moveBuffs.Count > 0, 600));
+			Assert.True(Until(() => G.Shown("GameEndFrame(Clone)/trComeBack")));
+			Assert.Equal("11", G.Label("GameEndFrame(Clone)/playerLevel_UIlabel"));
+			Assert.True(Until(() => G.Shown("FramePlayerLevelUp(Clone)"), 120));
+			Assert.Equal("10", G.Label("FramePlayerLevelUp(Clone)/_lbPre0"));
+			Assert.Equal("11", G.Label("FramePlayerLevelUp(Clone)/_lbAfter0"));
+			Assert.Equal((11, 5), Read(p, x => (x.Level, x.Exp)));
+			Assert.Equal(11, PlayerInfo.Instance().playerLevel);
+			G.Click("FramePlayerLevelUp(Clone)/OnBnClickClose");
+			G.Click("GameEndFrame(Clone)/trComeBack");
+			Settle();
+			Assert.True(G.Shown("Stage1/2/BossEnemyIcon"));
+		}
+
+		[Fact]
+		public void LoseScreenTheFailedRunAndBack()
+		{
+			var p = Battle(6, null, 101);
+			Hero.myRunhealth.ApplyDamageCrude(Hero.myRunhealth.totalHealth, true);
+			Assert.True(Until(() => G.Shown("GameLoseFrame(Clone)/trComeBack"), 300));
+			Assert.Equal("0", G.Label("GameLoseFrame(Clone)/resultSocre_UIlabel"));
+			// the failed run's request ends the server's run; no run is counted
+			Assert.Equal(((string)null, 0), Read(p, x => (x.Run?.Uuid, x.Copies[6].Runs)));
+			G.Click("GameLoseFrame(Clone)/trComeBack");
+			Settle();
+			Assert.Equal("MainFrame", G.Scene);
+			Assert.True(G.Shown("Stage1/6/BossEnemyIcon"));
+		}
+
+		[Fact]
+		public void PauseResumeRestartAndQuit()
+		{
+			var p = Battle(6, null, 101);
+			G.Click("BattleFrame(Clone)/OnClickPauseBtn");
+			Assert.Equal(GameState.pause, Gm.state);
+			Assert.Equal(0, Time.timeScale);
+			float x0 = Hero.transform.position.x;
+			Frames(30);
+			Assert.Equal(x0, Hero.transform.position.x);
+			// resume: the countdown 3, 2, 1, then the run goes on
+			G.Click("PauseFrame(Clone)/cancelPauseBt");
+			Assert.True(G.Shown("PauseFrame(Clone)/label3"));
+			Assert.True(Until(() => Gm.state == GameState.run, 120));
+			Frames(10);
+			Assert.True(Hero.transform.position.x > x0);
+			// restart: the run is dropped, the stage's detail comes back to enter again
+			G.Click("BattleFrame(Clone)/OnClickPauseBtn");
+			G.Click("PauseFrame(Clone)/restartBt");
+			Settle();
+			Assert.Equal("MainFrame", G.Scene);
+			Assert.True(G.Shown(Detail + "OnBnClickPlay"));
+			Assert.Null(Read(p, x => x.Run));
+			G.Click(Detail + "OnBnClickPlay");
+			Settle();
+			Assert.Equal("game", G.Scene);
+			Assert.True(Until(() => Gm.state == GameState.run, 120));
+			// quit: back on the stage map
+			G.Click("BattleFrame(Clone)/OnClickPauseBtn");
+			G.Click("PauseFrame(Clone)/exitToUIBt");
+			Settle();
+			Assert.True(G.Shown("Stage1/6/BossEnemyIcon"));
+			Assert.Null(Read(p, x => x.Run));
+		}
 	}
 }
