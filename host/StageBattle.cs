@@ -29,7 +29,9 @@ namespace GameHost
 			manager.targetFrame = 30;
 			manager._pvpMonoManager = pvp.GetComponent<PvPMonoManager>();
 			var cams = Root("Cameras");
-			cams.transform.position = new Vector3(CameraX, CameraY, 0);
+			cams.transform.position = new Vector3(CameraX, CameraY, -20);
+			cams.AddComponent<Animation>();	// the QTE boss's zoom in and out
+			cams.AddComponent<CameraClips>();
 			var follow = cams.AddComponent<CameraFollow>();
 			follow.xOffset = CameraX; follow.yOffset = CameraY; follow.yMin = -5; follow.yMax = 20; follow.playerYMax = 3; follow.playerYMin = -3;
 			follow.followUpSpeedy = follow.followDownSpeedy = 5;
@@ -42,9 +44,11 @@ namespace GameHost
 			}
 			var main = Child("Main Camera", cams, typeof(Camera), typeof(CameraShake));
 			main.tag = "MainCamera";
-			main.transform.localPosition = new Vector3(0, 0, -20);
 			Child("cameraPlayer", main, typeof(Camera));
 			Child("cameraEffect", main, typeof(Camera));
+			var qteCamera = Child("cameraQTE", main, typeof(Camera));
+			Child("bgPosition", qteCamera);
+			qteCamera.SetActive(false);
 			// a combined skill darkens the main camera to its heroes
 			main.AddComponent<MainCameraMgr>().stgateCombineSkill._camCullingData = new[] { new CamCullingData { _cam = main.GetComponent<Camera>(), _maskTranslateTo = 1 << LayerMask.NameToLayer("Player") } };
 
@@ -242,12 +246,50 @@ namespace GameHost
 			Component c = a.AddComponent(typeof(GameManager).Assembly.GetType(ai));
 			if (c is BossAI boss)
 				boss.myTop = Part(a, "top", new Vector3(0, 3, 0)).transform;
+			if (c is QTEBoss qte)
+			{
+				// its touch points (the strike-back's places), the touch targets and the bars it puts on the screen
+				a.tag = "QTEBoss";	// the cameras' zoom events find it by its tag
+				Part(a, "ViewTarget", new Vector3(0, 1.5f, 0));
+				qte.touchPointParent = Enumerable.Range(0, 3).Select(i => Part(a, "touchpoint" + i, new Vector3(0, 1 + i, -1)).transform).ToArray();
+				qte.touchUI = qte.trapTouchUI = qte.rewardTouchUI = qte.strikeBackTouchUI = QteTouch();
+				qte.energyBar = Bar("UI/QTEEnergyBar");
+				qte.StrikebackTimeBar = Bar("UI/QTEStrikebackTimeBar");
+				qte.rateUI = Prefab("UI/QTERate") ?? Resources.Load<GameObject>("UI/QTERate");
+				if (qte.rateUI.transform.childCount == 0)
+				{
+					qte.rateUI.AddComponent<UISprite>();
+					Part(qte.rateUI, "Label", Vector3.zero, typeof(UILabel));
+					Part(qte.rateUI, "Sprite", Vector3.zero, typeof(UISprite));
+				}
+			}
 			if (c is Block block)
 			{
 				block._normalBlock = Part(a, "normal", Vector3.zero);
 				block._brokenBlock = Part(a, "broken", Vector3.zero);
 			}
 			EmptyLists(a);
+		}
+
+		/// <summary>A QTE target: a sprite a tap (OnClickQTE) answers.</summary>
+		static GameObject QteTouch()
+		{
+			GameObject a = Prefab("UI/QTETouch");
+			if (a == null)
+				return Resources.Load<GameObject>("UI/QTETouch");
+			var sprite = a.AddComponent<UISprite>();
+			sprite.width = sprite.height = 100;
+			OnClick(a, a.AddComponent<QTETouch>(), "OnClickQTE");
+			return a;
+		}
+
+		static GameObject Bar(string path)
+		{
+			GameObject a = Prefab(path);
+			if (a == null)
+				return Resources.Load<GameObject>(path);
+			a.AddComponent<UISlider>();
+			return a;
 		}
 
 		/// <summary>A trigger box with the components.</summary>
@@ -489,7 +531,7 @@ namespace GameHost
 		}
 	}
 
-	/// <summary>Stands in for a monster's attack clips: 0.3 s into its attack clip (set 4) the clip's event fires the skill's bullets; a QTE boss's skill clip (set 3) starts its touch points.</summary>
+	/// <summary>Stands in for a monster's attack clips: 0.3 s into a boss's attack clip (set 4) the clip's event fires the skill's bullets; a QTE boss's skill clip (set 3) starts its touch points, its hurt clip (set 5) ends its hurt.</summary>
 	public class MonsterClips : MonoBehaviour
 	{
 		readonly Dictionary<string, float> last = new Dictionary<string, float>();
@@ -503,10 +545,12 @@ namespace GameHost
 				last[st.name] = now;
 				if (now < 0.3f || was >= 0.3f && was <= now)
 					continue;
-				if (st.name.EndsWith("_4"))
+				if (st.name == "BossAI_4")
 					SendMessage("FireBullet", 0, SendMessageOptions.DontRequireReceiver);
 				else if (st.name == "QTEBoss_3")
 					SendMessage("AnimationStartTouch", SendMessageOptions.DontRequireReceiver);
+				else if (st.name == "QTEBoss_5")
+					SendMessage("HurtEnd", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -516,5 +560,22 @@ namespace GameHost
 	{
 		[HideInInspector] public StageDetailFrame frame;
 		public void Run() { frame.OnClickWipe10(frame.CanWipeCount); }
+	}
+
+	/// <summary>Stands in for the cameras' zoom clips: when the QTE zoom in or out ends, its event tells CameraFollow.</summary>
+	public class CameraClips : MonoBehaviour
+	{
+		readonly HashSet<string> playing = new HashSet<string>();
+
+		void Update()
+		{
+			foreach (AnimationState st in GetComponent<Animation>())
+			{
+				if (st.enabled)
+					playing.Add(st.name);
+				else if (playing.Remove(st.name))
+					SendMessage(st.name == "cameraZoomIn" ? "ZoomInEnd" : "ZoomOutEnd", SendMessageOptions.DontRequireReceiver);
+			}
+		}
 	}
 }

@@ -314,5 +314,27 @@ namespace Game.Tests
 			Assert.True(G.Shown("Stage1/6/BossEnemyIcon"));
 			Assert.Null(Read(p, x => x.Run));
 		}
+	
+		static QTETouch[] Touches() { return G.Shown("QTEFrame(Clone)") ? G.H.Find("QTEFrame(Clone)").GetComponentsInChildren<QTETouch>() : new QTETouch[0]; }
+
+		static void TapAll() { foreach (QTETouch t in Touches()) G.Click(GameHost.GameHost.PathOf(t.gameObject)); }
+
+		[Fact]
+		public void QteBossTouchesStrikeBackAndWin()
+		{
+			Battle(4, null, 101);
+			// the stone giant comes up from behind and attacks: targets to tap, in slow motion
+			Assert.True(Until(() => Touches().Length > 0, 3000));
+			Assert.True(Time.timeScale < 1);
+			float hp = Hero.myRunhealth.curHealth;
+			Assert.True(Until(() => { TapAll(); return Touches().Length == 0 && Time.timeScale == 1; }, 120));
+			Assert.Equal(hp, Hero.myRunhealth.curHealth);
+			// its energy full, the hero strikes back: each target tapped hurts it
+			var boss = GameHost.GameHost.Active().Select(kv => kv.Value.GetComponent("QTEBoss")).First(c => c != null).GetComponentsInChildren<RunHealth>(true)[0];
+			Assert.True(Until(() => Touches().Length > 0, 600));
+			Assert.True(Until(() => { TapAll(); return boss.curHealth < boss.totalHealth; }, 120));
+			Assert.True(Until(() => { TapAll(); return Gm.bossDead; }, 600));
+			Assert.True(Until(() => G.Shown("GameEndFrame(Clone)/trComeBack")));
+		}
 	}
 }
