@@ -123,6 +123,15 @@ namespace GameHost
 			// the road pieces the roads chain: 20 long, three spawn points each; the boss roads hold their boss
 			foreach (string name in new[] { "RoadA", "RoadB" })
 				Piece(Prefab("Prefabs/Scenes/RoadPart/" + name), 20, 3);
+			GameObject gap = Prefab("Prefabs/Scenes/RoadPart/RoadGap");
+			Piece(gap, 20, 0);
+			if (gap != null)
+			{
+				// a hole four wide in the middle
+				Floor(gap, 0, 8);
+				Floor(gap, 12, 20);
+				Part(gap, "resetpoint", new Vector3(13, 0, 0));
+			}
 			BossRoad(Prefab("Prefabs/Scenes/RoadPart/BossRoad"), 3, 2001);
 			BossRoad(Prefab("Prefabs/Scenes/RoadPart/QTERoad"), 4, 3001);
 			GameObject hills = Prefab("Prefabs/Scenes/Background/Hills");
@@ -193,17 +202,23 @@ namespace GameHost
 			Part(a, "endpoint", new Vector3(length, 0, 0));
 			if (count > 0)
 			{
-				// the road's surface: a floor box whose top is the piece's height
-				var floor = Part(a, "floor", Vector3.zero);
-				floor.layer = LayerMask.NameToLayer("Floor");
-				var box = floor.AddComponent<Collider>();
-				box.size = new Vector3(length, 1, 4);
-				box.center = new Vector3(length / 2, -0.5f, 0);
+				Floor(a, 0, length);
+				Part(a, "resetpoint", new Vector3(1, 0, 0));	// where a hero who fell comes back
 				GameObject points = Part(a, "monsterpoint", Vector3.zero);
 				for (int i = 1; i <= count; i++)
 					Part(points, "p" + i, new Vector3(length * i / (count + 1), 0, 0), typeof(MonsterPoint));
 			}
 			EmptyLists(a);
+		}
+
+		/// <summary>The road's surface from x0 to x1: a floor box whose top is the piece's height.</summary>
+		static void Floor(GameObject piece, float x0, float x1)
+		{
+			var floor = Part(piece, "floor", Vector3.zero);
+			floor.layer = LayerMask.NameToLayer("Floor");
+			var box = floor.AddComponent<Collider>();
+			box.size = new Vector3(x1 - x0, 1, 4);
+			box.center = new Vector3((x0 + x1) / 2, -0.5f, 0);
 		}
 
 		static void BossRoad(GameObject a, int prefab, int monster)

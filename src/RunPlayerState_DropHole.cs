@@ -17,7 +17,8 @@ public class RunPlayerState_DropHole : FSMState<RunPlayerController, RunPlayerCo
 		float fRate = Hero.dic[entity.heroID].heroTrapLife / 100f;
 		float fApplyVal = entity.myRunhealth.totalHealth * fRate;
 
-		if ( entity.myRunhealth.curHealth - fApplyVal > 0 ) {
+		entity.myRunhealth.ApplyDamageCrude(fApplyVal, true);
+		if ( entity.myRunhealth.curHealth > 0 ) {
 			Transform trFirstRoad = entity.FindRightFirstRoad();
 			if ( null != trFirstRoad ) {
 				Vector3 posEnter = trFirstRoad.position;
@@ -28,11 +29,7 @@ public class RunPlayerState_DropHole : FSMState<RunPlayerController, RunPlayerCo
 			// Cleared so EnterStage does not return early on its on-stage check.
 			entity.isOnStage = false;
 	    
-			// State is changed before damage is applied, so the damage lands while already in
-			// EnterStage, which is invincible only once its coroutine runs.
 			entity.ChangeState(RunPlayerController.States.EnterStage);
     	}
-
-		entity.myRunhealth.ApplyDamageCrude(fApplyVal, true);
 	}
 }

@@ -17,7 +17,7 @@ namespace Game.Tests
 		{
 			var p = Keep.Town(x =>
 			{
-				for (int c = 1; c < copy; c++) { x.Copies[c] = new GameServer.CopyRecord(); x.Copies[c].Scores[1] = 150; }
+				for (int c = 1; c < Math.Min(copy, 15); c++) { x.Copies[c] = new GameServer.CopyRecord(); x.Copies[c].Scores[1] = 150; }
 				edit?.Invoke(x);
 			});
 			G.Click("MainFrame(Clone)/StartGame");
@@ -46,6 +46,8 @@ namespace Game.Tests
 		static Player Battle(int copy, Action<Player> edit, params int[] heroes)
 		{
 			var p = Map(copy, edit);
+			if (copy > 1000)
+				G.Click("OnClickElliteBtn");
 			Pick(copy);
 			G.Click("OnClickShowChooseHero");
 			G.Wait();
@@ -335,6 +337,21 @@ namespace Game.Tests
 			Assert.True(Until(() => { TapAll(); return boss.curHealth < boss.totalHealth; }, 120));
 			Assert.True(Until(() => { TapAll(); return Gm.bossDead; }, 600));
 			Assert.True(Until(() => G.Shown("GameEndFrame(Clone)/trComeBack")));
+		}
+	
+		[Fact]
+		public void AHoleInTheRoadCostsLifeAndPutsTheHeroBack()
+		{
+			Battle(1001, null, 101);
+			RunHealth life = Hero.myRunhealth;
+			float first = 0;
+			life._event._eventOnHurt += (off, left, total, skill) => { if (first == 0 && skill == 0) first = off; };
+			// the elite road's second piece has a hole: the hero falls in and loses 3% of his life (no skill: not a shot)
+			Assert.True(Until(() => Hero.transform.position.y < -1, 300));
+			Assert.True(Until(() => first > 0, 120));
+			Assert.Equal(life.totalHealth * 0.03f, first, 3);
+			Assert.True(Until(() => Hero.character.isGrounded && Hero.transform.position.y > -0.1f, 120));
+			Assert.True(Hero.transform.position.x > 22);
 		}
 	}
 }
