@@ -22,6 +22,8 @@ namespace Game.Tests
 			});
 			G.Click("MainFrame(Clone)/StartGame");
 			G.Wait();
+			G.Click(copy > 1000 ? "OnClickElliteBtn" : "OnClickNormalBtn");	// the map reopens on the last run's chapter
+			G.Wait();
 			return p;
 		}
 
@@ -46,8 +48,6 @@ namespace Game.Tests
 		static Player Battle(int copy, Action<Player> edit, params int[] heroes)
 		{
 			var p = Map(copy, edit);
-			if (copy > 1000)
-				G.Click("OnClickElliteBtn");
 			Pick(copy);
 			G.Click("OnClickShowChooseHero");
 			G.Wait();
