@@ -49,15 +49,21 @@ namespace Game.Tests
 		{
 			var p = Map(copy, edit);
 			Pick(copy);
+			Start(heroes);
+			Settle();
+			Assert.Equal("game", G.Scene);
+			Assert.True(Until(() => { Story(); return Gm.state == GameState.run && Time.timeScale > 0; }));
+			return p;
+		}
+
+		/// <summary>Opens the hero chooser, chooses the heroes and starts.</summary>
+		static void Start(params int[] heroes)
+		{
 			G.Click("OnClickShowChooseHero");
 			G.Wait();
 			var icons = G.H.Find("allHero_UITable").GetComponentsInChildren<HeroIcon>();
 			foreach (int h in heroes) G.Click(GameHost.GameHost.PathOf(icons.First(i => i.heroID == h).gameObject) + "/OnClickHero");
 			G.Click("OnClickStartGame");
-			Settle();
-			Assert.Equal("game", G.Scene);
-			Assert.True(Until(() => { Story(); return Gm.state == GameState.run && Time.timeScale > 0; }));
-			return p;
 		}
 
 		static GameManager Gm { get { return GameManager.self; } }
@@ -184,6 +190,19 @@ namespace Game.Tests
 			G.Click(Detail + "OnClickWipe1");
 			Assert.Equal("次数不足", G.Message());
 			Assert.Equal(5, Read(p, x => x.Copies[1].Runs));
+		}
+
+		[Fact]
+		public void AStartWithNoRunsLeftTodayIsRefusedByTheServer()
+		{
+			// the chooser doesn't count the day's runs: the start request does
+			var p = Map(2, x => { x.Copies[1].Day = GameServer.GameState.Today(); x.Copies[1].Runs = 5; });
+			Pick(1);
+			Start(101);
+			G.Wait();
+			Assert.Equal("今日次数已用完", G.Message());
+			Assert.Equal((60L, (string)null), Read(p, x => (x.GetBank(4), x.Run?.Uuid)));
+			Assert.NotEqual("game", G.Scene);
 		}
 
 		[Fact]
