@@ -188,9 +188,9 @@ namespace GameHost
 			}
 			LinkElements(asset);
 			EmptyLists(asset);
+			StageBattle.Setup(asset);
 			BagHeroFrames.Setup(asset);
 			VipMailTaskFrames.Setup(asset);
-			StageBattle.Setup(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				Type t = b.GetType();
