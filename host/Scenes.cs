@@ -243,6 +243,7 @@ namespace GameHost
 					}
 			}
 			BuildingFrames.Setup(asset);
+			TownFrames.Setup(asset);
 		}
 	}
 
