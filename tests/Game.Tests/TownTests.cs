@@ -14,39 +14,24 @@ namespace Game.Tests
 	{
 		const string Detail = "PlayerDetailFrame(Clone)/", Nick = "ChangeNickFrame(Clone)/_change";
 
-		/// <summary>Prefab and atlas data the placeholders lack: the atlases hold the sprites IconSetConfig puts in them, and the UI asset's sprites have an atlas.</summary>
-		static void ArtData(string asset = null)
-		{
-			foreach (var icon in IconSetConfig.dic.Values)
-			{
-				var atlas = Resources.Load<UIAtlas>("Icons/" + icon.m_File);
-				if (atlas.GetSprite(icon.m_Icon) == null) atlas.spriteList.Add(new UISpriteData { name = icon.m_Icon });
-			}
-			if (asset != null)
-				foreach (var sp in Resources.Load<GameObject>("UI/" + asset).GetComponentsInChildren<UISprite>(true))
-					if (sp.atlas == null) sp.atlas = Resources.Load<UIAtlas>("Icons/Atlas_Item");
-		}
-
-		static void ToTown(string name, string pwd) { G.ToLogin(); ArtData(); G.ToTown(name, pwd); }
-		static string NewRole() { G.ToLogin(); ArtData(); return G.NewRole(); }
 		static string Sprite(string path) { return G.H.Find(path).GetComponent<UISprite>().spriteName; }
-		static void Tap(string path, string method) { G.H.Find(path).SendMessage(method); G.Wait(); }
 
 		static Session SessionOf(int id) { return G.H.Server.Online().Single(s => s.Player.Id == id); }
 		static Player Me() { return G.H.Server.State.FindPlayer(PlayerInfo.Instance().playerId); }
 
-		/// <summary>Types the nick and confirms it (the confirm button calls OnConfirmNickName), then confirms the price.</summary>
+		/// <summary>Types the nick and confirms it, then confirms the price.</summary>
 		static void ChangeNick(string nick)
 		{
 			G.Type(Nick + "/inputField_UIinput", nick);
-			Tap(Nick, "OnConfirmNickName");
+			G.Click(Nick + "/OnConfirmNickName");
+			G.Wait();
 			if (G.Shown("ChooseWarningFrame(Clone)")) { G.Click("ChooseWarningFrame(Clone)/OnClickConfirm"); G.Wait(); }
 		}
 
 		[Fact]
 		public void FirstLoadFillsTownAndTopBar()
 		{
-			ToTown("demo01", "123456");
+			G.ToTown("demo01", "123456");
 			Assert.True(G.Shown("MainFrame(Clone)"));
 			Assert.Equal("5", G.Label("commonFrame/playerInfo/playerLevel_UIlabel"));
 			Assert.Equal("head_101", Sprite("commonFrame/playerInfo/playerHeadIcon_UIsprite"));
@@ -60,22 +45,22 @@ namespace Game.Tests
 			Assert.True(RedPointCheckManager.Instance.IsInit);
 			Assert.True(RedPointCheckManager.Instance.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
 			// the resource pop list: the resources beyond energy crystal that the player has; the first shows, the one picked stays
-			string name = NewRole();
+			string name = G.NewRole();
 			lock (G.H.Server.State) { Me().Bank[6] = 100; Me().Bank[7] = 2500; }
-			ToTown(name, "secret1");
+			G.ToTown(name, "secret1");
 			var pop = "commonFrame/resourceInfo/otherPopList/";
 			Assert.Equal("100", G.Label(pop + "currentItemValue_UIlabel"));
 			Assert.Equal("res_crystal", Sprite(pop + "currentItemSprite_UIsprite"));
-			Tap(pop.TrimEnd('/'), "OnClickPopList");
+			G.Click(pop + "OnClickPopList");
 			G.H.Frames(30);
 			Assert.Equal("Iron", G.Label(pop + "popItemGrid_UIgrid/07/resourceName_UIlabel"));
 			Assert.Equal("2500", G.Label(pop + "popItemGrid_UIgrid/07/resourceValue_UIlabel"));
-			Tap(pop + "popItemGrid_UIgrid/07", "OnClickSingleResource");
+			G.Click(pop + "popItemGrid_UIgrid/07/OnClickSingleResource");
 			G.H.Frames(30);
 			Assert.Equal("2500", G.Label(pop + "currentItemValue_UIlabel"));
 			Assert.Equal("res_iron", Sprite(pop + "currentItemSprite_UIsprite"));
 			Assert.False(G.Shown(pop + "popItemGrid_UIgrid/06"));
-			ToTown(name, "secret1");
+			G.ToTown(name, "secret1");
 			Assert.Equal("res_iron", Sprite(pop + "currentItemSprite_UIsprite"));
 			PlayerPrefs.DeleteKey("DefaultResource");
 		}
@@ -83,7 +68,7 @@ namespace Game.Tests
 		[Fact]
 		public void ButtonsOpenTheirFramesAndBackReturnsToTown()
 		{
-			ToTown("demo01", "123456");
+			G.ToTown("demo01", "123456");
 			// menu frames that replace the town, and the back button (through the frame the menu was entered from)
 			G.Click("commonFrame/OnClickShowBagFrame");
 			Assert.True(G.Shown("BagFrame(Clone)"));
@@ -95,16 +80,17 @@ namespace Game.Tests
 			Assert.True(G.Shown("MainFrame(Clone)"));
 			Assert.False(G.Shown("FramePetList(Clone)"));
 			// the heroes and the stage buttons call ClickshowCharInterface and StartGame
-			foreach (var b in new[] { "MainFrame(Clone):OnClickLottery", "MainFrame(Clone):StartGame", "commonFrame:OnBnClickLotter", "commonFrame:ClickshowCharInterface" })
+			foreach (var b in new[] { "MainFrame(Clone)/OnClickLottery", "MainFrame(Clone)/StartGame", "commonFrame/OnBnClickLotter", "commonFrame/ClickshowCharInterface" })
 			{
-				Tap(b.Split(':')[0], b.Split(':')[1]);
+				G.Click(b);
+				G.Wait();
 				Assert.False(G.Shown("MainFrame(Clone)"), b);
 				G.Click("commonFrame/OnClickBackBtn");
 				Assert.True(G.Shown("MainFrame(Clone)"), b);
 			}
 			Assert.False(G.Shown("StageChooseFrame(Clone)"));
 			Assert.False(G.Shown("CharacterInterfaceFrame(Clone)"));
-			Tap("commonFrame", "OnBnClicRecharge");
+			G.Click("commonFrame/OnBnClicRecharge");
 			Assert.True(G.Shown("FrameVIP(Clone)"));
 			G.Click("FrameVIP(Clone)/OnBnClickClose");
 			Assert.False(G.Shown("FrameVIP(Clone)"));
@@ -135,7 +121,7 @@ namespace Game.Tests
 		[Fact]
 		public void PlayerDetailShowsLevelExpAndHead()
 		{
-			ToTown("demo01", "123456");
+			G.ToTown("demo01", "123456");
 			G.Click("commonFrame/OnClickShowPlayerDetail");
 			Assert.Equal("星辰猎人", G.Label(Detail + "playerInfo/player_Nick_Name_UIlabel"));
 			Assert.Equal("5", G.Label(Detail + "baseInfo/baseLevel_UIlabel"));
@@ -148,26 +134,16 @@ namespace Game.Tests
 			Assert.False(G.Shown("PlayerDetailFrame(Clone)"));
 		}
 
-		/// <summary>The prefab's switch: its slider tells the switch its value, and it has an on and an off sprite.</summary>
-		static void WireSwitch(string path)
-		{
-			var sw = G.H.Find(path).GetComponent<Elem_Switch>();
-			sw._strSliderSpriteName = sw._strThumbSpriteName = new[] { "on", "off" };
-			sw._sldSwitch.onChange.Add(new EventDelegate(() => sw.OnSwitchValueChanged(UIProgressBar.current.value)));
-		}
-
 		[Fact]
 		public void MusicAndSoundSwitchesKeptAcrossRestart()
 		{
 			const string Set = "FrameSystemSetting(Clone)/";
-			ToTown("demo01", "123456");
+			G.ToTown("demo01", "123456");
 			G.Click("commonFrame/OnClickShowPlayerDetail");
 			G.Click(Detail + "OnClickSystemSettings");
 			Assert.Equal(1f, G.H.Find(Set + "_switchMusic/_sldSwitch").GetComponent<UISlider>().value);
-			WireSwitch(Set + "_switchMusic");
-			WireSwitch(Set + "_switchSoundEffect");
 			G.Click(Set + "_switchMusic/OnBnClickThumb");
-			Assert.Equal("off", Sprite(Set + "_switchMusic/_spriteThumb"));
+			Assert.Equal("switch_off", Sprite(Set + "_switchMusic/_spriteThumb"));
 			Assert.False(AudioManager.instance.EnablePlayMusic);
 			G.Click(Set + "_switchSoundEffect/OnBnClickThumb");
 			Assert.True(AudioListener.pause);	// both off
@@ -175,7 +151,7 @@ namespace Game.Tests
 			Assert.False(AudioListener.pause);
 			// a restart: the settings are read anew from what was saved
 			typeof(SystemSettingMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			ToTown("demo01", "123456");
+			G.ToTown("demo01", "123456");
 			Assert.False(AudioManager.instance.EnablePlayMusic);
 			Assert.True(AudioManager.instance.EnablePlayEffectSound);
 			G.Click("commonFrame/OnClickShowPlayerDetail");
@@ -188,14 +164,14 @@ namespace Game.Tests
 		[Fact]
 		public void ChangeNickCostsDiamondsAndRandomNick()
 		{
-			NewRole();
+			G.NewRole();
 			G.Click("commonFrame/OnClickShowPlayerDetail");
 			G.Click(Detail + "OnClickChangeNickName");
 			G.Click(Nick + "/OnClickRandomNick");
 			G.Wait();
 			string nick = G.H.Find(Nick + "/inputField_UIinput").GetComponent<UIInput>().value;
 			Assert.NotEqual(PlayerInfo.Instance().playerNickname, nick);
-			Tap(Nick, "OnConfirmNickName");
+			G.Click(Nick + "/OnConfirmNickName");
 			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
 			G.Wait();
 			Assert.False(G.Shown("ChangeNickFrame(Clone)"));
@@ -208,7 +184,7 @@ namespace Game.Tests
 		[Fact]
 		public void EmptyOrFilteredNickIsRefused()
 		{
-			NewRole();
+			G.NewRole();
 			string nick = PlayerInfo.Instance().playerNickname;
 			G.Click("commonFrame/OnClickShowPlayerDetail");
 			G.Click(Detail + "OnClickChangeNickName");
@@ -224,7 +200,7 @@ namespace Game.Tests
 		[Fact]
 		public void NickTakenOrPoorAndLockedHeadsAreRefused()
 		{
-			NewRole();
+			G.NewRole();
 			G.Click("commonFrame/OnClickShowPlayerDetail");
 			G.Click(Detail + "OnClickChangeNickName");
 			// the client lets a nick through that another player has: the server refuses it
@@ -258,10 +234,11 @@ namespace Game.Tests
 		[Fact]
 		public void ChangeHeadIconAndHeadFrame()
 		{
-			NewRole();
+			G.NewRole();
 			G.Click("commonFrame/OnClickShowPlayerDetail");
 			G.Click(Detail + "OnClickChangeHeadImage");
-			Tap("HeadIconChooseFrame(Clone)/baseIcons_UIgrid/HeadIcon[1]", "OnClickHeadIcon");
+			G.Click("HeadIconChooseFrame(Clone)/baseIcons_UIgrid/HeadIcon[1]/OnClickHeadIcon");
+			G.Wait();
 			Assert.False(G.Shown("HeadIconChooseFrame(Clone)"));
 			Assert.Equal(2, PlayerInfo.Instance().headIconID);
 			Assert.Equal("head_102", Sprite("commonFrame/playerInfo/playerHeadIcon_UIsprite"));
@@ -269,9 +246,10 @@ namespace Game.Tests
 			G.Click(Detail + "OnClickChangeHeadFrame");
 			Assert.Equal("Frame 2", G.Label("HeadFrameChooseFrame(Clone)/lockFrames_UIgrid/HeadFrameChoose/headFrameDes_UILabel"));
 			// a locked frame shows what unlocks it
-			Tap("HeadFrameChooseFrame(Clone)/lockFrames_UIgrid/HeadFrameChoose", "OnPressHeadFrame");
+			G.Click("HeadFrameChooseFrame(Clone)/lockFrames_UIgrid/HeadFrameChoose/OnPressHeadFrame");
 			Assert.Equal("Reach VIP 1 to unlock", G.Label("ToolTipManager/TextToolTip/text_UIlocalize"));
-			Tap("HeadFrameChooseFrame(Clone)/unlockFrames_UIgrid/HeadFrameChoose[1]", "OnPressHeadFrame");
+			G.Click("HeadFrameChooseFrame(Clone)/unlockFrames_UIgrid/HeadFrameChoose[1]/OnPressHeadFrame");
+			G.Wait();
 			Assert.False(G.Shown("HeadFrameChooseFrame(Clone)"));
 			Assert.Equal("frame_3", Sprite("commonFrame/playerInfo/playerHeadFrame_UIsprite"));
 			Assert.Equal("frame_3", Sprite(Detail + "playerInfo/player_Frame_UIsprite"));
@@ -281,15 +259,14 @@ namespace Game.Tests
 		[Fact]
 		public void LevelUpPopupThenTheNewHeroShow()
 		{
-			NewRole();
-			ArtData("FramePlayerLevelUp");
-			PlayerArea.LevelUp up;
-			lock (G.H.Server.State) up = PlayerArea.AddExp(SessionOf(PlayerInfo.Instance().playerId), Me(), 130);
+			G.NewRole();
+			// a done daily task whose 50 exp raise the role from 80 exp to level 2, claimed on the task screen
+			lock (G.H.Server.State) { Me().Exp = 80; Me().Tasks.Add(new TaskState { Id = 101, Progress = 1 }); }
+			G.Click("commonFrame/OnClickTask");
 			G.Wait();
-			// the server's level and gifts, shown as a reply that carries them does (a task award, a stage's end)
+			G.Click("FrameTask(Clone)/_scrollView/_lstDayTask/comGrid/_prefabTaskItem/OnBnClickGetAward");
+			G.Wait();
 			lock (G.H.Server.State) { Assert.Equal(2, Me().Level); Assert.Equal(30, Me().Exp); }
-			Assert.Equal(new uint[] { 7102, 3001 }, up.Shown.Select(i => i.itemid));
-			PlayerLevelUpManager.Instance.ShowLevelUpFrame(2, 1, up.Shown, up.Added);
 			G.H.Frames(70);
 			const string F = "FramePlayerLevelUp(Clone)/";
 			Assert.Equal("1", G.Label(F + "_lbPre0"));
@@ -310,7 +287,7 @@ namespace Game.Tests
 		[Fact]
 		public void NewHeroOrPetIsPushedAndAnOwnedOneTurnsToPieces()
 		{
-			NewRole();
+			G.NewRole();
 			var added = new List<sysaria.itemdata>();
 			lock (G.H.Server.State)
 			{
@@ -335,7 +312,7 @@ namespace Game.Tests
 		[Fact]
 		public void RedPointsFromServerAndLocalChecks()
 		{
-			NewRole();
+			G.NewRole();
 			var logic = RedPointCheckManager.Instance;
 			Assert.False(logic.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
 			var seen = new List<RedPointCheckType>();
@@ -353,7 +330,7 @@ namespace Game.Tests
 			Assert.False(logic.GetCheckLogic(RedPointCheckType.CompleteTask).CheckParam());
 			Assert.Contains(RedPointCheckType.NewMail, seen);
 			// the local checks of a richer player: a widget to wear, hero 101 can rank up, pet 201 can too, no fragments enough
-			ToTown("demo01", "123456");
+			G.ToTown("demo01", "123456");
 			logic = RedPointCheckManager.Instance;
 			Assert.True(logic.GetCheckLogic(RedPointCheckType.WidgetCanEquiped).CheckParam(101));
 			Assert.True(logic.GetCheckLogic(RedPointCheckType.HeroRankUp).CheckParam(101));
