@@ -12,6 +12,7 @@ using ClientProvider;
 public class MainFrameManager
 {
     static MainFrameManager instance;
+    static NetWorkCallBack cachedFor;
 
     public bool isGetMakeBuildingInfo;
     public bool isGetEndlessModeInfo;
@@ -35,6 +36,12 @@ public class MainFrameManager
         if (instance == null)
         {
             instance = new MainFrameManager();
+        }
+        // the new NetWorkCallBack of a switch of account: the next account's stages are asked for
+        if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != cachedFor)
+        {
+            cachedFor = PublicHolder.Instance.NetWorkCallBack;
+            instance.isGetDungeonInfo = false;
         }
         return instance;
     }

@@ -13,6 +13,7 @@ using sysaria;
 public class WeaponInfo
 {
 	private static WeaponInfo instance ;
+	private static NetWorkCallBack cachedFor;
 	///////点击的武器ID
 	private int sentWeaponUniID = 0 ;
 	private int sentHeroID = 0 ;
@@ -35,6 +36,12 @@ public class WeaponInfo
 		if(instance == null)
 		{
 			instance = new WeaponInfo() ;
+		}
+		// the new NetWorkCallBack of a switch of account: the last account's weapons go
+		if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != cachedFor)
+		{
+			cachedFor = PublicHolder.Instance.NetWorkCallBack;
+			instance.weaponInfoDic.Clear();
 		}
 		return instance ;
 	}

@@ -14,6 +14,7 @@ using sysaria;
 public class WidgetInfo
 {
 	private static WidgetInfo instance ;
+	private static NetWorkCallBack cachedFor;
 	///////点击的乐器ID
 	private int sentWidgetUniID = 0 ;
 	
@@ -43,6 +44,12 @@ public class WidgetInfo
 		if(instance == null)
 		{
 			instance = new WidgetInfo() ;
+		}
+		// the new NetWorkCallBack of a switch of account: the last account's widgets go
+		if (PublicHolder.Instance != null && PublicHolder.Instance.NetWorkCallBack != cachedFor)
+		{
+			cachedFor = PublicHolder.Instance.NetWorkCallBack;
+			instance.widgetInfoDic.Clear();
 		}
 		return instance ;
 	}

@@ -37,7 +37,7 @@ public HeroInfoEvent _event = new HeroInfoEvent();
     private static NetWorkCallBack subscribedTo;
     /// <summary>
     /// The add-skill callback is subscribed to the holder's NetWorkCallBack, and again to the new
-    /// one that a switch of account makes.
+    /// one that a switch of account makes, which drops the last account's heroes.
     /// </summary>
     public static HeroInfo Instance()
     {
@@ -51,6 +51,7 @@ public HeroInfoEvent _event = new HeroInfoEvent();
             // request from this class. The handler is never removed.
             subscribedTo = PublicHolder.Instance.NetWorkCallBack;
             subscribedTo.Callback_Hero_Add_Skill_Event += instance.NetWorkCallBack_Callback_Hero_Add_Skill_Event;
+            instance.ClearInfo();
         }
         return instance;
     }

@@ -27,12 +27,6 @@ namespace Game.Tests
 				edit?.Invoke(p);
 				st.Players.Add(p);
 			}
-			// the heroes, pets, weapons and widgets of an earlier account stay in the game's lists (nothing clears them at a new login)
-			HeroInfo.Instance().ClearInfo();
-			PetInfo.Instance().ClearInfo();
-			PetInfo.Instance().isGetPetInfo = false;
-			WeaponInfo.Instance().weaponInfoDic.Clear();
-			WidgetInfo.Instance().widgetInfoDic.Clear();
 			G.ToTown(name, "secret1");
 			return p;
 		}

@@ -135,6 +135,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SwitchingAccountShowsTheNextAccountsOwnData()
+		{
+			// demo01 holds heroes 101 and 102, pet 201, a weapon, a widget and items, and has passed no stage a later account passed
+			G.ToTown("demo01", "123456");
+			G.Click("commonFrame/OnClickShowPlayerDetail");
+			G.Click(Detail + "OnClickSystemSettings");
+			G.Click("FrameSystemSetting(Clone)/OnBnClickChangeAccount");
+			G.Wait();
+			Own.Town(x => { x.Copies[3] = new CopyRecord(); x.Copies[3].Scores[1] = 100; });
+			Assert.Equal(new[] { 101 }, HeroInfo.Instance().heroProperDic.Keys);
+			Assert.Empty(PetInfo.Instance().petInfoDic);
+			Assert.Empty(WeaponInfo.Instance().weaponInfoDic);
+			Assert.Empty(WidgetInfo.Instance().widgetInfoDic);
+			Assert.True(CopyInfo.Instance().copyInfoDic[3].isCleared);
+			G.Click("commonFrame/ClickshowCharInterface");
+			G.Wait();
+			Assert.Equal("1 / 3", G.Label("CharacterInterfaceFrame(Clone)/_lbHeroCount"));
+			G.Click("commonFrame/OnClickShowBagFrame");
+			G.Wait();
+			Assert.False(G.Shown("BagFrame(Clone)/elem_equipment/ItemTable/cell0"));
+			G.Click("BagFrame(Clone)/btnManager/OnClickWeaponBtn");
+			G.Wait();
+			Assert.False(G.Shown("BagFrame(Clone)/elem_weapon/weaponTable/cell0"));
+		}
+
+		[Fact]
 		public void MusicAndSoundSwitchesKeptAcrossRestart()
 		{
 			const string Set = "FrameSystemSetting(Clone)/";
