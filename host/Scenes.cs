@@ -244,6 +244,7 @@ namespace GameHost
 			}
 			BuildingFrames.Setup(asset);
 			TownFrames.Setup(asset);
+			StageFrames.Setup(asset);
 		}
 	}
 

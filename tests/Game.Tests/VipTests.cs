@@ -120,14 +120,21 @@ namespace Game.Tests
 		public void ResetAStagesDailyTimes()
 		{
 			var p = Own.Town(x => { x.Vip = 1; x.Copies[1] = new GameServer.CopyRecord { Runs = 5, Day = GameServer.GameState.Today() }; x.Copies[1].Scores[1] = 150; });
-			// the stage screen's buy button (StageDetailFrame.OnBnClickBuyTimes, confirmed) asks this once the day's runs are used
-			VIPManager.Instance.Req_ClearCopyTimes(1);
+			// the stage's detail shows its buy button once the day's runs are used
+			G.Click("MainFrame(Clone)/StartGame");
 			G.Wait();
+			G.Click("stageParent/Stage1/1/BossEnemyIcon/OnClickChooseStage");
+			G.Wait();
+			G.Click("StageDetailFrame(Clone)/_btnBuyTimes/OnBnClickBuyTimes");
+			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
+			G.Wait();
+			Assert.Equal("5", G.Label("StageDetailFrame(Clone)/currentTimes_UIlabel"));
+			Assert.False(G.Shown("StageDetailFrame(Clone)/_btnBuyTimes"));
 			Assert.Equal(5, CopyInfo.Instance().copyInfoDic[1].currentTimes);
 			Assert.Equal(1, VIPManager.Instance.CopyTimes(1));
 			Assert.Equal(80, Own.Diamonds);
 			Assert.Equal((0, 1), Own.Read(p, x => (x.Copies[1].Runs, x.Copies[1].VipResets)));
-			// runs left: the server gives no reset
+			// runs left, the screen offers no reset: sent all the same, the server gives none
 			VIPManager.Instance.Req_ClearCopyTimes(1);
 			G.Wait();
 			Assert.Equal("还有挑战次数，不需要重置", G.Message());
