@@ -1,4 +1,4 @@
-// The start: the pet, lottery and random shop frame prefabs' data their code implies (the pet screen's tabs, the rank item slots and buttons, the route row template, the draw show's clips, the town's shop button, resource lines, the item sprites' atlases).
+// The start: the pet, lottery and random shop frame prefabs' data their code implies (the pet screen's tabs, the rank item slots and buttons, the route row template, the draw show's clips, the town's and the arena's shop buttons, resource lines, the item sprites' atlases).
 using System.Linq;
 using UnityEngine;
 
@@ -16,6 +16,12 @@ namespace GameHost
 			{
 				GameObject shop = Engine.NewPlaceholder("OnClickShop", town.transform, typeof(UIButton));
 				PetShopRelay.Add(shop, shop.GetComponent<UIButton>().onClick, town, 1);
+			}
+			// the arena's award button opens the arena shop, 2
+			foreach (Elem_ArenaRightBottom arena in asset.GetComponentsInChildren<Elem_ArenaRightBottom>(true))
+			{
+				GameObject award = Engine.NewPlaceholder("OnBnClickAward", arena.transform, typeof(UIButton));
+				PetShopRelay.Add(award, award.GetComponent<UIButton>().onClick, arena, 2);
 			}
 			if (!frames.Any(n => asset.GetComponent(n) != null))
 				return;
@@ -52,7 +58,7 @@ namespace GameHost
 		}
 	}
 
-	/// <summary>Stands in for the NGUI event delegates of these frames that pass an argument: a pet screen tab's state, the town's shop id.</summary>
+	/// <summary>Stands in for the NGUI event delegates of these frames that pass an argument: a pet screen tab's state, the town's and the arena's shop id.</summary>
 	public class PetShopRelay : MonoBehaviour
 	{
 		[HideInInspector] public MonoBehaviour target;
@@ -69,6 +75,7 @@ namespace GameHost
 		public void Run()
 		{
 			if (target is MainFrame town) { town.OnClickShop(arg); return; }
+			if (target is Elem_ArenaRightBottom arena) { arena.OnBnClickAward(arg); return; }
 			var g = (FramePetGrade)target;
 			bool on = UIToggle.current.value;
 			if (arg == 0) g.OnToggleZongLan(on);

@@ -210,6 +210,7 @@ namespace Game.Tests
 			Do("OnClickShowBuildingResCreator");
 			Do(Res + "OnClickWindUp");
 			Assert.Equal("没有分配机器人", G.Message());
+			// the robot buttons keep within the robots and the resources open: sent all the same
 			var mgr = Building_ResCreatorMgr.Instance;
 			mgr.Req_ResetRobotDistribute(new Dictionary<BankItemID, int> { { BankItemID.Crystal, 6 } });
 			G.Wait();

@@ -142,6 +142,14 @@ namespace Game.Tests
 			return ShopFrame._lstItems.Items.Select(i => GameHost.GameHost.PathOf(i.gameObject) + "/").Select(p => G.Label(p + "_lbItemName") + " " + G.Label(p + "_resLine/_lbResCount")).ToArray();
 		}
 
+		/// <summary>The town's shop button opens shop 1; the shop's next button the ones after it.</summary>
+		static void OpenShop(int id)
+		{
+			G.Click("MainFrame(Clone)/OnClickShop");
+			G.Wait();
+			for (int i = 1; i < id; i++) { G.Click(Shop + "OnBnClickNextShop"); G.Wait(); }
+		}
+
 		static string[] ServerGoods(int shop)
 		{
 			return Tamer.Server(p => p.Shops.Find(s => s.Id == shop).Grids.Select(g => ItemConfig.dic[g.ItemId].itemName + " " + g.Price).ToArray());
@@ -166,13 +174,17 @@ namespace Game.Tests
 			G.Click(Shop + "OnBnClickPreShop");
 			G.Wait();
 			Assert.Equal("城镇商店", G.Label(Shop + "_lbTitle"));
-			G.Click(Shop + "OnBnClickClose");
-			// the arena's and the endless screen's shop buttons (Elem_ArenaRightBottom.OnBnClickAward, EndlessEntryFrame._nShopId 3)
-			FrameRandomShop.OpenRandomShop(2, true, ID_FRAME.ID_FRAMEARENA);
+			// back to the town, then the arena's award button
+			G.Click("commonFrame/OnClickBackBtn");
+			G.Click("MainFrame(Clone)/OnClickArenaFrame");
+			G.Wait();
+			G.Click("FrameArena(Clone)/_rightBottom/OnBnClickAward");
 			G.Wait();
 			Assert.Equal("竞技场商店", G.Label(Shop + "_lbTitle"));
 			Assert.Equal(ID_FRAME.ID_FRAMEARENA, ShopFrame._lastFrameId);
 			G.Click(Shop + "OnBnClickClose");
+			// the endless screen's shop button (EndlessEntryFrame.OnBnClickShop, its _nShopId 3) opens once the server's
+			// endless info has come, which the server stand-in doesn't answer yet: its call, as the button makes it
 			FrameRandomShop.OpenRandomShop(3, true, ID_FRAME.ID_ENDLESSENTRY);
 			G.Wait();
 			Assert.Equal("无尽商店", G.Label(Shop + "_lbTitle"));
@@ -185,8 +197,7 @@ namespace Game.Tests
 		{
 			Tamer.New();
 			Tamer.ToTown();
-			FrameRandomShop.OpenRandomShop(2, true, ID_FRAME.ID_MAINFRAME);
-			G.Wait();
+			OpenShop(2);
 			G.Click(Shop + "OnBnClickRefresh");
 			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
 			G.Wait();
@@ -209,8 +220,7 @@ namespace Game.Tests
 		{
 			Tamer.New();
 			Tamer.ToTown();
-			FrameRandomShop.OpenRandomShop(1, true, ID_FRAME.ID_MAINFRAME);
-			G.Wait();
+			OpenShop(1);
 			string item = GameHost.GameHost.PathOf(ShopFrame._lstItems.Items[0].gameObject) + "/";
 			var grid = RandomShopManager.Instance.GetItemByGridSn(ShopFrame._lstItems.Items[0].GetItemData());
 			int had = TreasureInfo.Instance().GetItemCount((int)grid.itemid);
@@ -235,8 +245,7 @@ namespace Game.Tests
 		{
 			Tamer.New().Bank[1] = 50;	// the arena shop's goods cost 100 diamonds each
 			Tamer.ToTown();
-			FrameRandomShop.OpenRandomShop(2, true, ID_FRAME.ID_MAINFRAME);
-			G.Wait();
+			OpenShop(2);
 			G.Click(GameHost.GameHost.PathOf(ShopFrame._lstItems.Items[0].gameObject) + "/OnBnClickItem");
 			G.Click(Detail + "OnBnClickBuy");
 			G.Wait();

@@ -44,6 +44,7 @@ namespace Game.Tests
 		public void ClaimingAMailTwiceIsRefused()
 		{
 			var p = WithMail();
+			// the box drops a mail once claimed, so no button sends the second claim: the manager's request, twice
 			MailManager.Instance.Req_GetMailAward(7);
 			G.Wait();
 			MailManager.Instance.Req_GetMailAward(7);
@@ -188,6 +189,7 @@ namespace Game.Tests
 		public void ServerRefusesATaskNotDoneOrClaimedTwice()
 		{
 			var p = WithTasks();
+			// the task screen offers no claim of a task not done or claimed: the manager's request
 			TaskAchManager.Instance.Req_GetTaskAward(101);
 			G.Wait();
 			Assert.Equal("任务尚未完成", G.Message());

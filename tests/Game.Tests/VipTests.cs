@@ -143,15 +143,20 @@ namespace Game.Tests
 		[Fact]
 		public void BuyMoreArenaChallengesUpToTheVipLimit()
 		{
-			// the arena screen itself comes with the arena's jobs; its buy button calls this
 			var p = Own.Town(x => { x.ArenaChallengesUsed = 5; x.ArenaDay = GameServer.GameState.Today(); });
-			VIPManager.Instance.Req_ClearPVPTimes();
+			G.Click("MainFrame(Clone)/OnClickArenaFrame");
+			G.Wait();
+			G.Click("FrameArena(Clone)/_rightBottom/OnBnClickBuyTimes");
+			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
 			G.Wait();
 			Assert.Equal(5, ArenaManager.Instance.CurCanChallengeTime);
 			Assert.Equal(1, VIPManager.Instance.PVPTimes);
 			Assert.Equal(70, Own.Diamonds);
 			lock (G.H.Server.State) p.ArenaChallengesUsed = 5;
-			VIPManager.Instance.Req_ClearPVPTimes();	// VIP 0 resets once a day
+			// VIP 0 resets once a day: the button refuses a second, sent all the same the server does too
+			G.Click("FrameArena(Clone)/_rightBottom/OnBnClickBuyTimes");
+			Assert.Equal("剩余次数不足", G.Message());
+			VIPManager.Instance.Req_ClearPVPTimes();
 			G.Wait();
 			Assert.Equal("今日重置次数已用完", G.Message());
 			Assert.Equal(70L, Own.Read(p, x => x.GetBank(1)));
@@ -214,6 +219,7 @@ namespace Game.Tests
 			PELLALORStoreManager.instance._event._eventOnAfterBuyFailed += failed;
 			try
 			{
+				// only the debug store window (TestStoreWindow) buys; the recharge list's button checks and buys nothing
 				PELLALORStoreManager.instance.BuyItem(2);
 				G.Wait();
 			}
