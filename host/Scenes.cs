@@ -191,6 +191,7 @@ namespace GameHost
 			StageBattle.Setup(asset);
 			BagHeroFrames.Setup(asset);
 			VipMailTaskFrames.Setup(asset);
+			PetLotteryFrames.Setup(asset);
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				Type t = b.GetType();
@@ -223,6 +224,9 @@ namespace GameHost
 						if (go != null && Under(go.transform, asset.transform) && go != b.gameObject) go.SetActive(false);
 					}
 			}
+			BuildingFrames.Setup(asset);
+			TownFrames.Setup(asset);
+			StageFrames.Setup(asset);
 		}
 	}
 

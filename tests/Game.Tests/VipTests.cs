@@ -120,14 +120,21 @@ namespace Game.Tests
 		public void ResetAStagesDailyTimes()
 		{
 			var p = Own.Town(x => { x.Vip = 1; x.Copies[1] = new GameServer.CopyRecord { Runs = 5, Day = GameServer.GameState.Today() }; x.Copies[1].Scores[1] = 150; });
-			// the stage screen's buy button (StageDetailFrame.OnBnClickBuyTimes, confirmed) asks this once the day's runs are used
-			VIPManager.Instance.Req_ClearCopyTimes(1);
+			// the stage's detail shows its buy button once the day's runs are used
+			G.Click("MainFrame(Clone)/StartGame");
 			G.Wait();
+			G.Click("stageParent/Stage1/1/BossEnemyIcon/OnClickChooseStage");
+			G.Wait();
+			G.Click("StageDetailFrame(Clone)/_btnBuyTimes/OnBnClickBuyTimes");
+			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
+			G.Wait();
+			Assert.Equal("5", G.Label("StageDetailFrame(Clone)/currentTimes_UIlabel"));
+			Assert.False(G.Shown("StageDetailFrame(Clone)/_btnBuyTimes"));
 			Assert.Equal(5, CopyInfo.Instance().copyInfoDic[1].currentTimes);
 			Assert.Equal(1, VIPManager.Instance.CopyTimes(1));
 			Assert.Equal(80, Own.Diamonds);
 			Assert.Equal((0, 1), Own.Read(p, x => (x.Copies[1].Runs, x.Copies[1].VipResets)));
-			// runs left: the server gives no reset
+			// runs left, the screen offers no reset: sent all the same, the server gives none
 			VIPManager.Instance.Req_ClearCopyTimes(1);
 			G.Wait();
 			Assert.Equal("还有挑战次数，不需要重置", G.Message());
@@ -136,15 +143,20 @@ namespace Game.Tests
 		[Fact]
 		public void BuyMoreArenaChallengesUpToTheVipLimit()
 		{
-			// the arena screen itself comes with the arena's jobs; its buy button calls this
 			var p = Own.Town(x => { x.ArenaChallengesUsed = 5; x.ArenaDay = GameServer.GameState.Today(); });
-			VIPManager.Instance.Req_ClearPVPTimes();
+			G.Click("MainFrame(Clone)/OnClickArenaFrame");
+			G.Wait();
+			G.Click("FrameArena(Clone)/_rightBottom/OnBnClickBuyTimes");
+			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
 			G.Wait();
 			Assert.Equal(5, ArenaManager.Instance.CurCanChallengeTime);
 			Assert.Equal(1, VIPManager.Instance.PVPTimes);
 			Assert.Equal(70, Own.Diamonds);
 			lock (G.H.Server.State) p.ArenaChallengesUsed = 5;
-			VIPManager.Instance.Req_ClearPVPTimes();	// VIP 0 resets once a day
+			// VIP 0 resets once a day: the button refuses a second, sent all the same the server does too
+			G.Click("FrameArena(Clone)/_rightBottom/OnBnClickBuyTimes");
+			Assert.Equal("剩余次数不足", G.Message());
+			VIPManager.Instance.Req_ClearPVPTimes();
 			G.Wait();
 			Assert.Equal("今日重置次数已用完", G.Message());
 			Assert.Equal(70L, Own.Read(p, x => x.GetBank(1)));
@@ -207,6 +219,7 @@ namespace Game.Tests
 			PELLALORStoreManager.instance._event._eventOnAfterBuyFailed += failed;
 			try
 			{
+				// only the debug store window (TestStoreWindow) buys; the recharge list's button checks and buys nothing
 				PELLALORStoreManager.instance.BuyItem(2);
 				G.Wait();
 			}
