@@ -325,15 +325,11 @@ namespace GameHost
 			// the town's stage button calls StartGame
 			if (asset.GetComponent("MainFrame") != null)
 				Button(asset.GetComponent<MainFrame>(), "StartGame");
+			// the maps, their icons and the detail's stars and drops: StageFrames
 			if (asset.GetComponent("StageChooseFrame") != null)
-			{
-				StageMaps();
 				IconAtlases();
-			}
 			foreach (StageDetailFrame f in asset.GetComponentsInChildren<StageDetailFrame>(true))
 			{
-				Slots(f, "stageStars", 3);
-				Slots(f, "dropItems", 3);
 				// sweeping as many times as are left (up to ten): the button passes that count
 				f._btnWipeTen.gameObject.AddComponent<WipeMany>().frame = f;
 				f._btnWipeTen.onClick.Add(new EventDelegate(f._btnWipeTen.GetComponent<WipeMany>(), "Run"));
@@ -447,31 +443,6 @@ namespace GameHost
 				a.SetValue(v, i);
 			}
 			f.SetValue(c, a);
-		}
-
-		/// <summary>Each chapter's map (UI/Stage&lt;group&gt;): an icon spot named after each of its copies; the map icons with their stars and tap.</summary>
-		static void StageMaps()
-		{
-			foreach (var chapter in CopyConfig.dic.Values.GroupBy(c => c.copyGroupId))
-			{
-				GameObject map = Resources.Load<GameObject>("UI/Stage" + chapter.Key);
-				var info = map.GetComponent<StageInfomations>() ?? map.AddComponent<StageInfomations>();
-				info.subStages = chapter.OrderBy(c => c.copyId).Select(c => new SubStage { trSubStageIcon = Engine.NewPlaceholder(c.copyId.ToString(), map.transform).transform }).ToArray();
-			}
-			foreach (string name in new[] { "NormalEnemyIcon", "BossEnemyIcon" })
-			{
-				var icon = Resources.Load<GameObject>("UI/" + name).GetComponent<SingleEnemyIcon>();
-				icon.trStars = Enumerable.Range(0, 3).Select(i => Off("star" + i, icon.transform)).ToArray();
-				icon.clearRing_UIsprite.gameObject.SetActive(false);
-				Button(icon, "OnClickChooseStage");
-			}
-		}
-
-		static Transform Off(string name, Transform parent)
-		{
-			GameObject go = Engine.NewPlaceholder(name, parent);
-			go.SetActive(false);
-			return go.transform;
 		}
 
 		static void Button(MonoBehaviour b, string method)

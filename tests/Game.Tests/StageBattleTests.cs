@@ -81,10 +81,10 @@ namespace Game.Tests
 		{
 			var p = Map(3, x => x.Copies[1].Scores = new Dictionary<int, int> { { 1, 999 }, { 2, 260 } });
 			// copies 1 and 2 passed (two stars and one), 3 the next, 4 on locked
-			Assert.True(G.Shown("Stage1/1/BossEnemyIcon/star1"));
-			Assert.False(G.Shown("Stage1/1/BossEnemyIcon/star2"));
-			Assert.True(G.Shown("Stage1/2/BossEnemyIcon/star0"));
-			Assert.False(G.Shown("Stage1/2/BossEnemyIcon/star1"));
+			Assert.True(G.Shown("Stage1/1/BossEnemyIcon/starTable_UItable/star2"));
+			Assert.False(G.Shown("Stage1/1/BossEnemyIcon/starTable_UItable/star3"));
+			Assert.True(G.Shown("Stage1/2/BossEnemyIcon/starTable_UItable/star1"));
+			Assert.False(G.Shown("Stage1/2/BossEnemyIcon/starTable_UItable/star2"));
 			Assert.True(G.Shown("Stage1/3/BossEnemyIcon"));
 			Assert.True(G.Shown("Stage1/4/LockIcon"));
 			// the elite chapter opens once the first chapter's last stage (14) is passed
