@@ -19,8 +19,8 @@ namespace GameHost
 	public static class ArenaEndlessFrames
 	{
 		static readonly Type[] frames = { typeof(FrameArena), typeof(FramePvPRecord), typeof(FramePvPHelp), typeof(FramePvPWin), typeof(FramePvpLose), typeof(FrameRankList), typeof(EndlessEntryFrame), typeof(EndlessGameEndFrame), typeof(FrameEndLessHelp) };
-		/// <summary>The slots of the arrays the code indexes: a help row's three rewards, a rank tooltip's three heroes.</summary>
-		static readonly Dictionary<string, int> sizes = new Dictionary<string, int> { { "_resLine", 3 }, { "_heroItems", 3 } };
+		/// <summary>The slots of the arrays the code indexes: a help row's three rewards, a rank tooltip's three heroes, the arena battle's three rival heads.</summary>
+		static readonly Dictionary<string, int> sizes = new Dictionary<string, int> { { "_resLine", 3 }, { "_heroItems", 3 }, { "_pvpPlayerItem", 3 } };
 		/// <summary>Elem_RankList shows a page's five rows, its children.</summary>
 		const int RankRows = 5;
 		static readonly MethodInfo fillNested = typeof(BagHeroFrames).GetMethod("FillNested", BindingFlags.NonPublic | BindingFlags.Static);
@@ -36,6 +36,7 @@ namespace GameHost
 				if (t != null && tips.Add(t)) Prepare(t);
 			}
 			if (frames.Any(t => asset.GetComponent(t.Name) != null)) Prepare(asset);
+			else if (asset.GetComponent("BattleFrame") != null) Slots(asset);
 		}
 
 		static void Prepare(GameObject asset)
@@ -57,6 +58,47 @@ namespace GameHost
 					var row = Engine.NewPlaceholder("row" + i, list.transform, typeof(Elem_RankListItem)).GetComponent<Elem_RankListItem>();
 					Engine.NewPlaceholder("OnBnClick", row.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(row, "OnBnClick"));
 				}
+			Slots(asset);
+			// the win screen's clip fills it in at its end
+			if (asset.GetComponent("FramePvPWin") != null) asset.AddComponent<OpeningClip>().method = "RealSetGameEndInfo";
+			fillNested.Invoke(null, new object[] { asset });
+			// a rank tab's and a sub rank's toggles call them, each kind a group of its own
+			foreach (Elem_RankTypeTab tab in asset.GetComponentsInChildren<Elem_RankTypeTab>(true))
+				Toggle(tab._toggle, tab, "OnToggleValue", 0x7a01);
+			foreach (Elem_RankSubTypeItem sub in asset.GetComponentsInChildren<Elem_RankSubTypeItem>(true))
+				Toggle(sub._toggle, sub, "OnToggleValueChanged", 0x7a02);
+		}
+
+		/// <summary>
+		/// The arena's and the endless mode's parts of the battle, called by StageBattle with its prefab writer (null when
+		/// written already) and its hero builder: each hero's rival (its PVPAI prefab, on the enemies' layers).
+		/// </summary>
+		public static void Battle(Func<string, GameObject> prefab, Action<GameObject> hero)
+		{
+			foreach (Hero h in Hero.dic.Values)
+			{
+				GameObject a = prefab("Prefabs/player/" + h.heroProfeb + "PVPAI");
+				if (a == null) continue;
+				hero(a);
+				// on the enemies' layers: its parts on their hit boxes' (the model shoots, its skills then look for the player's)
+				foreach (Transform t in a.GetComponentsInChildren<Transform>(true))
+					t.gameObject.layer = LayerMask.NameToLayer(t == a.transform ? "Enemy" : "EnemyCollider");
+				var ai = a.AddComponent<PVPAI>();
+				ai.backPoint = Part(a, "backpoint", new Vector3(-1, 1, 0));
+				ai.backBottomPoint = Part(a, "backbottompoint", new Vector3(-1, 0, 0));
+			}
+		}
+
+		static Transform Part(GameObject parent, string name, Vector3 at)
+		{
+			var go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			go.transform.localPosition = at;
+			return go.transform;
+		}
+
+		static void Slots(GameObject asset)
+		{
 			foreach (MonoBehaviour b in asset.GetComponentsInChildren<MonoBehaviour>(true).Where(b => b.GetType().Assembly == typeof(FrameArena).Assembly).ToList())
 				foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 					if (f.FieldType.IsArray && sizes.TryGetValue(f.Name, out int n) && ((Array)f.GetValue(b)).Length == 0)
@@ -65,12 +107,6 @@ namespace GameHost
 						for (int i = 0; i < n; i++) a.SetValue(Engine.NewPlaceholder(f.Name + i, b.transform).GetComponent(f.FieldType.GetElementType()), i);
 						f.SetValue(b, a);
 					}
-			fillNested.Invoke(null, new object[] { asset });
-			// a rank tab's and a sub rank's toggles call them, each kind a group of its own
-			foreach (Elem_RankTypeTab tab in asset.GetComponentsInChildren<Elem_RankTypeTab>(true))
-				Toggle(tab._toggle, tab, "OnToggleValue", 0x7a01);
-			foreach (Elem_RankSubTypeItem sub in asset.GetComponentsInChildren<Elem_RankSubTypeItem>(true))
-				Toggle(sub._toggle, sub, "OnToggleValueChanged", 0x7a02);
 		}
 
 		static ArgRelay Relay(GameObject go, MonoBehaviour target, string method, int arg = -1)

@@ -120,6 +120,7 @@ namespace GameHost
 		{
 			foreach (Hero h in Hero.dic.Values)
 				HeroPrefab(Prefab("Prefabs/player/" + h.heroProfeb));
+			ArenaEndlessFrames.Battle(Prefab, HeroPrefab);
 			// the road pieces the roads chain: 20 long, three spawn points each; the boss roads hold their boss
 			foreach (string name in new[] { "RoadA", "RoadB" })
 				Piece(Prefab("Prefabs/Scenes/RoadPart/" + name), 20, 3);

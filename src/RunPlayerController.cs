@@ -1440,7 +1440,9 @@ public class RunPlayerController : FSMMono<RunPlayerController, RunPlayerControl
                                     GameManager.self.playerTeam.ReplacePosition = pos;
                                 }
                             }
-                            GetTeam().SwitchPlayer(nextPlayer.heroID, bDeafultPos);
+                            // A replacement for the dead is no switch of the player's (bIsInitiative false): the
+                            // entering hero's switch cooldown does not hold it back.
+                            GetTeam().SwitchPlayer(nextPlayer.heroID, bDeafultPos, false);
                         }
                         bBreak = true;
                         break;

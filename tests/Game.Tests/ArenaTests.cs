@@ -92,6 +92,74 @@ namespace Game.Tests
 			Assert.Equal(480, p.GetBank(1));
 		}
 
+		static bool Until(Func<bool> done, int frames = 3000)
+		{
+			for (int i = 0; i < frames && !done(); i += 10) { G.H.Frames(10); G.Wait(); }
+			return done();
+		}
+
+		/// <summary>Challenges the first rival: the fight in the game scene against its defence, the AI's.</summary>
+		static GameServer.Player Fight(GameServer.Player p, out GameServer.Player rival)
+		{
+			lock (G.H.Server.State) rival = G.H.Server.State.FindPlayer((int)M.LstChallengedPlayers[0].playerid);
+			G.Click(Rival(0) + "OnBnClickChallenge");
+			G.Wait();
+			for (int i = 0; i < 300 && G.Shown("LoadingFrame(Clone)"); i++) G.H.Frames(1);
+			Assert.Equal("game", G.Scene);
+			Assert.True(Until(() => GameManager.self.state == GameState.run && Time.timeScale > 0));
+			Assert.Equal(rival.Id, p.ArenaRival);
+			Assert.Equal(Defence(rival), PvPManager.Instance.HeroIDList);
+			return p;
+		}
+
+		static int[] Defence(GameServer.Player r) { return GameServer.Arena.Defence(r).Where(id => id != 0).ToArray(); }
+
+		[Fact]
+		public void ChallengeARivalAndWin()
+		{
+			var p = Open(x => { foreach (var h in x.Heroes) { h.Level = 10; h.Rank = 3; } });
+			int rank = p.ArenaRank, gold = Keep.Gold;
+			Fight(p, out var rival);
+			int rivalRank = rival.ArenaRank;
+			Assert.Equal(4, M.CurCanChallengeTime);
+			// the hero keeps shooting till the rival's heroes are all down
+			Assert.True(UICamera.Press(G.H.Find("FireCollider"), true));
+			Assert.True(Until(() => G.Shown("FramePvPWin(Clone)/_trBtnExit"), 2700));
+			UICamera.Press(G.H.Find("FireCollider"), false);
+			Assert.Equal(rivalRank, p.ArenaRank);
+			Assert.Equal(rank, rival.ArenaRank);
+			Assert.Equal(rivalRank.ToString(), G.Label("FramePvPWin(Clone)/_attrCurNewRank/_lbValueScale"));
+			Assert.Equal(gold + 100, Keep.Gold);
+			G.Click("FramePvPWin(Clone)/OnBnClickExit");
+			G.Wait();
+			for (int i = 0; i < 300 && G.Shown("LoadingFrame(Clone)"); i++) G.H.Frames(1);
+			G.Wait();
+			Assert.Equal("MainFrame", G.Scene);
+			Assert.Equal(rivalRank.ToString(), G.Label(Arena + "_attrRank/_lbValueScale"));
+			Assert.Equal("4/5", G.Label(Arena + "_rightBottom/_attrChangeTimes/_lbValueScale"));
+			Assert.True(G.Shown(Arena + "_rightBottom/_trChangeCD"));
+		}
+
+		[Fact]
+		public void ChallengeARivalAndLoseWhenTheTimeRunsOut()
+		{
+			var p = Open();
+			int rank = p.ArenaRank, gold = Keep.Gold;
+			Fight(p, out var rival);
+			// the hero holds its fire: at the time limit (GameDefine 34) the fight is lost
+			Assert.True(Until(() => G.Shown("FramePvPLose(Clone)/OnBnClickExit"), 3600));
+			Assert.Equal(rank, p.ArenaRank);
+			Assert.Equal((p.Level * 10).ToString(), G.Label("FramePvPLose(Clone)/_lbResCount"));
+			Assert.Equal(gold + p.Level * 10, Keep.Gold);
+			lock (G.H.Server.State) Assert.False(G.H.Server.State.ArenaRecords.Last(r => r.Attacker == p.Id).Won);
+			Assert.Equal(1, rival.ArenaAttacksUnseen);
+			G.Click("FramePvPLose(Clone)/OnBnClickExit");
+			G.Wait();
+			for (int i = 0; i < 300 && G.Shown("LoadingFrame(Clone)"); i++) G.H.Frames(1);
+			G.Wait();
+			Assert.True(G.Shown(Arena + "_rightBottom/_trChangeCD"));
+		}
+
 		/// <summary>The harmless mistake: a challenge with none left today, or in the cooldown; the screen refuses, and so does the server.</summary>
 		[Fact]
 		public void AChallengeWithNoneLeftOrInTheCooldownIsRefused()
@@ -171,14 +239,18 @@ namespace Game.Tests
 			Assert.Equal(name, G.Label(Tip + "_lbName"));
 			Assert.Equal(G.Label(Rival(0) + "_attrRank/_lbValueScale"), G.Label(Tip + "_attrCeng/_lbValueScale"));
 			Assert.Equal(G.Label(Rival(0) + "_attrPower/_lbValueScale"), G.Label(Tip + "_attrPower/_lbValueScale"));
-			Assert.True(G.Shown(Tip + "_heroItems1"));
+			GameServer.Player rival;
+			lock (G.H.Server.State) rival = G.H.Server.State.FindPlayer((int)M.LstChallengedPlayers[0].playerid);
+			int heroes = Defence(rival).Length;
+			Assert.Equal("Lv." + rival.GetHero(Defence(rival)[0]).Level, G.Label(Tip + "_heroItems0/_lbLv"));
+			Assert.Equal(heroes > 1, G.Shown(Tip + "_heroItems1"));
 			Assert.False(G.Shown(Tip + "_heroItems2"));
 		}
 
 		[Fact]
 		public void RankListsTheirPagesAndSubTypesAndAPlayersDetail()
 		{
-			var p = Keep.Town(x => x.Level = 1);
+			var p = Keep.Town(x => x.Level = 30);
 			G.Click("commonFrame/OnBnClickRank");
 			G.Wait();
 			// the power list (101) opens first: the strongest team on top
@@ -187,18 +259,19 @@ namespace Game.Tests
 			var first = RankListManager.Instance.lstDatas;
 			Assert.True(first[0].value >= first[4].value);
 			Assert.Equal("Rank1", G.H.Find(Ranks + "_lstRank/row0/_spRankTop3").GetComponent<UISprite>().spriteName);
-			// the level list, its last page: this level-1 player is last
+			// the level list: this level-30 player on top; its second page goes on from the sixth
 			G.Click(Ranks + "_lstRankTypeTable/comTable/_prefabRankType/_lstSubTab/comGrid/_prefabSubItem[1]/_toggle");
 			G.Wait();
 			Assert.Equal(102, RankListManager.Instance.RankId);
-			int pages = int.Parse(G.Label(Ranks + "_lbTotalPageCount"));
-			Assert.True(pages >= 2);
-			for (int i = 1; i < pages; i++) { G.Click(Ranks + "OnBnClickNextPageBtn"); G.Wait(); }
-			Assert.Equal(pages.ToString(), G.Label(Ranks + "_lbCurPageIndex"));
-			Assert.False(G.Shown(Ranks + "_trNextPageBtn"));
-			var last = RankListManager.Instance.lstDatas.Last();
-			Assert.Equal(p.Nick, last.nick);
-			Assert.Equal((int)last.boardsn, RankListManager.Instance.SelfRank);
+			Assert.Equal(p.Nick, G.Label(Ranks + "_lstRank/row0/_lbName"));
+			Assert.Equal("30", G.Label(Ranks + "_attrOne/_lbValueScale"));
+			Assert.Equal("1", G.Label(Ranks + "_attrTwo/_lbValueScale"));
+			Assert.False(G.Shown(Ranks + "_trPrePageBtn"));
+			G.Click(Ranks + "OnBnClickNextPageBtn");
+			G.Wait();
+			Assert.Equal("2", G.Label(Ranks + "_lbCurPageIndex"));
+			Assert.True(G.Shown(Ranks + "_trPrePageBtn"));
+			Assert.Equal("6", G.Label(Ranks + "_lstRank/row0/_lbRankNormal"));
 			Assert.Equal(Localization.Get("rank_my_level"), G.Label(Ranks + "_attrOne/_lbName"));
 			// the endless tab's best scores: the seed's best on top; this player is not on it
 			G.Click(Ranks + "_lstRankTypeTable/comTable/_prefabRankType[1]/_toggle");
