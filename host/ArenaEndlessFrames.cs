@@ -36,7 +36,15 @@ namespace GameHost
 				if (t != null && tips.Add(t)) Prepare(t);
 			}
 			if (frames.Any(t => asset.GetComponent(t.Name) != null)) Prepare(asset);
-			else if (asset.GetComponent("BattleFrame") != null) Slots(asset);
+			else if (asset.GetComponent("BattleFrame") != null)
+			{
+				Slots(asset);
+				// the endless dash prompt and its buttons
+				BattleFrame f = asset.GetComponent<BattleFrame>();
+				f.startDashBt.transform.parent = f.endDashBt.transform.parent = f.StartDashUI.transform;
+				f.startDashBt.AddComponent<UIButton>().onClick.Add(new EventDelegate(f, "ClickStartDash"));
+				f.endDashBt.AddComponent<UIButton>().onClick.Add(new EventDelegate(f, "ClickEndDash"));
+			}
 		}
 
 		static void Prepare(GameObject asset)
@@ -59,8 +67,13 @@ namespace GameHost
 					Engine.NewPlaceholder("OnBnClick", row.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(row, "OnBnClick"));
 				}
 			Slots(asset);
-			// the win screen's clip fills it in at its end
-			if (asset.GetComponent("FramePvPWin") != null) asset.AddComponent<OpeningClip>().method = "RealSetGameEndInfo";
+			// the arena's win screen and the endless score screen: their clips fill them in at their end; the way back and the record stamp show then
+			if (asset.GetComponent("FramePvPWin") != null || asset.GetComponent("EndlessGameEndFrame") != null) asset.AddComponent<OpeningClip>().method = "RealSetGameEndInfo";
+			foreach (EndlessGameEndFrame e in asset.GetComponentsInChildren<EndlessGameEndFrame>(true))
+			{
+				e.trComeBack.gameObject.SetActive(false);
+				e.trNewRecord.gameObject.SetActive(false);
+			}
 			fillNested.Invoke(null, new object[] { asset });
 			// a rank tab's and a sub rank's toggles call them, each kind a group of its own
 			foreach (Elem_RankTypeTab tab in asset.GetComponentsInChildren<Elem_RankTypeTab>(true))

@@ -695,12 +695,13 @@ public class MyScene : MonoBehaviour
     }
 
     /// <summary>
-    /// This is the load callback for a floating buff. It reads its settings through copyId, so it
-    /// relies on the story-mode copy config, not on the id that was passed to GenerateFloatBuff.
+    /// This is the load callback for a floating buff. It reads its GenerationBuff settings from the
+    /// copy's config, or in endless mode from the current UnlimitedModeConfig, which also loads it.
     /// </summary>
     public void LoadFloatBuff(Object asset, object arg)
     {
         int i = (int)arg;
+        int nBuffId = GameManager.self.isEndlessMode == 1 ? UnlimitedModeConfig.dic[UnlimitedModeMgr.Instance.UnlimitedModeConfigId].unlimitedModeBuffId : CopyConfig.dic[copyId].copyBuffId;
         GameObject fbClone = Instantiate(asset) as GameObject;
         if (fbClone.transform.childCount > 0)
         {
@@ -711,13 +712,13 @@ public class MyScene : MonoBehaviour
                 if (fbClone.transform.GetChild(j).GetComponent<Collider>())
                 {
                     MoveBuffItem moveBuff = fbClone.transform.GetChild(j).gameObject.AddComponent<MoveBuffItem>();
-                    moveBuff.buffID = GenerationBuff.dic[CopyConfig.dic[copyId].copyBuffId].generationBuffId[i];
-                    moveBuff.xSpeed1 = GenerationBuff.dic[CopyConfig.dic[copyId].copyBuffId].generationMoveSpeed1;
-                    moveBuff.xSpeed2 = GenerationBuff.dic[CopyConfig.dic[copyId].copyBuffId].generationMoveSpeed2;
-                    moveBuff.yFloat = GenerationBuff.dic[CopyConfig.dic[copyId].copyBuffId].yfloat;
-                    moveBuff.ySpeed = GenerationBuff.dic[CopyConfig.dic[copyId].copyBuffId].ySpeed;
-                    moveBuff.generationX2 = GenerationBuff.dic[CopyConfig.dic[copyId].copyBuffId].generationX2;
-                    moveBuff.destroyEffectId = GenerationBuff.dic[CopyConfig.dic[copyId].copyBuffId].generationGetEffectId[i];
+                    moveBuff.buffID = GenerationBuff.dic[nBuffId].generationBuffId[i];
+                    moveBuff.xSpeed1 = GenerationBuff.dic[nBuffId].generationMoveSpeed1;
+                    moveBuff.xSpeed2 = GenerationBuff.dic[nBuffId].generationMoveSpeed2;
+                    moveBuff.yFloat = GenerationBuff.dic[nBuffId].yfloat;
+                    moveBuff.ySpeed = GenerationBuff.dic[nBuffId].ySpeed;
+                    moveBuff.generationX2 = GenerationBuff.dic[nBuffId].generationX2;
+                    moveBuff.destroyEffectId = GenerationBuff.dic[nBuffId].generationGetEffectId[i];
                 }
             }
         }
@@ -725,7 +726,7 @@ public class MyScene : MonoBehaviour
         // Viewport x 0 and y generationY give the height as a fraction of the screen. The z
         // distance is the player's depth minus the camera's depth, so the point is projected onto
         // the player's plane.
-        Vector3 pos = Camera.main.ViewportToWorldPoint(new Vector3(0, GenerationBuff.dic[CopyConfig.dic[copyId].copyBuffId].generationY,
+        Vector3 pos = Camera.main.ViewportToWorldPoint(new Vector3(0, GenerationBuff.dic[nBuffId].generationY,
             GameManager.self.curPlayer.transform.position.z - Camera.main.transform.position.z));
         // The buff spawns 2 units behind the player on X, at the computed screen height and at the
         // player's depth.

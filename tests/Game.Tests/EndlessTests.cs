@@ -92,9 +92,12 @@ namespace Game.Tests
 		[Fact]
 		public void AutoUseChoicesAreKeptAcrossARestart()
 		{
+			G.ToLogin();
 			string saved = PlayerPrefs.GetString(AutoUse, "4,5,6");
 			try
 			{
+				PlayerPrefs.DeleteKey(AutoUse);
+				UnlimitedModeMgr.Instance.LoadLocalAutoUseItemCheckList();
 				Open(x => { x.EndlessItems[1] = 1; x.EndlessItems[4] = 1; });
 				// item 4 is one of the first start's choices, item 1 is not
 				Assert.True(G.Shown(Item(4) + "itemCheckBox_UIsprite"));
@@ -143,6 +146,100 @@ namespace Game.Tests
 			G.Click(Entry + "OnBnClickShop");
 			G.Wait();
 			Assert.Equal(Localization.Get(ShopConfig.dic[3].shopName), G.Label("FrameRandomShop(Clone)/_lbTitle"));
+		}
+	
+
+		static bool Until(Func<bool> done, int frames = 3000)
+		{
+			for (int i = 0; i < frames && !done(); i += 10) { G.H.Frames(10); G.Wait(); }
+			return done();
+		}
+
+		static GameManager Gm { get { return GameManager.self; } }
+		static UnlimitedModeMgr Mgr { get { return UnlimitedModeMgr.Instance; } }
+
+		/// <summary>Holds the start and last-gasp dashes (items 2 and 3) and the kill score item (5), all chosen for auto-use, and starts a run.</summary>
+		static GameServer.Player Run()
+		{
+			G.ToLogin();
+			PlayerPrefs.SetString(AutoUse, "2,3,5");
+			UnlimitedModeMgr.Instance.LoadLocalAutoUseItemCheckList();
+			var p = Open(x => { x.EndlessItems[2] = 1; x.EndlessItems[3] = 1; x.EndlessItems[5] = 2; });
+			G.Click(Entry + "OnClickStartGame");
+			G.Wait();
+			for (int i = 0; i < 300 && G.Shown("LoadingFrame(Clone)"); i++) G.H.Frames(1);
+			Assert.Equal("game", G.Scene);
+			return p;
+		}
+
+		[Fact]
+		public void StartARunAndPlayItThroughItsScenes()
+		{
+			var p = Run();
+			Assert.Equal(55, BankInfo.Instance().EnergyCrystal.value);
+			Assert.Equal(55, p.GetBank(4));
+			Assert.Equal(p.EndlessUuid, CopyInfo.Instance().currentDungeonUUID);
+			// the kill score item is used at the start: one gone on the server, its bonus on each kill
+			Assert.Equal(1, GameServer.Endless.Items(p, 5));
+			Assert.Equal(UseItemConfig.dic[5].addNum[0], Mgr.endlessKilAddNum);
+			// after the countdown the start dash is offered: the hero dashes
+			Assert.True(Until(() => G.Shown("StartDashUI/startDashBt"), 300));
+			G.Click("StartDashUI/startDashBt");
+			Assert.True(Gm.curPlayer.isDash);
+			Assert.Contains(2, Mgr.endlessUsedItem);
+			// shooting through the first scene: kills, coins and distance score; the boss, then the portal
+			Assert.True(UICamera.Press(G.H.Find("FireCollider"), true));
+			Assert.True(Until(() => Gm.curPlayer.GetCurStateID() == RunPlayerController.States.EndlessExit, 3000));
+			Assert.True(Gm.bossDead);
+			// the distance is scored when the boss road starts
+			Assert.True(Mgr.endlesKilTotalScore > 0 && Mgr.endlessDisScore > 0 && Gm.curCoinNum > 0);
+			Assert.True(Until(() => G.Label("trEndlessTarget/_lbScore") == Mgr.endlessShowScore.ToString(), 60));
+			// through the portal: the first scene's reward scene, its pick-ups, then the next scene
+			Assert.True(Until(() => Gm.isRewardScene && Gm.state == GameState.run, 600));
+			Assert.Equal(1, Mgr.sceneLevel);
+			int coins = Gm.curCoinNum;
+			Assert.True(Until(() => !Gm.isRewardScene && Gm.state == GameState.run, 3000));
+			UICamera.Press(G.H.Find("FireCollider"), false);
+			Assert.True(Gm.curCoinNum > coins);
+			Assert.Equal(2, Mgr.sceneLevel);
+			Assert.Equal(2, Mgr.UnlimitedModeConfigId);
+		}
+
+		[Fact]
+		public void EndARunTheScoreScreenAndBackToTheEntry()
+		{
+			var p = Run();
+			// the start dash offered and not taken: the prompt closes by itself after three seconds
+			Assert.True(Until(() => G.Shown("StartDashUI/startDashBt"), 300));
+			Assert.True(Until(() => !G.Shown("StartDashUI"), 120));
+			long gold = p.GetBank(2);
+			// the hero falls: the last-gasp dash is offered, taken, and the run ends when it is over
+			Gm.curPlayer.myRunhealth.ApplyDamageCrude(Gm.curPlayer.myRunhealth.totalHealth, true);
+			Assert.True(Until(() => G.Shown("StartDashUI/endDashBt"), 300));
+			G.Click("StartDashUI/endDashBt");
+			Assert.True(Gm.curPlayer.isEndash);
+			Assert.True(Until(() => G.Shown("EndlessGameEndFrame(Clone)/trComeBack"), 600));
+			const string End = "EndlessGameEndFrame(Clone)/";
+			Assert.Equal(p.EndlessLastScore.ToString(), G.Label(End + "myScore"));
+			// the server counts the score as the run showed it (distance, pick-ups, kills)
+			Assert.Equal(Mgr.endlessShowScore, p.EndlessLastScore);
+			Assert.Equal(p.EndlessBest, p.EndlessLastScore);
+			Assert.True(p.EndlessLastScore > 0);
+			Assert.Equal((p.GetBank(2) - gold).ToString(), G.Label(End + "myCoin"));
+			Assert.Equal(p.GetBank(2), Keep.Gold);
+			Assert.Equal(Place(p).ToString(), G.Label(End + "myBill"));
+			// the dashes (2 unused, 3 used) and the kill item went to the server with the end
+			Assert.Equal(new[] { 1, 0, 1 }, new[] { 2, 3, 5 }.Select(id => GameServer.Endless.Items(p, id)));
+			Assert.Null(p.EndlessUuid);
+			G.Click(End + "OnClickBackBtn");
+			G.Wait();
+			for (int i = 0; i < 300 && G.Shown("LoadingFrame(Clone)"); i++) G.H.Frames(1);
+			G.Wait();
+			// back in the town the entry screen opens again with the run's score
+			Assert.Equal("MainFrame", G.Scene);
+			Assert.Equal(p.EndlessLastScore.ToString(), G.Label(Entry + "lastBScoreLb"));
+			Assert.Equal(p.EndlessBest.ToString(), G.Label(Entry + "myBestScoreLb"));
+			Assert.False(G.Shown(Item(3) + "trItemCount"));
 		}
 	}
 }
