@@ -25,7 +25,6 @@ public class Guidelistener_EnableWidget : GuideListener_Base
 		_bIncludeDeactive = false;
 		_monoHanger = null;
 		_fFindInterval = 0.3f;
-		_goFindObj = null;
 		_listenerOpenFrame.Clear();
 		_listenerUpdate.Clear();
 	}
