@@ -1,0 +1,117 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The guide (GuideSequence rows, GuideManager, FrameMask), played by guide01, the seed's new player.</summary>
+	public class GuideTests : IDisposable
+	{
+		static GameServer.Player Guide01 { get { return G.H.Server.State.FindPlayerByLoginId("100003"); } }
+		static GuideManager M { get { return GuideManager.Instance; } }
+		static IFrame Frame(ID_FRAME id) { IFrame f = CommonUIManager.Instance.GetFrame(id); return f != null && f.gameObject.activeInHierarchy ? f : null; }
+
+		/// <summary>guide01 in the town, its guide at the server's step.</summary>
+		static void ToTownAt(int step)
+		{
+			Guide01.GuideStep = step;
+			G.ToTown("guide01", "123456");
+		}
+
+		/// <summary>Frames until the guide reaches the sequence row (listeners poll every 0.3 s).</summary>
+		static void Until(int seqId)
+		{
+			for (int i = 0; i < 200 && M.GetCurRunSeqId != seqId; i++) G.H.Frames(1);
+			Assert.Equal(seqId, M.GetCurRunSeqId);
+		}
+
+		/// <summary>The welcome dialog, two lines; the game stands still until it ends.</summary>
+		static void Welcome()
+		{
+			Until(1001);
+			var d = (DialogFrame)Frame(ID_FRAME.ID_DIALOG);
+			Assert.Equal("guide_welcome", d.leftDialogText_UIlocalize.key);
+			Assert.Equal(0f, Time.timeScale);
+			G.Click("DialogFrame(Clone)/OnClickNextDialog");
+			Assert.Equal("guide_bag", d.rightDialogText_UIlocalize.key);
+			G.Click("DialogFrame(Clone)/OnClickNextDialog");
+			Assert.Null(Frame(ID_FRAME.ID_DIALOG));
+			Assert.Equal(1f, Time.timeScale);
+		}
+
+		/// <summary>The mask's hole sits on the widget of the target.</summary>
+		static void AssertMaskOn(string target)
+		{
+			var mask = (FrameMask)Frame(ID_FRAME.ID_FRAMEMASK);
+			Assert.NotNull(mask);
+			Assert.Equal(G.H.Find(target).GetComponentInChildren<UIWidget>().transform.position, mask._maskElem._hollow.transform.position);
+		}
+
+		public void Dispose()
+		{
+			Time.timeScale = 1;	// a dialog left open must not stop the next test's clock
+		}
+
+		[Fact]
+		public void NewPlayerGuideRunsFromTheLoginStep()
+		{
+			ToTownAt(0);	// 0: never started, read as step 1
+			Assert.Equal(1, M.GetCurRunStep);
+			Welcome();
+			// player info (level >= 1) passes; the mask falls on the town's bag button, with skip offered
+			Until(1004);
+			AssertMaskOn("commonFrame/OnClickShowBagFrame");
+			Assert.True(((FrameMask)Frame(ID_FRAME.ID_FRAMEMASK))._lbSkip.gameObject.activeSelf);
+			G.Click("commonFrame/OnClickShowBagFrame");
+			Assert.NotNull(Frame(ID_FRAME.ID_BAGFRAME));
+			// the bag opened: the weapon tab, then the bag's weapon uid 2
+			Until(1007);
+			AssertMaskOn("BagFrame(Clone)/btnManager/OnClickWeaponBtn");
+			G.Click("BagFrame(Clone)/btnManager/OnClickWeaponBtn");
+			Until(1009);
+			var item = ((FrameMask)Frame(ID_FRAME.ID_FRAMEMASK))._maskElem;
+			G.Wait();
+		}
+
+		[Fact]
+		public void SkippingAStepSendsItAndTheNextLoginStartsAfterIt()
+		{
+			ToTownAt(1);
+			Welcome();
+			Until(1004);
+			G.Click("FrameMask(Clone)/OnBnClickSkip");
+			G.Wait();
+			Assert.Equal(2, Guide01.GuideStep);
+			Assert.Null(Frame(ID_FRAME.ID_FRAMEMASK));
+			Assert.Equal(2000, M.GetCurRunSeqId);	// step 2 waits for the hero detail
+			G.ToTown("guide01", "123456");
+			Assert.Equal(2, M.GetCurRunStep);
+			Assert.Equal(2000, M.GetCurRunSeqId);
+			Assert.Null(Frame(ID_FRAME.ID_DIALOG));
+		}
+
+		[Fact]
+		public void AStepWithoutRowsMeansTheGuideIsOver()
+		{
+			G.ToTown("demo01", "123456");	// 99
+			Assert.True(M == null);	// destroyed, its table emptied
+			Assert.Empty(GuideSequence.dic);
+			G.NewRole();	// a new role starts at 99 too
+			Assert.True(M == null);
+			Assert.Null(Frame(ID_FRAME.ID_DIALOG));
+		}
+
+		[Fact]
+		public void ClickOutsideTheMaskTargetIsIgnored()
+		{
+			ToTownAt(1);
+			Welcome();
+			Until(1004);
+			G.Click("FrameMask(Clone)/_maskElem/OnBnClickEventCutOut");	// the mask around the hole
+			G.H.Frames(30);
+			Assert.Equal(1004, M.GetCurRunSeqId);
+			Assert.NotNull(Frame(ID_FRAME.ID_FRAMEMASK));
+			Assert.Equal(1, Guide01.GuideStep);
+		}
+	}
+}
