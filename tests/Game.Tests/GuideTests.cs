@@ -55,6 +55,10 @@ namespace Game.Tests
 		[Fact]
 		public void NewPlayerGuideRunsFromTheLoginStep()
 		{
+			// prefab data: the bag's weapon grid is its weapon panel's (the host makes two)
+			G.ToLogin();
+			var bag = Resources.Load<GameObject>("UI/BagFrame").GetComponent<BagFrame>();
+			bag.weaponTable_UItalbe = bag.elem_weapon.weaponTable;
 			ToTownAt(0);	// 0: never started, read as step 1
 			Assert.Equal(1, M.GetCurRunStep);
 			Welcome();
@@ -69,8 +73,17 @@ namespace Game.Tests
 			AssertMaskOn("BagFrame(Clone)/btnManager/OnClickWeaponBtn");
 			G.Click("BagFrame(Clone)/btnManager/OnClickWeaponBtn");
 			Until(1009);
-			var item = ((FrameMask)Frame(ID_FRAME.ID_FRAMEMASK))._maskElem;
+			string cell = "BagFrame(Clone)/elem_weapon/weaponTable/cell0";
+			Assert.Equal(2, G.H.Find(cell).GetComponent<SingleItem_Bag>().ItemId);
+			AssertMaskOn(cell);
+			G.Click(cell);
+			// the action: the global mask for 1 s; then the 0.5 s timer ends the step, which goes to the server
+			Until(1011);
+			Assert.True(CommonUIManager.Instance.commonFrame.GlobalMask._trsMask.gameObject.activeSelf);
+			Until(2000);
 			G.Wait();
+			Assert.Equal(2, Guide01.GuideStep);
+			Assert.Equal(2, M.GetCurRunStep);
 		}
 
 		[Fact]
