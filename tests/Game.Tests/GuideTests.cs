@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +13,13 @@ namespace Game.Tests
 		static IFrame Frame(ID_FRAME id) { IFrame f = CommonUIManager.Instance.GetFrame(id); return f != null && f.gameObject.activeInHierarchy ? f : null; }
 
 		/// <summary>guide01 in the town, its guide at the server's step.</summary>
-		static void ToTownAt(int step)
+		static void ToTownAt(int step, int heroSoulStones = 20)
 		{
-			Guide01.GuideStep = step;
+			lock (G.H.Server.State)
+			{
+				Guide01.GuideStep = step;
+				Guide01.Items[2101] = heroSoulStones;
+			}
 			G.ToTown("guide01", "123456");
 		}
 
@@ -23,6 +28,14 @@ namespace Game.Tests
 		{
 			for (int i = 0; i < 200 && M.GetCurRunSeqId != seqId; i++) G.H.Frames(1);
 			Assert.Equal(seqId, M.GetCurRunSeqId);
+		}
+
+		/// <summary>The mask's hole sits on the widget of the target.</summary>
+		static void AssertMaskOn(string target)
+		{
+			var mask = (FrameMask)Frame(ID_FRAME.ID_FRAMEMASK);
+			Assert.NotNull(mask);
+			Assert.Equal(G.H.Find(target).GetComponentInChildren<UIWidget>().transform.position, mask._maskElem._hollow.transform.position);
 		}
 
 		/// <summary>The welcome dialog, two lines; the game stands still until it ends.</summary>
@@ -37,14 +50,18 @@ namespace Game.Tests
 			G.Click("DialogFrame(Clone)/OnClickNextDialog");
 			Assert.Null(Frame(ID_FRAME.ID_DIALOG));
 			Assert.Equal(1f, Time.timeScale);
+			Until(1004);	// player info (level >= 1) passed; the mask on the bag button, skip offered
+			AssertMaskOn("commonFrame/OnClickShowBagFrame");
 		}
 
-		/// <summary>The mask's hole sits on the widget of the target.</summary>
-		static void AssertMaskOn(string target)
+		/// <summary>From the town to hero 101's detail, through the list.</summary>
+		static void OpenHero101()
 		{
-			var mask = (FrameMask)Frame(ID_FRAME.ID_FRAMEMASK);
-			Assert.NotNull(mask);
-			Assert.Equal(G.H.Find(target).GetComponentInChildren<UIWidget>().transform.position, mask._maskElem._hollow.transform.position);
+			G.Click("commonFrame/ClickshowCharInterface");
+			G.Wait();
+			string name = GameHost.GameHost.Active().First(kv => kv.Key.StartsWith("UI Root") && kv.Key.Contains("/heroItemsList/") && kv.Key.EndsWith("/heroName_UIlabel") && kv.Value.GetComponent<UILabel>().text == "Hero 101").Key;
+			G.Click(name.Substring(0, name.Length - "heroName_UIlabel".Length) + "OnClickEvent");
+			G.Wait();
 		}
 
 		public void Dispose()
@@ -55,22 +72,20 @@ namespace Game.Tests
 		[Fact]
 		public void NewPlayerGuideRunsFromTheLoginStep()
 		{
-			// prefab data: the bag's weapon grid is its weapon panel's (the host makes two)
 			G.ToLogin();
+			// prefab data: the bag's weapon grid is its weapon panel's (the host makes two)
 			var bag = Resources.Load<GameObject>("UI/BagFrame").GetComponent<BagFrame>();
 			bag.weaponTable_UItalbe = bag.elem_weapon.weaponTable;
 			ToTownAt(0);	// 0: never started, read as step 1
 			Assert.Equal(1, M.GetCurRunStep);
 			Welcome();
-			// player info (level >= 1) passes; the mask falls on the town's bag button, with skip offered
-			Until(1004);
-			AssertMaskOn("commonFrame/OnClickShowBagFrame");
 			Assert.True(((FrameMask)Frame(ID_FRAME.ID_FRAMEMASK))._lbSkip.gameObject.activeSelf);
 			G.Click("commonFrame/OnClickShowBagFrame");
 			Assert.NotNull(Frame(ID_FRAME.ID_BAGFRAME));
 			// the bag opened: the weapon tab, then the bag's weapon uid 2
 			Until(1007);
 			AssertMaskOn("BagFrame(Clone)/btnManager/OnClickWeaponBtn");
+			Assert.False(((FrameMask)Frame(ID_FRAME.ID_FRAMEMASK))._lbSkip.gameObject.activeSelf);
 			G.Click("BagFrame(Clone)/btnManager/OnClickWeaponBtn");
 			Until(1009);
 			string cell = "BagFrame(Clone)/elem_weapon/weaponTable/cell0";
@@ -80,10 +95,11 @@ namespace Game.Tests
 			// the action: the global mask for 1 s; then the 0.5 s timer ends the step, which goes to the server
 			Until(1011);
 			Assert.True(CommonUIManager.Instance.commonFrame.GlobalMask._trsMask.gameObject.activeSelf);
-			Until(2000);
+			Until(2001);
 			G.Wait();
 			Assert.Equal(2, Guide01.GuideStep);
 			Assert.Equal(2, M.GetCurRunStep);
+			AssertMaskOn("commonFrame/ClickshowCharInterface");
 		}
 
 		[Fact]
@@ -91,15 +107,68 @@ namespace Game.Tests
 		{
 			ToTownAt(1);
 			Welcome();
-			Until(1004);
 			G.Click("FrameMask(Clone)/OnBnClickSkip");
 			G.Wait();
 			Assert.Equal(2, Guide01.GuideStep);
-			Assert.Null(Frame(ID_FRAME.ID_FRAMEMASK));
-			Assert.Equal(2000, M.GetCurRunSeqId);	// step 2 waits for the hero detail
+			Assert.Equal(2, M.GetCurRunStep);
 			G.ToTown("guide01", "123456");
 			Assert.Equal(2, M.GetCurRunStep);
-			Assert.Equal(2000, M.GetCurRunSeqId);
+			Until(2001);
+			AssertMaskOn("commonFrame/ClickshowCharInterface");
+			Assert.Null(Frame(ID_FRAME.ID_DIALOG));
+		}
+
+		[Fact]
+		public void ClickOutsideTheMaskTargetIsIgnored()
+		{
+			ToTownAt(1);
+			Welcome();
+			G.Click("FrameMask(Clone)/_maskElem/OnBnClickEventCutOut");	// the mask around the hole
+			G.H.Frames(30);
+			Assert.Equal(1004, M.GetCurRunSeqId);
+			Assert.NotNull(Frame(ID_FRAME.ID_FRAMEMASK));
+			Assert.Equal(1, Guide01.GuideStep);
+		}
+
+		[Fact]
+		public void HeroAndPetStepsThenTheGuideIsOver()
+		{
+			ToTownAt(2);
+			Until(2001);
+			OpenHero101();
+			// 20 soul stones, 20 needed for the second star: the hero listener passes, a dialog, the star-up tab masked
+			Until(2004);
+			Assert.Equal("guide_hero_star_up", ((DialogFrame)Frame(ID_FRAME.ID_DIALOG)).leftDialogText_UIlocalize.key);
+			G.Click("DialogFrame(Clone)/OnClickNextDialog");
+			Until(2006);
+			AssertMaskOn("CharacterDetailFrame(Clone)/OnClickStarup");
+			G.Click("CharacterDetailFrame(Clone)/OnClickStarup");
+			Until(3001);
+			Assert.Equal(3, Guide01.GuideStep);
+			AssertMaskOn("commonFrame/OnBnClickPet");
+			G.Click("commonFrame/OnBnClickPet");
+			G.Wait();
+			G.Click("FramePetList(Clone)/_lstPetItems/comGrid/_prefabItem/OnClickItem");
+			G.Wait();
+			// pet 201 on the grade frame, 20 soul stones for its second star
+			Until(3004);
+			G.Click("DialogFrame(Clone)/OnClickNextDialog");
+			G.Wait();
+			// the last step done: step 4 has no rows, so the guide is over, and stays so at the next login
+			Assert.Equal(4, Guide01.GuideStep);
+			Assert.True(M == null);
+			G.ToTown("guide01", "123456");
+			Assert.True(M == null);
+		}
+
+		[Fact]
+		public void HeroStepWaitsForEnoughSoulStones()
+		{
+			ToTownAt(2, 19);
+			Until(2001);
+			OpenHero101();
+			G.H.Frames(30);
+			Assert.Equal(2003, M.GetCurRunSeqId);
 			Assert.Null(Frame(ID_FRAME.ID_DIALOG));
 		}
 
@@ -112,19 +181,6 @@ namespace Game.Tests
 			G.NewRole();	// a new role starts at 99 too
 			Assert.True(M == null);
 			Assert.Null(Frame(ID_FRAME.ID_DIALOG));
-		}
-
-		[Fact]
-		public void ClickOutsideTheMaskTargetIsIgnored()
-		{
-			ToTownAt(1);
-			Welcome();
-			Until(1004);
-			G.Click("FrameMask(Clone)/_maskElem/OnBnClickEventCutOut");	// the mask around the hole
-			G.H.Frames(30);
-			Assert.Equal(1004, M.GetCurRunSeqId);
-			Assert.NotNull(Frame(ID_FRAME.ID_FRAMEMASK));
-			Assert.Equal(1, Guide01.GuideStep);
 		}
 	}
 }
