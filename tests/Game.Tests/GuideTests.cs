@@ -88,8 +88,7 @@ namespace Game.Tests
 			Assert.False(((FrameMask)Frame(ID_FRAME.ID_FRAMEMASK))._lbSkip.gameObject.activeSelf);
 			G.Click("BagFrame(Clone)/btnManager/OnClickWeaponBtn");
 			Until(1009);
-			string cell = "BagFrame(Clone)/elem_weapon/weaponTable/cell0";
-			Assert.Equal(2, G.H.Find(cell).GetComponent<SingleItem_Bag>().ItemId);
+			string cell = GameHost.GameHost.PathOf(((BagFrame)Frame(ID_FRAME.ID_BAGFRAME)).weaponTable_UItalbe.GetComponentsInChildren<SingleItem_Bag>().Single(c => c.ItemId == 2).gameObject);
 			AssertMaskOn(cell);
 			G.Click(cell);
 			// the action: the global mask for 1 s; then the 0.5 s timer ends the step, which goes to the server
