@@ -130,7 +130,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void HeroAndPetStepsThenTheGuideIsOver()
+		public void HeroAndPetSteps()
 		{
 			ToTownAt(2);
 			Until(2001);
@@ -153,11 +153,8 @@ namespace Game.Tests
 			Until(3004);
 			G.Click("DialogFrame(Clone)/OnClickNextDialog");
 			G.Wait();
-			// the last step done: step 4 has no rows, so the guide is over, and stays so at the next login
 			Assert.Equal(4, Guide01.GuideStep);
-			Assert.True(M == null);
-			G.ToTown("guide01", "123456");
-			Assert.True(M == null);
+			Assert.Equal(4000, M.GetCurRunSeqId);	// step 4 waits for the town
 		}
 
 		[Fact]
