@@ -243,6 +243,8 @@ namespace GameHost
 					}
 			}
 			BuildingFrames.Setup(asset);
+			TownFrames.Setup(asset);
+			StageFrames.Setup(asset);
 		}
 	}
 
