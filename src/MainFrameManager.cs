@@ -42,6 +42,11 @@ public class MainFrameManager
         {
             cachedFor = PublicHolder.Instance.NetWorkCallBack;
             instance.isGetDungeonInfo = false;
+            // and the last account's stage and chapter progress go with it (back to the first ones, as CopyInfo starts)
+            CopyInfo.Instance().currentDungeonID = 1;
+            CopyInfo.Instance().currentNormalChapterID = 1;
+            CopyInfo.Instance().currentEliteChapterID = 1001;
+            foreach (ChapterInfo chapter in CopyInfo.Instance().chapterInfoDic.Values) chapter.isClear = false;
         }
         return instance;
     }
