@@ -118,7 +118,7 @@ namespace GameHost
 		{
 			get
 			{
-				if (Application.loadedLevelName == "Loading") return true;
+				if (Application.loadedLevelName == "Loading" || TryFind("LoadingFrame(Clone)") != null) return true;
 				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
 				if (nw != null && ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count > 0) return true;
 				// GlobalData listens for the connect reply (conn_tran_resp) until it comes
@@ -216,6 +216,8 @@ namespace GameHost
 
 		public bool Click(string path) { return UICamera.Click(Find(path)); }
 		public bool Type(string path, string text) { return UICamera.Type(Find(path), text); }
+		/// <summary>Holds a button down (jump, fire) until it is released.</summary>
+		public bool Press(string path, bool pressed) { return UICamera.Press(Find(path), pressed); }
 
 		/// <summary>The active hierarchy under PATH (all when null), a line each: path, label text, sprite, toggle, input.</summary>
 		public string Show(string path = null)
@@ -275,6 +277,8 @@ namespace GameHost
 							Find(rest);
 							return "type needs PATH TEXT\n";
 						}
+					case "press":
+					case "release": return Press(rest, cmd == "press") ? cmd + "ed " + rest + "\n" : "not pressable: " + rest + "\n";
 					case "frames": Frames(int.Parse(rest)); return "";
 					case "wait": return Wait() ? "" : "still busy after " + WaitBound + " frames\n";
 					case "show": return Show(rest);
