@@ -158,6 +158,49 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BattleStep()
+		{
+			lock (G.H.Server.State)
+				for (int c = 1; c < 3; c++) { Guide01.Copies[c] = new GameServer.CopyRecord(); Guide01.Copies[c].Scores[1] = 150; }
+			ToTownAt(4);
+			Until(4001);
+			AssertMaskOn("MainFrame(Clone)/StartGame");
+			G.Click("MainFrame(Clone)/StartGame");
+			G.Wait();
+			G.Click("OnClickNormalBtn");
+			G.Wait();
+			G.Click("Stage1/3/BossEnemyIcon/OnClickChooseStage");
+			G.Wait();
+			G.Click("OnClickShowChooseHero");
+			G.Wait();
+			G.Click(GameHost.GameHost.PathOf(G.H.Find("allHero_UITable").GetComponentsInChildren<HeroIcon>().First(i => i.heroID == 101).gameObject) + "/OnClickHero");
+			G.Click("OnClickStartGame");
+			G.Wait();
+			Assert.Equal("game", G.Scene);
+			Assert.True(UICamera.Press(G.H.Find("FireCollider"), true));
+			// the boss road: its story, read; the boss's alert ends the listener, the game pauses for the guide's dialog
+			for (int i = 0; i < 3000 && M.GetCurRunSeqId == 4002; i++)
+			{
+				G.H.Frames(1);
+				if (G.Shown("DialogFrame(Clone)/OnClickNextDialog")) G.Click("DialogFrame(Clone)/OnClickNextDialog");
+			}
+			Assert.Equal(GameState.pause, GameManager.self.state);
+			Until(4004);
+			Assert.Equal("guide_boss", ((DialogFrame)Frame(ID_FRAME.ID_DIALOG)).leftDialogText_UIlocalize.key);
+			Assert.Equal(0f, Time.timeScale);
+			G.Click("DialogFrame(Clone)/OnClickNextDialog");
+			G.H.Frames(2);
+			// the game plays on; the last step went to the server and the guide is over
+			Assert.Equal(GameState.run, GameManager.self.state);
+			Assert.Equal(1f, Time.timeScale);
+			G.Wait();
+			Assert.Equal(5, Guide01.GuideStep);
+			Assert.True(M == null);
+			G.ToTown("guide01", "123456");
+			Assert.True(M == null);
+		}
+
+		[Fact]
 		public void HeroStepWaitsForEnoughSoulStones()
 		{
 			ToTownAt(2, 19);
