@@ -130,7 +130,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void HeroAndPetSteps()
+		public void HeroAndPetStepsPassOnEnoughSoulStones()
 		{
 			ToTownAt(2);
 			Until(2001);
@@ -158,7 +158,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BattleStep()
+		public void BossStepPausesTheRunForItsDialogAndEndsTheGuide()
 		{
 			lock (G.H.Server.State)
 				for (int c = 1; c < 3; c++) { Guide01.Copies[c] = new GameServer.CopyRecord(); Guide01.Copies[c].Scores[1] = 150; }
