@@ -60,6 +60,12 @@ namespace GameHost
 						f.SetValue(b, a);
 					}
 				}
+			if (asset.GetComponent("BagFrame") is BagFrame bag && bag.weaponTable_UItalbe != bag.elem_weapon.weaponTable)
+			{
+				// the bag's weapon grid is its weapon panel's own
+				UnityEngine.Object.DestroyImmediate(bag.weaponTable_UItalbe.gameObject);
+				bag.weaponTable_UItalbe = bag.elem_weapon.weaponTable;
+			}
 			foreach (UIBetterGrid grid in asset.GetComponentsInChildren<UIBetterGrid>(true))
 				if (grid.transform.childCount == 0 && asset.GetComponent("BagFrame") != null)
 					for (int i = 0; i < BagCells; i++)

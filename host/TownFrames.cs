@@ -25,6 +25,12 @@ namespace GameHost
 				if (enter != null) Object.DestroyImmediate(enter.gameObject);
 				Button(town, "StartGame");
 			}
+			if (asset.GetComponent("FrameMask") is FrameMask mask)
+			{
+				// the guide's mask hooks OnBnClickAction on its target's own button, it has no button of its own
+				Transform action = Child(mask.transform, "OnBnClickAction");
+				if (action != null) Object.DestroyImmediate(action.gameObject);
+			}
 			if (asset.GetComponent("ChangeNickFrame") is ChangeNickFrame nick)
 				Button(nick._change, "OnConfirmNickName");
 			foreach (Elem_Switch sw in asset.GetComponentsInChildren<Elem_Switch>(true))

@@ -73,9 +73,6 @@ namespace Game.Tests
 		public void NewPlayerGuideRunsFromTheLoginStep()
 		{
 			G.ToLogin();
-			// prefab data: the bag's weapon grid is its weapon panel's (the host makes two)
-			var bag = Resources.Load<GameObject>("UI/BagFrame").GetComponent<BagFrame>();
-			bag.weaponTable_UItalbe = bag.elem_weapon.weaponTable;
 			ToTownAt(0);	// 0: never started, read as step 1
 			Assert.Equal(1, M.GetCurRunStep);
 			Welcome();
