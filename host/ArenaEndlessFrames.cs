@@ -23,7 +23,6 @@ namespace GameHost
 		static readonly Dictionary<string, int> sizes = new Dictionary<string, int> { { "_resLine", 3 }, { "_heroItems", 3 }, { "_pvpPlayerItem", 3 } };
 		/// <summary>Elem_RankList shows a page's five rows, its children.</summary>
 		const int RankRows = 5;
-		static readonly MethodInfo fillNested = typeof(BagHeroFrames).GetMethod("FillNested", BindingFlags.NonPublic | BindingFlags.Static);
 		static readonly HashSet<GameObject> tips = new HashSet<GameObject>();
 
 		/// <summary>Called by Scenes.Wire with each frame prefab before it adds the buttons.</summary>
@@ -74,7 +73,7 @@ namespace GameHost
 				e.trComeBack.gameObject.SetActive(false);
 				e.trNewRecord.gameObject.SetActive(false);
 			}
-			fillNested.Invoke(null, new object[] { asset });
+			BagHeroFrames.FillNested(asset);
 			// a rank tab's and a sub rank's toggles call them, each kind a group of its own
 			foreach (Elem_RankTypeTab tab in asset.GetComponentsInChildren<Elem_RankTypeTab>(true))
 				Toggle(tab._toggle, tab, "OnToggleValue", 0x7a01);

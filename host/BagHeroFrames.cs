@@ -101,7 +101,7 @@ namespace GameHost
 		/// The widgets nested deeper than the engine stand-in fills (an item icon in a detail panel in a tab): null inspector
 		/// references get a child named after the field, or the ancestor holding that component.
 		/// </summary>
-		static void FillNested(GameObject asset)
+		internal static void FillNested(GameObject asset)
 		{
 			for (int pass = 0, more = 1; more > 0 && pass < 4; pass++)
 			{
