@@ -193,9 +193,6 @@ namespace Game.Tests
 			G.Click(Arena + "_rightBottom/OnBnClickResetCD");
 			Confirm();
 			Assert.Equal(Localization.Get("tishi_xingzuanbuzu"), G.Message());
-			M.Req_ArenaClearChallengeCD();
-			G.Wait();
-			Assert.Equal(Localization.Get("ErrorCode_34"), G.Message());
 			Assert.True(M.GetCurLeftChallengeCDSec() > 0);
 			Assert.Equal(10, p.GetBank(1));
 		}

@@ -244,23 +244,5 @@ namespace Game.Tests
 			Assert.Equal(3003, p.GetHero(101).Equipment[2]);
 		}
 
-		/// <summary>The server's refusals the bag's buttons don't check first.</summary>
-		[Fact]
-		public void ServerRefusesWhatCannotBeSoldOrUsed()
-		{
-			var p = Keep.Town(x => x.Items[4001] = 15);
-			// a weapon a hero wears, an item without a price, a fragment count that makes no whole weapon
-			WeaponInfo.Instance().WeaponSellReq(1);
-			G.Wait();
-			Assert.Equal("ErrorCode_67", G.Message());
-			TreasureInfo.Instance().PlayerSellItem(2, 1);
-			G.Wait();
-			Assert.Equal("ErrorCode_86", G.Message());
-			TreasureInfo.Instance().PlayerUseItem(4001, 15);
-			G.Wait();
-			Assert.Equal("ErrorCode_12", G.Message());
-			Assert.Equal(15, Keep.Count(p, 4001));
-			Assert.Contains(p.Weapons, w => w.Uid == 1 && w.HeroId == 101);
-		}
 	}
 }

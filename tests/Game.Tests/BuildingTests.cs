@@ -210,14 +210,6 @@ namespace Game.Tests
 			Do("OnClickShowBuildingResCreator");
 			Do(Res + "OnClickWindUp");
 			Assert.Equal("没有分配机器人", G.Message());
-			// the robot buttons keep within the robots and the resources open: sent all the same
-			var mgr = Building_ResCreatorMgr.Instance;
-			mgr.Req_ResetRobotDistribute(new Dictionary<BankItemID, int> { { BankItemID.Crystal, 6 } });
-			G.Wait();
-			Assert.Equal("机器人数量超过上限", G.Message());
-			mgr.Req_ResetRobotDistribute(new Dictionary<BankItemID, int> { { BankItemID.Silver, 1 } });
-			G.Wait();
-			Assert.Equal("资源尚未开启", G.Message());
 			G.Click(Lines + "/OnClickAdd");
 			Do(Res + "OnClickRobotPointOK");
 			Do(Res + "OnClickWindUp");

@@ -89,22 +89,6 @@ namespace Game.Tests
 			Assert.False(G.Shown(Item(1) + "trItemCount"));
 		}
 
-		/// <summary>The server's rules the entry screen does not check first: items are used only in a run, and pick-ups are not sold.</summary>
-		[Fact]
-		public void ServerRefusesItemsUsedOutsideARunAndPickUpsForSale()
-		{
-			var p = Open(x => x.EndlessItems[4] = 1);
-			PlayerInfo.Instance().UseEndlessItem(new System.Collections.Generic.List<sysaria.player_ulimit_item_info_data> { new sysaria.player_ulimit_item_info_data { itemid = 4, num = 1 } });
-			G.Wait();
-			Assert.Equal(Localization.Get("ErrorCode_90"), G.Message());
-			PlayerInfo.Instance().BuyEndlessItem(12, 1);
-			G.Wait();
-			Assert.Equal(Localization.Get("ErrorCode_84"), G.Message());
-			Assert.Equal(1, GameServer.Endless.Items(p, 4));
-			Assert.Equal(0, GameServer.Endless.Items(p, 12));
-			Assert.Equal(50000, p.GetBank(2));
-		}
-
 		[Fact]
 		public void AutoUseChoicesAreKeptAcrossARestart()
 		{

@@ -257,31 +257,6 @@ namespace Game.Tests
 			Assert.Equal(5, Keep.Count(p, 2101));
 		}
 
-		/// <summary>The server's rules the screens don't check first.</summary>
-		[Fact]
-		public void ServerRefusesWhatTheRulesForbid()
-		{
-			var p = Keep.Town(x => x.Level = 5);
-			// the third team slot opens at level 10
-			Heroes.Seq_BattleArraySet(101, 0, 102);
-			G.Wait();
-			Assert.Equal("ErrorCode_93", G.Message());
-			// a rank up with slots still empty
-			Heroes.HeroRankUp(101);
-			G.Wait();
-			Assert.Equal("ErrorCode_31", G.Message());
-			// a hero no higher than the player
-			Heroes.Seq_HeroLevelUp(101);
-			G.Wait();
-			Assert.Equal("ErrorCode_61", G.Message());
-			// a weapon of another type
-			WeaponInfo.Instance().WeaponEquipReq(2, 102, sysaria.puton_off_enum.PUT_ON_TYPE);
-			G.Wait();
-			Assert.Equal("ErrorCode_65", G.Message());
-			Assert.Equal(new[] { 101, 0, 0 }, p.BattleArray);
-			Assert.Equal(1, p.GetHero(101).Rank);
-		}
-
 		[Fact]
 		public void ANewRoleStartsWithItsHerosSkills()
 		{

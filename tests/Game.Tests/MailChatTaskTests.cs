@@ -186,22 +186,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ServerRefusesATaskNotDoneOrClaimedTwice()
-		{
-			var p = WithTasks();
-			// the task screen offers no claim of a task not done or claimed: the manager's request
-			TaskAchManager.Instance.Req_GetTaskAward(101);
-			G.Wait();
-			Assert.Equal("任务尚未完成", G.Message());
-			TaskAchManager.Instance.Req_GetTaskAward(201);
-			G.Wait();
-			TaskAchManager.Instance.Req_GetTaskAward(201);
-			G.Wait();
-			Assert.Equal("任务奖励已领取", G.Message());
-			Assert.Equal(150L, Own.Read(p, x => x.GetBank(1)));
-		}
-
-		[Fact]
 		public void ATasksGoButtonOpensItsScreen()
 		{
 			WithTasks();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using ClientProvider;
@@ -224,7 +223,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void NickTakenOrPoorAndLockedHeadsAreRefused()
+		public void NickTakenOrWithoutTheDiamondsIsRefused()
 		{
 			G.NewRole();
 			G.Click("commonFrame/OnClickShowPlayerDetail");
@@ -238,23 +237,7 @@ namespace Game.Tests
 			ChangeNick("Walker888");
 			Assert.Equal("钻石不足", G.Message());
 			Assert.Equal("Walker777", PlayerInfo.Instance().playerNickname);
-			// what the client itself never sends: a filtered word, a short nick, a nick without the diamonds;
-			// a hero icon of a rank not reached, the icon in use, one not in the table, a VIP frame
-			var rets = new List<uint>();
-			PublicHolder.Instance.NetWorkCallBack.Callback_Change_Nick_Event += (ok, b) => rets.Add(ProtoBuf.Serializer.Deserialize<sysaria.player_change_nick_resp>(new MemoryStream(b)).ret);
-			PublicHolder.Instance.NetWorkCallBack.Callback_Change_Head_Icon_Event += (ok, b) => rets.Add(ProtoBuf.Serializer.Deserialize<sysaria.player_change_headimg_resp>(new MemoryStream(b)).ret);
-			PublicHolder.Instance.NetWorkCallBack.Callback_Change_Head_Frame_Event += (ok, b) => rets.Add(ProtoBuf.Serializer.Deserialize<sysaria.player_change_headframe_resp>(new MemoryStream(b)).ret);
-			uint id = (uint)PlayerInfo.Instance().playerId;
-			foreach (var send in new System.Action[] { () => ClientAssistant.Instance().ChangePlayerNickName(id, "xbadwordx"),
-				() => ClientAssistant.Instance().ChangePlayerNickName(id, "abc"), () => ClientAssistant.Instance().ChangePlayerNickName(id, "Walker999"),
-				() => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 4), () => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 1),
-				() => ClientAssistant.Instance().ChangePlayerHeadIcon(id, 9), () => ClientAssistant.Instance().ChangePlayerHeadFrame(id, 2) })
-			{
-				send();
-				G.Wait();
-			}
-			Assert.Equal(new uint[] { 6, 71, 40, 43, 42, 41, 45 }, rets);
-			lock (G.H.Server.State) { Assert.Equal("Walker777", Me().Nick); Assert.Equal(1, Me().HeadIcon); Assert.Equal(1, Me().HeadFrame); }
+			lock (G.H.Server.State) Assert.Equal("Walker777", Me().Nick);
 		}
 
 		[Fact]

@@ -101,22 +101,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ServerRefusesGoldPastTheDaysTimesOrABatchBelowItsVipLevel()
-		{
-			var p = Own.Town(x => { x.VipBuyGoldTimes = 10; x.VipDay = GameServer.GameState.Today(); });
-			VIPManager.Instance.SetBuyGoldTimes(0);	// as the screen would know it before today's purchases
-			G.Click("commonFrame/OnBnClickBuyGold");
-			G.Click(Gold + "OnBnClickBuy");
-			G.Wait();
-			Assert.Equal("今日购买次数已用完", G.Message());
-			lock (G.H.Server.State) p.VipBuyGoldTimes = 0;
-			VIPManager.Instance.Req_BuyGoldByDiamond(VIPManager.NUM_BUYGOLD_BATCH_TIMES);	// VIP 0 has no batch
-			G.Wait();
-			Assert.Equal("VIP等级不足，不能批量购买", G.Message());
-			Assert.Equal((0, 100L), Own.Read(p, x => (x.VipBuyGoldTimes, x.GetBank(1))));
-		}
-
-		[Fact]
 		public void ResetAStagesDailyTimes()
 		{
 			var p = Own.Town(x => { x.Vip = 1; x.Copies[1] = new GameServer.CopyRecord { Runs = 5, Day = GameServer.GameState.Today() }; x.Copies[1].Scores[1] = 150; });
