@@ -323,6 +323,14 @@ namespace GameHost
 		/// <summary>Called by Scenes.Wire before it adds the buttons.</summary>
 		public static void Setup(GameObject asset)
 		{
+			// a UILocalize sits on the label it fills (the story dialog's lines and names, the stage and chapter names, the battle's target)
+			if (new[] { "DialogFrame", "StageChooseFrame", "StageDetailFrame", "BattleFrame" }.Any(n => asset.GetComponent(n) != null))
+				foreach (UILocalize l in asset.GetComponentsInChildren<UILocalize>(true))
+					if (l.GetComponent("UILabel") == null) l.gameObject.AddComponent<UILabel>();
+			// each side's text, name and portrait show with its panel
+			if (asset.GetComponent("DialogFrame") is DialogFrame d && d.leftIcon_Tex.transform.parent != d.trLeftDialog)
+				foreach (Component c in new Component[] { d.leftDialogText_UIlocalize, d.leftHeroName_UIlocalize, d.leftIcon_Tex, d.rightDialogText_UIlocalize, d.rightHeroName_UIlocalize, d.rightIcon_Tex })
+					c.transform.parent = c.name.StartsWith("left") ? d.trLeftDialog : d.trRightDialog;
 			// the town's stage button calls StartGame
 			if (asset.GetComponent("MainFrame") != null)
 				Button(asset.GetComponent<MainFrame>(), "StartGame");
