@@ -343,13 +343,27 @@ namespace GameHost
 				f._btnWipeTen.gameObject.AddComponent<WipeMany>().frame = f;
 				f._btnWipeTen.onClick.Add(new EventDelegate(f._btnWipeTen.GetComponent<WipeMany>(), "Run"));
 			}
+			// the sweep result's rows (loaded by name) show their items one by one, a clip each
+			if (asset.GetComponent("WipeResultFrame") != null)
+				foreach (string row in new[] { "UI/WipeReward", "UI/WipeExReward" })
+				{
+					WipeReward w = Resources.Load<GameObject>(row).GetComponent<WipeReward>();
+					if (w.singleItemAnimation == null) w.singleItemAnimation = new AnimationClip { name = "Single_Item_Animation", length = 0.3f };
+				}
 			foreach (ChallengeStarFrame f in asset.GetComponentsInChildren<ChallengeStarFrame>(true))
+			{
+				f.bestScore_UIlabel.transform.parent = f.trBestScore;	// the best record shows with its panel
 				foreach (string n in new[] { "dropItems", "trObtainedMark", "recommandPower_UIlabel", "requireCondition_UIlabel" })
 					Slots(f, n, 2);
+			}
 			foreach (BattleFrame f in asset.GetComponentsInChildren<BattleFrame>(true))
 			{
 				// three hero portraits (a tap switches), three skill buttons and the combined skill's
 				Slots(f, "_players", 3);
+				// the boss's bar, name and bar count show with the bar, once the boss attacks
+				foreach (Component c in new Component[] { f.bossHp1_UIsprite, f.bossHp2_UIsprite, f.bossHp3_UIsprite, f.bossHPBarCount_UILabel, f.bossName_UILabel })
+					c.transform.parent = f.trBossHp;
+				f.trBossHp.gameObject.SetActive(false);
 				Slots(f, "_skillIcons", 3);
 				foreach (BattleSkillIconItem icon in f._skillIcons.Concat(new[] { f._skillCombileIcon }))
 					Button(icon, "OnSkillClick");
