@@ -64,6 +64,10 @@ namespace GameHost
 					// a row is a button (OnBnClick) that shows the player's detail
 					var row = Engine.NewPlaceholder("row" + i, list.transform, typeof(Elem_RankListItem)).GetComponent<Elem_RankListItem>();
 					Engine.NewPlaceholder("OnBnClick", row.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(row, "OnBnClick"));
+					// the top three's background and badge, and the other ranks' number, show with their panels
+					row._spBgTop3.transform.parent = row._bgTop3;
+					row._spRankTop3.transform.parent = row._trRankTop3;
+					row._lbRankNormal.transform.parent = row._trRankNormal;
 				}
 			Slots(asset);
 			// the arena's win screen and the endless score screen: their clips fill them in at their end; the way back and the record stamp show then
@@ -74,6 +78,12 @@ namespace GameHost
 				e.trNewRecord.gameObject.SetActive(false);
 			}
 			BagHeroFrames.FillNested(asset);
+			// the arena's cooldown shows with its panel, the cost line with the cost panel
+			foreach (Elem_ArenaRightBottom b in asset.GetComponentsInChildren<Elem_ArenaRightBottom>(true))
+			{
+				b._lbChallengeCD.transform.parent = b._trChangeCD;
+				b._resLine.transform.parent = b._trResShow;
+			}
 			// a rank tab's and a sub rank's toggles call them, each kind a group of its own
 			foreach (Elem_RankTypeTab tab in asset.GetComponentsInChildren<Elem_RankTypeTab>(true))
 				Toggle(tab._toggle, tab, "OnToggleValue", 0x7a01);

@@ -267,7 +267,8 @@ namespace GameHost
 				// its touch points (the strike-back's places), the touch targets and the bars it puts on the screen
 				a.tag = "QTEBoss";	// the cameras' zoom events find it by its tag
 				Part(a, "ViewTarget", new Vector3(0, 1.5f, 0));
-				qte.touchPointParent = Enumerable.Range(0, 3).Select(i => Part(a, "touchpoint" + i, new Vector3(0, 1 + i, -1)).transform).ToArray();
+				// enough points for the strike-back's targets alive at once (a target lives normalTime, a new one comes each strikeInterval: 3 / 0.5)
+				qte.touchPointParent = Enumerable.Range(0, 8).Select(i => Part(a, "touchpoint" + i, new Vector3(i % 2 - 0.5f, 1 + i / 2, -1)).transform).ToArray();
 				qte.touchUI = qte.trapTouchUI = qte.rewardTouchUI = qte.strikeBackTouchUI = QteTouch();
 				qte.energyBar = Bar("UI/QTEEnergyBar");
 				qte.StrikebackTimeBar = Bar("UI/QTEStrikebackTimeBar");
@@ -364,6 +365,9 @@ namespace GameHost
 				foreach (Component c in new Component[] { f.bossHp1_UIsprite, f.bossHp2_UIsprite, f.bossHp3_UIsprite, f.bossHPBarCount_UILabel, f.bossName_UILabel })
 					c.transform.parent = f.trBossHp;
 				f.trBossHp.gameObject.SetActive(false);
+				// the blood that splashes over the screen when the hero is near death: a sprite prefab
+				GameObject blood = Resources.Load<GameObject>("UI/SplashBlood");
+				f._statusFrame.stateSplashBlood._prefabSplashBlood = blood.GetComponent("UISprite") as UISprite ?? blood.AddComponent<UISprite>();
 				Slots(f, "_skillIcons", 3);
 				foreach (BattleSkillIconItem icon in f._skillIcons.Concat(new[] { f._skillCombileIcon }))
 					Button(icon, "OnSkillClick");

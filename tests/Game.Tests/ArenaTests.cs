@@ -77,8 +77,8 @@ namespace Game.Tests
 			var p = Open(x => x.ArenaCdEnd = Now + 599);
 			Assert.True(G.Shown(Arena + "_rightBottom/_trChangeCD"));
 			Assert.False(G.Shown(Arena + "_rightBottom/_btnChange"));
-			Assert.StartsWith("09:5", G.Label(Arena + "_rightBottom/_lbChallengeCD"));
-			Assert.Equal("20", G.Label(Arena + "_rightBottom/_resLine/_lbResCount"));
+			Assert.StartsWith("09:5", G.Label(Arena + "_rightBottom/_trChangeCD/_lbChallengeCD"));
+			Assert.Equal("20", G.Label(Arena + "_rightBottom/_trResShow/_resLine/_lbResCount"));
 			G.Click(Arena + "_rightBottom/OnBnClickResetCD");
 			Confirm();
 			Assert.Equal(0, M.GetCurLeftChallengeCDSec());
@@ -255,7 +255,7 @@ namespace Game.Tests
 			Assert.Equal(101, RankListManager.Instance.RankId);
 			var first = RankListManager.Instance.lstDatas;
 			Assert.True(first[0].value >= first[4].value);
-			Assert.Equal("Rank1", G.H.Find(Ranks + "_lstRank/row0/_spRankTop3").GetComponent<UISprite>().spriteName);
+			Assert.Equal("Rank1", G.H.Find(Ranks + "_lstRank/row0/_trRankTop3/_spRankTop3").GetComponent<UISprite>().spriteName);
 			// the level list: this level-30 player on top; its second page goes on from the sixth
 			G.Click(Ranks + "_lstRankTypeTable/comTable/_prefabRankType/_lstSubTab/comGrid/_prefabSubItem[1]/_toggle");
 			G.Wait();
@@ -268,7 +268,7 @@ namespace Game.Tests
 			G.Wait();
 			Assert.Equal("2", G.Label(Ranks + "_lbCurPageIndex"));
 			Assert.True(G.Shown(Ranks + "_trPrePageBtn"));
-			Assert.Equal("6", G.Label(Ranks + "_lstRank/row0/_lbRankNormal"));
+			Assert.Equal("6", G.Label(Ranks + "_lstRank/row0/_trRankNormal/_lbRankNormal"));
 			Assert.Equal(Localization.Get("rank_my_level"), G.Label(Ranks + "_attrOne/_lbName"));
 			// the endless tab's best scores: the seed's best on top; this player is not on it
 			G.Click(Ranks + "_lstRankTypeTable/comTable/_prefabRankType[1]/_toggle");
