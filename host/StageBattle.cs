@@ -184,6 +184,7 @@ namespace GameHost
 			body.AddComponent<RunHealth>().myAIType = AIType.PLayer;
 			Part(Part(a, "underfootpoint", Vector3.zero), "smoke", Vector3.zero);
 			Part(a, "petpoint", new Vector3(-1.5f, 1.5f, 0));
+			Part(a, "hitposition", new Vector3(0, 1, 0));	// where a boss's chest and its items fly to
 			var run = a.AddComponent<RunPlayerController>();
 			run.moveSpeed = 6; run.jumpSpeed = 12; run.jumpSpeed2 = 10; run.gravity = -30; run.dodgeSpeed = 8; run.jumpInterval = 0.1f;
 			run.playerTop = Part(a, "top", new Vector3(0, 2, 0)).transform;
