@@ -247,7 +247,7 @@ namespace Game.Tests
 			// past 30 the boss road comes: its warning, the boss's words, the fight
 			Assert.True(Until(() => G.Shown("PauseFrame(Clone)/bossWarn")));
 			Assert.True(Until(() => G.Shown("DialogFrame(Clone)"), 300));
-			Assert.Equal("Story_3_1", G.H.Find("DialogFrame(Clone)/rightDialogText_UIlocalize").GetComponent<UILocalize>().key);
+			Assert.Equal("Story_3_1", G.H.Find("DialogFrame(Clone)/trRightDialog/rightDialogText_UIlocalize").GetComponent<UILocalize>().key);
 			Story();
 			Assert.True(Until(() => Gm.bossDead));
 			// the run ends (the hero's last words first): the end request, the win screen
