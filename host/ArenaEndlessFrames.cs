@@ -19,8 +19,8 @@ namespace GameHost
 	public static class ArenaEndlessFrames
 	{
 		static readonly Type[] frames = { typeof(FrameArena), typeof(FramePvPRecord), typeof(FramePvPHelp), typeof(FramePvPWin), typeof(FramePvpLose), typeof(FrameRankList), typeof(EndlessEntryFrame), typeof(EndlessGameEndFrame), typeof(FrameEndLessHelp) };
-		/// <summary>The slots of the arrays the code indexes: a help row's three rewards, a rank tooltip's three heroes, the arena battle's three rival heads.</summary>
-		static readonly Dictionary<string, int> sizes = new Dictionary<string, int> { { "_resLine", 3 }, { "_heroItems", 3 }, { "_pvpPlayerItem", 3 } };
+		/// <summary>The slots of the arrays the code indexes: a help row's three rewards, a rank tooltip's three heroes, the arena battle's three rival heads, the endless score detail's six lines.</summary>
+		static readonly Dictionary<string, int> sizes = new Dictionary<string, int> { { "_resLine", 3 }, { "_heroItems", 3 }, { "_pvpPlayerItem", 3 }, { "_attrScores", 6 } };
 		/// <summary>Elem_RankList shows a page's five rows, its children.</summary>
 		const int RankRows = 5;
 		static readonly HashSet<GameObject> tips = new HashSet<GameObject>();
@@ -76,6 +76,7 @@ namespace GameHost
 			{
 				e.trComeBack.gameObject.SetActive(false);
 				e.trNewRecord.gameObject.SetActive(false);
+				e._scoreDetail.gameObject.SetActive(false);	// the score detail opens on its button
 			}
 			BagHeroFrames.FillNested(asset);
 			// the arena's cooldown shows with its panel, the cost line with the cost panel

@@ -333,9 +333,6 @@ namespace GameHost
 			if (asset.GetComponent("DialogFrame") is DialogFrame d && d.leftIcon_Tex.transform.parent != d.trLeftDialog)
 				foreach (Component c in new Component[] { d.leftDialogText_UIlocalize, d.leftHeroName_UIlocalize, d.leftIcon_Tex, d.rightDialogText_UIlocalize, d.rightHeroName_UIlocalize, d.rightIcon_Tex })
 					c.transform.parent = c.name.StartsWith("left") ? d.trLeftDialog : d.trRightDialog;
-			// the town's stage button calls StartGame
-			if (asset.GetComponent("MainFrame") != null)
-				Button(asset.GetComponent<MainFrame>(), "StartGame");
 			// the maps, their icons and the detail's stars and drops: StageFrames
 			if (asset.GetComponent("StageChooseFrame") != null)
 				IconAtlases();

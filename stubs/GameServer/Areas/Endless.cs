@@ -146,7 +146,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The end of the run started: the score (the client's combo and distance scores, each kill's MonsterConfig
-		/// baseScore raised by the kill item, the score items picked up, the score bonus), gold (a tenth of the score
+		/// baseScore raised by the kill item, the score items picked up (less in the later loops), the score bonus), gold (a tenth of the score
 		/// and the coin items picked up) and exp (a twentieth, with its level-ups), each raised by the run's bonus items; records and place.
 		/// </summary>
 		[Request(BasicProtoBufGameMsg.BasicMsg_Player_End_Ulimit_Rungun_Req)]
@@ -167,15 +167,23 @@ namespace GameServer
 			bool killItem = p.EndlessUsed.Contains(KillItem);
 			int killPer = killItem ? Ints("UseItemConfig", KillItem, "addPer").FirstOrDefault() : 0, killAdd = killItem ? Ints("UseItemConfig", KillItem, "addNum").FirstOrDefault() : 0;
 			long score = req.snkscore + req.disscore, coins = 0;
+			// a scene level lower than the last one's starts a new loop, whose pick-ups count roundItemParam * (loop - 1) (SceneItem.CheckAdd)
+			int loop = 1, last = 0;
 			foreach (var level in req.caculvect)
 			{
+				int sceneLevel = Tables.Int("UnlimitedModeConfig", (int)level.ulid, "sceneLevel");
+				if (sceneLevel < last)
+					loop++;
+				last = sceneLevel;
+				float round = loop > 1 ? float.Parse(Tables.Cell("UnlimitedModeConfig", (int)level.ulid, "roundItemParam"), System.Globalization.CultureInfo.InvariantCulture) * (loop - 1) : 1;
 				foreach (var m in level.monstervect)
 					score += Tables.Int("MonsterConfig", (int)m, "baseScore") * (100 + killPer) / 100 + killAdd;
 				foreach (var b in level.bossvect)
 					score += Tables.Int("MonsterConfig", (int)b.bossid, "baseScore");
 				foreach (var c in level.itemcollectlist)
 				{
-					int add = Ints("UseItemConfig", (int)c.itemid, "addNum").FirstOrDefault() * (int)c.num, type = Use("itemType", (int)c.itemid);
+					int each = Ints("UseItemConfig", (int)c.itemid, "addNum").FirstOrDefault(), type = Use("itemType", (int)c.itemid);
+					int add = (loop > 1 ? (int)(each * round) : each) * (int)c.num;
 					if (type == 3)
 						score += add;
 					else if (type == 4)
