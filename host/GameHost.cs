@@ -232,7 +232,7 @@ namespace GameHost
 				// by name: GetComponent<T> would add the component to a placeholder
 				GameObject go = kv.Value;
 				if (go.GetComponent("UILabel") is UILabel l) sb.Append("  label=\"").Append(l.text).Append('"');
-				if (go.GetComponent("UISprite") is UISprite s) sb.Append("  sprite=").Append(s.spriteName);
+				if (go.GetComponent("UISprite") is UISprite s) sb.Append("  sprite=").Append(s.spriteName).Append(s.enabled ? "" : " (hidden)");
 				if (go.GetComponent("UIToggle") is UIToggle t) sb.Append("  toggle=").Append(t.value ? "on" : "off");
 				if (go.GetComponent("UIInput") is UIInput i) sb.Append("  input=\"").Append(i.value).Append('"');
 				if (go.GetComponent("UIButton") != null) sb.Append("  [button]");
@@ -274,8 +274,8 @@ namespace GameHost
 								string p = string.Join(" ", words.Take(n));
 								if (TryFind(p) != null) return Type(p, string.Join(" ", words.Skip(n))) ? "typed into " + p + "\n" : "can't type into " + p + "\n";
 							}
-							Find(rest);
-							return "type needs PATH TEXT\n";
+							// no text: the input is emptied
+							return Type(rest, "") ? "cleared " + rest + "\n" : "can't type into " + rest + "\n";
 						}
 					case "press":
 					case "release": return Press(rest, cmd == "press") ? cmd + "ed " + rest + "\n" : "not pressable: " + rest + "\n";

@@ -95,6 +95,7 @@ namespace GameHost
 			Child<ObjectPool>(ui, "ObjectPool");
 			EmptyLists(ui);
 			ui.SetActive(true);
+			TownFrames.TopBar(cum.commonFrame);
 
 			WireFrames();
 			Root("Elem_LoginScene", typeof(Elem_LoginScene));

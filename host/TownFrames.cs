@@ -1,4 +1,5 @@
-// The start: the town's, the top bar's and the player settings' prefab data their code implies (the stage button, the resource pop list's buttons, the nick confirm, the switches, the head icon and frame cells, the icon atlases' sprites, the level-up popup's atlases).
+// The start: the town's, the top bar's and the player settings' prefab data their code implies (the stage button, the resource pop list's buttons, the nick confirm, the switches, the head icon and frame cells, the icon atlases' sprites, the level-up popup's atlases, the message box's labels, the red points on the town's and the top bar's buttons).
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -23,14 +24,21 @@ namespace GameHost
 				// the stage button calls StartGame; OnClickEnterDungeon is where its replies end
 				Transform enter = Child(town.transform, "OnClickEnterDungeon");
 				if (enter != null) Object.DestroyImmediate(enter.gameObject);
-				Button(town, "StartGame");
+				if (Child(town.transform, "StartGame") == null) Button(town, "StartGame");
+				Badges(town.transform, TownBadges);
 			}
+			if (asset.GetComponent("FrameChat") is FrameChat chat)
+				chat._redPoint._CheckTypeMask = (int)RedPointCheckType.ChatNewNtf;
 			if (asset.GetComponent("FrameMask") is FrameMask mask)
 			{
 				// the guide's mask hooks OnBnClickAction on its target's own button, it has no button of its own
 				Transform action = Child(mask.transform, "OnBnClickAction");
 				if (action != null) Object.DestroyImmediate(action.gameObject);
 			}
+			// the message box's title and text: each UILocalize sits on its label
+			if (asset.GetComponent("ChooseWarningFrame") is ChooseWarningFrame warn)
+				foreach (UILocalize loc in new[] { warn.title_UIlocalize, warn.content_UIlocalize })
+					if (loc.GetComponent("UILabel") == null) loc.gameObject.AddComponent<UILabel>();
 			if (asset.GetComponent("ChangeNickFrame") is ChangeNickFrame nick)
 				Button(nick._change, "OnConfirmNickName");
 			foreach (Elem_Switch sw in asset.GetComponentsInChildren<Elem_Switch>(true))
@@ -38,6 +46,9 @@ namespace GameHost
 				// index 0 the on sprite, 1 the off one; the slider tells the switch its value
 				sw._strSliderSpriteName = new[] { "switch_bg_on", "switch_bg_off" };
 				sw._strThumbSpriteName = new[] { "switch_on", "switch_off" };
+				// the slider starts on (value 1), its sprites too
+				sw._spriteSlider.spriteName = "switch_bg_on";
+				sw._spriteThumb.spriteName = "switch_on";
 				sw._sldSwitch.onChange.Add(new EventDelegate(sw.gameObject.AddComponent<SwitchRelay>(), "Run"));
 			}
 			// the cells these frames load themselves (ResourceManager "HeadIcon", "HeadFrameChoose")
@@ -68,6 +79,40 @@ namespace GameHost
 				if (d.Length < 2 || d[0].Length == 0) continue;
 				UIAtlas atlas = Resources.Load<UIAtlas>("Icons/" + d[1]);
 				if (atlas.GetSprite(d[0]) == null) atlas.spriteList.Add(new UISpriteData { name = d[0] });
+			}
+		}
+
+		const RedPointCheckType Hero = RedPointCheckType.HeroRankUp | RedPointCheckType.HeroCanGainOrStarUp | RedPointCheckType.WeaponCanEquiped | RedPointCheckType.WidgetCanEquiped;
+		static readonly Dictionary<string, RedPointCheckType> TownBadges = new Dictionary<string, RedPointCheckType>
+		{
+			["OnClickMailBox"] = RedPointCheckType.NewMail, ["OnClickArenaFrame"] = RedPointCheckType.BeAttackedInArena,
+			["OnClickShop"] = RedPointCheckType.RandomShopRefresh, ["OnClickLottery"] = RedPointCheckType.LotteryFree,
+			["OnClickShowBuildingStorage"] = RedPointCheckType.BuildingCanUpgrade_Storage, ["OnClickShowResourceBtn"] = RedPointCheckType.BuildingCanUpgrade_Make,
+			["OnClickShowBuildingResCreator"] = RedPointCheckType.BuildingCanUpgrade_ResCreator | RedPointCheckType.ResBuildingCanHarvest,
+			["OnClickShowBuildingUpgrade"] = RedPointCheckType.BuildingCanUpgrade_Time,
+		}, TopBadges = new Dictionary<string, RedPointCheckType>
+		{
+			["OnClickTask"] = RedPointCheckType.CompleteTask, ["ClickshowCharInterface"] = Hero, ["OnBnClickLotter"] = RedPointCheckType.LotteryFree,
+			["OnBnClickPet"] = RedPointCheckType.PetRankUp | RedPointCheckType.PetCanGainOrStarUp, ["OnClickShowBagFrame"] = RedPointCheckType.ItemCanCombine,
+		};
+
+		/// <summary>The top bar's red points, made by Scenes.Login once the UI's managers are up (RedPoint listens to RedPointCheckManager).</summary>
+		public static void TopBar(CommonFrame top) { Badges(top.transform, TopBadges); }
+
+		/// <summary>A "redPoint" sprite under each button, its RedPoint watching the button's types (shown while any is on).</summary>
+		static void Badges(Transform root, Dictionary<string, RedPointCheckType> badges)
+		{
+			foreach (var b in badges)
+			{
+				Transform button = Child(root, b.Key);
+				if (button == null || Child(button, "redPoint") != null) continue;
+				GameObject dot = Engine.NewPlaceholder("redPoint", button, typeof(UISprite));
+				dot.SetActive(false);
+				dot.GetComponent<UISprite>().spriteName = "red_point";
+				var rp = dot.AddComponent<RedPoint>();
+				rp._CheckTypeMask = (int)b.Value;
+				Object.DestroyImmediate(rp._trAutoValueGetFrom.gameObject);
+				dot.SetActive(true);
 			}
 		}
 
