@@ -1,4 +1,4 @@
-// The start: the town's, the top bar's and the player settings' prefab data their code implies (the stage button, the resource pop list's buttons, the nick confirm, the switches, the head icon and frame cells, the icon atlases' sprites, the level-up popup's atlases, the message box's labels, the red points on the town's and the top bar's buttons).
+// The start: the town's, the top bar's and the player settings' prefab data their code implies (the stage button, the resource pop list's buttons, the nick confirm, the switches, the head icon and frame cells, the icon atlases' sprites, the level-up popup's atlases and its show's clips, the message box's labels, the red points on the town's and the top bar's buttons).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -63,6 +63,11 @@ namespace GameHost
 				if (Child(cell.transform, "OnPressHeadFrame") == null)
 					Engine.NewPlaceholder("OnPressHeadFrame", cell.transform, typeof(UIEventTrigger)).GetComponent<UIEventTrigger>().onPress.Add(new EventDelegate(cell, "OnPressHeadFrame"));
 			}
+			// the show after it plays the start and the model clips (LotterAnimEffectType's order)
+			if (asset.GetComponent("FrameExhibitShow") != null)
+				foreach (Elem_LotteryAnimEffect e in asset.GetComponentsInChildren<Elem_LotteryAnimEffect>(true))
+					if (e._anims.Length == 0)
+						e._anims = new[] { "start", "model" }.Select(n => Engine.NewPlaceholder(n, e.transform).AddComponent<Animation>()).ToArray();
 			// the items it shows look their type sprite up in the atlas
 			if (asset.GetComponent("FramePlayerLevelUp") != null)
 				foreach (UISprite s in asset.GetComponentsInChildren<UISprite>(true))

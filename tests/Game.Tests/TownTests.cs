@@ -283,7 +283,9 @@ namespace Game.Tests
 			Assert.Equal("2", G.Label(F + "_lbAfter1"));
 			Assert.Equal("Next goal: level 2", G.Label(F + "_lbRemainder"));
 			Assert.Equal("Hero 102 Card", G.Label(F + "_lstItem/comGrid/_prefabItem/itemName_UIlabel"));
-			// the card's hero was new: the show, without the pieces it turns into when owned
+			// the card's hero was new: the server pushed it, the show (after its start clip), without the pieces it turns into when owned
+			Assert.True(HeroInfo.Instance().heroProperDic.ContainsKey(102));
+			G.H.Frames(40);
 			Assert.Equal("恭喜你获得英雄", G.Label("FrameExhibitShow(Clone)/_heroShow/_lbTitle"));
 			Assert.False(G.Shown("FrameExhibitShow(Clone)/_heroShow/_trHeroItemWnd"));
 			G.Click("FrameExhibitShow(Clone)/_heroShow/OnBnClickOk");

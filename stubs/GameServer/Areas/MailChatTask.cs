@@ -190,7 +190,9 @@ namespace GameServer
 				for (int i = 0; i < ids.Count && i < nums.Count; i++)
 					Vip.Give(p, ids[i], nums[i], resp.itemvect);
 				int exp = Tables.Int("MissionConfig", id, "MissionCompleteEXP");
-				AddExp(p, exp, resp.lvlupaward, resp.itemvect);
+				var up = PlayerArea.AddExp(s, p, exp);
+				resp.lvlupaward.AddRange(up.Shown);
+				resp.itemvect.AddRange(up.Added);
 				resp.level = (uint)p.Level;
 				resp.exp = (uint)p.Exp;
 				resp.awardexp = (uint)Math.Max(0, exp);
@@ -201,22 +203,6 @@ namespace GameServer
 			s.Send(resp);
 			if (resp.ret == 0)
 				Town.SendRedSpots(s);
-		}
-
-		/// <summary>Exp raises the level while BaseLevel(level).needExp is reached and the next level has a row; each level's levelGift is given.</summary>
-		static void AddExp(Player p, int exp, List<itemdata> shown, List<itemdata> added)
-		{
-			p.Exp += Math.Max(0, exp);
-			for (int need; (need = Tables.Int("BaseLevel", p.Level, "needExp")) > 0 && p.Exp >= need && Tables.Row("BaseLevel", p.Level + 1) != null;)
-			{
-				p.Exp -= need;
-				int gift = Tables.Int("BaseLevel", p.Level, "levelGift");
-				p.Level++;
-				var given = new List<itemdata>();
-				Vip.GiveGift(p, gift, given);
-				shown.AddRange(given);
-				added.AddRange(given);
-			}
 		}
 
 		/// <summary>The player's record of a task, a new (unsaved) one when there is none.</summary>
