@@ -97,7 +97,7 @@ namespace GameHost
 			["OnClickShowBuildingUpgrade"] = RedPointCheckType.BuildingCanUpgrade_Time,
 		}, TopBadges = new Dictionary<string, RedPointCheckType>
 		{
-			["OnClickTask"] = RedPointCheckType.CompleteTask, ["ClickshowCharInterface"] = Hero, ["OnBnClickLotter"] = RedPointCheckType.LotteryFree,
+			["OnClickTask"] = RedPointCheckType.CompleteTask, ["ClickshowCharInterface"] = Hero,
 			["OnBnClickPet"] = RedPointCheckType.PetRankUp | RedPointCheckType.PetCanGainOrStarUp, ["OnClickShowBagFrame"] = RedPointCheckType.ItemCanCombine,
 		};
 
