@@ -89,6 +89,9 @@ namespace GameHost
 				var drag = c.myHeroItem.gameObject.AddComponent<DragDropItem_Hero>();
 				drag.cloneOnDrag = true;
 				drag.restriction = UIDragDropItem.Restriction.PressAndHold;
+				// the template stays off (its copies are turned on), and so does its in-team mark, which only a summoned hero's sets
+				c.myHeroItem.trOnStage.gameObject.SetActive(false);
+				c.myHeroItem.gameObject.SetActive(false);
 			}
 		}
 

@@ -277,6 +277,17 @@ namespace GameHost
 							Find(rest);
 							return "type needs PATH TEXT\n";
 						}
+					case "drag":
+						{
+							// PATH and TARGET split at the space where both name an object
+							string[] words = rest.Split(' ');
+							for (int n = 1; n < words.Length; n++)
+							{
+								GameObject item = TryFind(string.Join(" ", words.Take(n))), target = TryFind(string.Join(" ", words.Skip(n)));
+								if (item != null && target != null) return UICamera.DragAndDrop(item, target) ? "dragged onto " + PathOf(target) + "\n" : "can't drag " + PathOf(item) + "\n";
+							}
+							return "drag needs PATH TARGET, each naming one active object\n";
+						}
 					case "press":
 					case "release": return Press(rest, cmd == "press") ? cmd + "ed " + rest + "\n" : "not pressable: " + rest + "\n";
 					case "frames": Frames(int.Parse(rest)); return "";
@@ -286,7 +297,7 @@ namespace GameHost
 					case "drop": Drop(); return "connection dropped\n";
 					case "kick": return OtherLogin(rest.Split(' ')[0], rest.Split(' ').Skip(1).FirstOrDefault() ?? "") + "\n";
 					case "quit": Quit = true; return "";
-					default: return "commands: click PATH, type PATH TEXT, frames N, wait, show [PATH], status, drop, kick ACCOUNT PASSWORD, quit\n";
+					default: return "commands: click PATH, type PATH TEXT, drag PATH TARGET, frames N, wait, show [PATH], status, drop, kick ACCOUNT PASSWORD, quit\n";
 				}
 			}
 			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IOException)
