@@ -47,6 +47,7 @@ namespace GameHost
 					{
 						Type t = game.GetTypes().FirstOrDefault(x => typeof(MonoBehaviour).IsAssignableFrom(x) && string.Equals(x.Name, f.Name, StringComparison.OrdinalIgnoreCase));
 						if (t != null && go.GetComponent(t.Name) == null) go.AddComponent(t);
+						Prefab(asset, go);
 					}
 					if (f.FieldType.IsArray && sizes.TryGetValue(f.Name, out int n) && ((Array)f.GetValue(b)).Length == 0)
 					{
@@ -89,10 +90,18 @@ namespace GameHost
 				var drag = c.myHeroItem.gameObject.AddComponent<DragDropItem_Hero>();
 				drag.cloneOnDrag = true;
 				drag.restriction = UIDragDropItem.Restriction.PressAndHold;
-				// the template stays off (its copies are turned on), and so does its in-team mark, which only a summoned hero's sets
+				// its in-team mark is off until a summoned hero's is set
 				c.myHeroItem.trOnStage.gameObject.SetActive(false);
-				c.myHeroItem.gameObject.SetActive(false);
+				Prefab(asset, c.myHeroItem.gameObject);
 			}
+		}
+
+		/// <summary>A list's template is a prefab, not a part of the frame: active, under an inactive holder, so it is not shown and its copies start active.</summary>
+		static void Prefab(GameObject asset, GameObject template)
+		{
+			Transform holder = asset.transform.Find("prefabs") ?? Engine.NewPlaceholder("prefabs", asset.transform).transform;
+			holder.gameObject.SetActive(false);
+			template.transform.parent = holder;
 		}
 
 		static void Button(MonoBehaviour b, string method)
