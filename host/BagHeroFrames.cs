@@ -17,7 +17,7 @@ namespace GameHost
 
 	public static class BagHeroFrames
 	{
-		static readonly Type[] frames = { typeof(BagFrame), typeof(CharacterInterfaceFrame), typeof(CharacterDetailFrame), typeof(ChooseWeaponFrame), typeof(ChooseWidgetFrame), typeof(PetChooseFrame), typeof(EquipItemFrame), typeof(PetPieceRouteFrame) };
+		static readonly Type[] frames = { typeof(BagFrame), typeof(CharacterInterfaceFrame), typeof(CharacterDetailFrame), typeof(ChooseWeaponFrame), typeof(ChooseWidgetFrame), typeof(PetChooseFrame), typeof(EquipItemFrame), typeof(PetPieceRouteFrame), typeof(ItemDetailFrame) };
 		/// <summary>The slots of the arrays the code indexes: five bag tabs, three team slots, six rank-up items, five skills, attribute rows.</summary>
 		static readonly Dictionary<string, int> sizes = new Dictionary<string, int>
 		{
