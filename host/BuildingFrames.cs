@@ -30,9 +30,13 @@ namespace GameHost
 				res._lstTurnStatContainer._ResContainter = res._lstResContainer;
 				Template(res._lstTurnStatContainer._PrefabLine);
 				Template(res._lstTotalStatContainer._prefabLine);
+				OwnButton(res, res._btnLevUp, "OnClickLevelUp");
 			}
 			if (asset.GetComponent("FrameBuildingStorage") is FrameBuildingStorage storage)
+			{
 				storage._itemsLevelUp = Items(storage.transform, 3);
+				OwnButton(storage, storage._btnLevelUp, "OnBnClickLevelUp");
+			}
 			if (asset.GetComponent("FrameBuidingUpgrade") is FrameBuidingUpgrade time)
 				time._items = Enumerable.Range(0, 2).Select(i =>
 				{
@@ -48,6 +52,14 @@ namespace GameHost
 					cell.needItemGrid_UIgrid.hideInactive = false;
 					Button(cell, "OnClickMakeItem");
 				}
+		}
+
+		/// <summary>The handler on the button the frame switches off when the level-up can't be had, named after it.</summary>
+		static void OwnButton(MonoBehaviour frame, UIButton button, string method)
+		{
+			Object.DestroyImmediate(frame.transform.Cast<Transform>().First(c => c.name == method).gameObject);
+			button.name = method;
+			button.onClick.Add(new EventDelegate(frame, method));
 		}
 
 		static UIAtlas Atlas(Transform t) { return Engine.NewPlaceholder("atlas", t, typeof(UIAtlas)).GetComponent<UIAtlas>(); }

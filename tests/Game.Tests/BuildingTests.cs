@@ -166,8 +166,7 @@ namespace Game.Tests
 			var p = Role(p => { p.Items.Clear(); p.Bank[7] = 5; });
 			Do("OnClickShowBuildingStorage");
 			Assert.Equal("Require_Material", G.Label(Store + "_lbLevUpInfo"));
-			Do(Store + "OnBnClickLevelUp");
-			Assert.Equal("ErrorCode_34", G.Message());	// PROPS_ITEM_LACK
+			Assert.False(G.H.Click(Store + "OnBnClickLevelUp"));	// the frame switches its button off
 			Assert.Equal("等级1", G.Label(Store + "_lbLev"));
 			Do(Store + "OnBnClickClose");
 			Do("OnClickShowResourceBtn");
