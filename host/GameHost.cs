@@ -232,7 +232,7 @@ namespace GameHost
 				// by name: GetComponent<T> would add the component to a placeholder
 				GameObject go = kv.Value;
 				if (go.GetComponent("UILabel") is UILabel l) sb.Append("  label=\"").Append(l.text).Append('"');
-				if (go.GetComponent("UISprite") is UISprite s) sb.Append("  sprite=").Append(s.spriteName);
+				if (go.GetComponent("UISprite") is UISprite s) sb.Append("  sprite=").Append(s.spriteName).Append(s.enabled ? "" : " (hidden)");
 				if (go.GetComponent("UIToggle") is UIToggle t) sb.Append("  toggle=").Append(t.value ? "on" : "off");
 				if (go.GetComponent("UIInput") is UIInput i) sb.Append("  input=\"").Append(i.value).Append('"');
 				if (go.GetComponent("UIButton") != null) sb.Append("  [button]");
@@ -274,8 +274,19 @@ namespace GameHost
 								string p = string.Join(" ", words.Take(n));
 								if (TryFind(p) != null) return Type(p, string.Join(" ", words.Skip(n))) ? "typed into " + p + "\n" : "can't type into " + p + "\n";
 							}
-							Find(rest);
-							return "type needs PATH TEXT\n";
+							// no text: the input is emptied
+							return Type(rest, "") ? "cleared " + rest + "\n" : "can't type into " + rest + "\n";
+						}
+					case "drag":
+						{
+							// PATH and TARGET split at the space where both name an object
+							string[] words = rest.Split(' ');
+							for (int n = 1; n < words.Length; n++)
+							{
+								GameObject item = TryFind(string.Join(" ", words.Take(n))), target = TryFind(string.Join(" ", words.Skip(n)));
+								if (item != null && target != null) return UICamera.DragAndDrop(item, target) ? "dragged onto " + PathOf(target) + "\n" : "can't drag " + PathOf(item) + "\n";
+							}
+							return "drag needs PATH TARGET, each naming one active object\n";
 						}
 					case "press":
 					case "release": return Press(rest, cmd == "press") ? cmd + "ed " + rest + "\n" : "not pressable: " + rest + "\n";
@@ -286,7 +297,7 @@ namespace GameHost
 					case "drop": Drop(); return "connection dropped\n";
 					case "kick": return OtherLogin(rest.Split(' ')[0], rest.Split(' ').Skip(1).FirstOrDefault() ?? "") + "\n";
 					case "quit": Quit = true; return "";
-					default: return "commands: click PATH, type PATH TEXT, frames N, wait, show [PATH], status, drop, kick ACCOUNT PASSWORD, quit\n";
+					default: return "commands: click PATH, type PATH TEXT, drag PATH TARGET, frames N, wait, show [PATH], status, drop, kick ACCOUNT PASSWORD, quit\n";
 				}
 			}
 			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IOException)
