@@ -289,7 +289,7 @@ namespace GameHost
 							return "drag needs PATH TARGET, each naming one active object\n";
 						}
 					case "press":
-					case "release": return Press(rest, cmd == "press") ? cmd + "ed " + rest + "\n" : "not pressable: " + rest + "\n";
+					case "release": return Press(rest, cmd == "press") ? (cmd == "press" ? "pressed " : "released ") + rest + "\n" : "not pressable: " + rest + "\n";
 					case "frames": Frames(int.Parse(rest)); return "";
 					case "wait": return Wait() ? "" : "still busy after " + WaitBound + " frames\n";
 					case "show": return Show(rest);

@@ -83,23 +83,6 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Adds player exp and raises the level while the exp reaches BaseLevel's needExp of the level and
-		/// the next level has a row; each level reached gives its levelGift (GiftConfig prizes), listed in awards.
-		/// </summary>
-		public static void AddExp(Player p, int exp, List<itemdata> awards)
-		{
-			p.Exp += Math.Max(0, exp);
-			for (int need; (need = Tables.Int("BaseLevel", p.Level, "needExp")) > 0 && p.Exp >= need && Tables.Row("BaseLevel", p.Level + 1) != null; )
-			{
-				p.Exp -= need;
-				p.Level++;
-				int gift = Tables.Int("BaseLevel", p.Level, "levelGift");
-				if (gift > 0)
-					GiveAll(p, Ints("GiftConfig", gift, "GiftPrizeID"), Ints("GiftConfig", gift, "GiftPrizeNum"), awards);
-			}
-		}
-
-		/// <summary>
 		/// What a run of the copy at the star needs, as the client checks it and more: the copy, the star
 		/// below won, a passed prerequisite, the chapter's level, runs left today, the energy and the heroes.
 		/// </summary>
@@ -246,7 +229,9 @@ namespace GameServer
 				foreach (var i in req.itemcollectlist)
 					GiveAll(p, new[] { (int)i.itemid }, new[] { (int)i.num }, resp.itemaward);
 				int exp = ByStar(copy, "copyBaseExpAward", star);
-				AddExp(p, exp, resp.lvlupaward);
+				var up = PlayerArea.AddExp(s, p, exp);
+				resp.lvlupaward.AddRange(up.Shown);
+				resp.itemaward.AddRange(up.Added);
 				resp.itemaward.AddRange(resp.lvlupaward);
 				resp.score = (uint)score;
 				resp.level = (uint)p.Level;
