@@ -64,6 +64,9 @@ namespace GameHost
 		static readonly FieldInfo connectReply = typeof(NetWorkCallBack).GetField("Callback_FromServer_Event", BindingFlags.Instance | BindingFlags.NonPublic);
 		static readonly FieldInfo recvToken = typeof(ClientAssistant).GetField("mRecvToken", BindingFlags.Instance | BindingFlags.NonPublic);
 		static readonly FieldInfo replyQueue = typeof(NetWorkCallBack).GetField("mEventQueue", BindingFlags.Instance | BindingFlags.NonPublic);
+		static readonly FieldInfo heartBeatBack = typeof(CallbackEvent).GetField("isHeartBeatReturned", BindingFlags.Instance | BindingFlags.NonPublic);
+		static readonly FieldInfo sendThread = typeof(ClientAssistant).GetField("mSendThread", BindingFlags.Instance | BindingFlags.NonPublic);
+		static readonly FieldInfo backThread = typeof(ClientAssistant).GetField("mCallbackThread", BindingFlags.Instance | BindingFlags.NonPublic);
 
 		/// <summary>Points the engine at the data, starts the server stand-in, registers the scenes and loads Login.</summary>
 		public void Boot(Settings s)
@@ -107,10 +110,34 @@ namespace GameHost
 			for (int i = 0; i < n && !Engine.QuitRequested; i++) { Step(); Thread.Sleep(1); }
 		}
 
+		readonly System.Diagnostics.Stopwatch netClock = new System.Diagnostics.Stopwatch();
+		int netFrames;
+
+		/// <summary>One frame. While the game waits on the server (a request or a heartbeat out), its clock keeps to the wall
+		/// clock, so that the heartbeat, which counts game seconds, sees the server's real delay and not a machine's load.</summary>
 		void Step()
 		{
+			if (Awaiting)
+			{
+				if (!netClock.IsRunning) { netClock.Restart(); netFrames = 0; }
+				while (netClock.Elapsed.TotalSeconds < netFrames * Engine.FrameTime && Awaiting) Thread.Sleep(1);
+				netFrames++;
+			}
+			else netClock.Reset();
 			PointServerConfig();
 			Engine.Step();
+		}
+
+		/// <summary>A request or a heartbeat out and its reply not yet come.</summary>
+		bool Awaiting
+		{
+			get
+			{
+				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
+				if (nw == null || ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count > 0) return false;
+				CallbackEvent ce = PublicHolder.Instance.CallbackEvent;
+				return NetBusy || ce != null && ce.isInHeartBeat && !(bool)heartBeatBack.GetValue(ce);
+			}
 		}
 
 		/// <summary>A request in flight, a reply not yet handed out, or a scene loading.</summary>
@@ -118,7 +145,15 @@ namespace GameHost
 		{
 			get
 			{
-				if (Application.loadedLevelName == "Loading" || TryFind("LoadingFrame(Clone)") != null) return true;
+				return Application.loadedLevelName == "Loading" || TryFind("LoadingFrame(Clone)") != null || NetBusy;
+			}
+		}
+
+		/// <summary>A request in flight or a reply not yet handed out.</summary>
+		bool NetBusy
+		{
+			get
+			{
 				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
 				if (nw != null && ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count > 0) return true;
 				// GlobalData listens for the connect reply (conn_tran_resp) until it comes
@@ -132,9 +167,28 @@ namespace GameHost
 				if (!ClientAssistantMade) return false;
 				ClientAssistant ca = ClientAssistant.Instance();
 				UserToken tok = (UserToken)recvToken.GetValue(ca);
+				// the send and reply threads wait on their events when idle: running, one is taking a package
+				// off its queue or handing a reply on (HasBack is set before the reply reaches mEventQueue)
+				if (Working((Thread)sendThread.GetValue(ca)) || Working((Thread)backThread.GetValue(ca))) return true;
+				try { if (ca.mServerSocket != null && ca.mServerSocket.Available > 0) return true; }
+				catch (ObjectDisposedException) { }
 				return tok != null && (!tok.IsHead || tok.Offset > 0) || ca.Status == ClientStatus.TryConnect || !ca.HasSent || !ca.HasBack || ca.SendCount > 0 || ca.RecvCount > 0;
 			}
 		}
+
+		/// <summary>Not busy for MS milliseconds, with no frame run: a loaded machine may hold a thread between two of Busy's marks.</summary>
+		bool Quiet(int ms)
+		{
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			while (clock.ElapsedMilliseconds < ms)
+			{
+				if (Busy) return false;
+				Thread.Sleep(1);
+			}
+			return true;
+		}
+
+		static bool Working(Thread t) { return t != null && t.IsAlive && (t.ThreadState & ThreadState.WaitSleepJoin) == 0; }
 
 		/// <summary>Runs frames until the game has been idle for a few frames, pacing with short sleeps while it waits on the network.</summary>
 		public bool Wait()
@@ -144,7 +198,7 @@ namespace GameHost
 			{
 				Step();
 				if (Busy) idle = 0;
-				else if (++idle >= 6) return true;
+				else if (++idle >= 6 && Quiet(2)) return true;
 				Thread.Sleep(1);
 			}
 			return false;
