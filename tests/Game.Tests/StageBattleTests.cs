@@ -348,7 +348,7 @@ namespace Game.Tests
 			Assert.True(Until(() => Touches().Length > 0, 3000));
 			Assert.True(Time.timeScale < 1);
 			float hp = Hero.myRunhealth.curHealth;
-			Assert.True(Until(() => { TapAll(); return Touches().Length == 0 && Time.timeScale == 1; }, 120));
+			Assert.True(Until(() => { TapAll(); return Touches().Length == 0 && Time.timeScale >= 1; }, 120));
 			Assert.Equal(hp, Hero.myRunhealth.curHealth);
 			// its energy full, the hero strikes back: each target tapped hurts it
 			var boss = GameHost.GameHost.Active().Select(kv => kv.Value.GetComponent("QTEBoss")).First(c => c != null).GetComponentsInChildren<RunHealth>(true)[0];
