@@ -27,7 +27,7 @@ namespace Game.Tests
 				if (host != null) return host;
 				host = new GameHost.GameHost();
 				string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
-				host.Boot(new GameHost.Settings { AccountPort = 0, GamePort = 0, HeartBeat = 1f, PersistentPath = dir });
+				host.Boot(new GameHost.Settings { AccountPort = 0, GamePort = 0, PersistentPath = dir });
 				AppDomain.CurrentDomain.ProcessExit += (s, e) => { host.Stop(); try { Directory.Delete(dir, true); } catch (IOException) { } };
 				return host;
 			}

@@ -142,8 +142,8 @@ namespace Game.Tests
 			G.ToTown("demo01", "123456");
 			int beats = 0;
 			PublicHolder.Instance.NetWorkCallBack.Callback_HeartBeat_Event += (ok, b) => beats++;
-			G.H.Frames(150);	// five seconds at one beat a second
-			Assert.InRange(beats, 3, 7);
+			G.H.Frames(330);	// eleven seconds at one beat every five
+			Assert.InRange(beats, 2, 3);
 			Assert.True(PublicHolder.Instance.CallbackEvent.isHeartBeat);
 		}
 
