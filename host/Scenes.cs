@@ -107,7 +107,7 @@ namespace GameHost
 		}
 
 		/// <summary>A loaded scene or prefab has its serialized arrays and lists, never null ones.</summary>
-		static void EmptyLists(GameObject root)
+		internal static void EmptyLists(GameObject root)
 		{
 			foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>(true))
 				for (Type t = b.GetType(); t.Assembly == typeof(CommonUIManager).Assembly; t = t.BaseType)

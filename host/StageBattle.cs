@@ -104,17 +104,6 @@ namespace GameHost
 			return go;
 		}
 
-		/// <summary>A prefab's serialized arrays and lists are there, empty, never null.</summary>
-		static void EmptyLists(GameObject root)
-		{
-			foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>(true))
-				for (Type t = b.GetType(); t.Assembly == typeof(GameManager).Assembly; t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && f.GetValue(b) == null
-							&& (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
-							f.SetValue(b, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
-		}
-
 		/// <summary>The prefabs the battle loads, written once per boot.</summary>
 		static void BattleAssets()
 		{
@@ -192,7 +181,7 @@ namespace GameHost
 			run.myYao = Part(model, "yao", new Vector3(0, 1.2f, 0)).transform;
 			run.skillController = model.GetComponent<PlayerSkillController>();
 			model.GetComponent<ShotController>().skillController = run.skillController;
-			EmptyLists(a);
+			Scenes.EmptyLists(a);
 		}
 
 		/// <summary>A road or background piece: a start point, an end point length further, and count spawn points between.</summary>
@@ -210,7 +199,7 @@ namespace GameHost
 				for (int i = 1; i <= count; i++)
 					Part(points, "p" + i, new Vector3(length * i / (count + 1), 0, 0), typeof(MonsterPoint));
 			}
-			EmptyLists(a);
+			Scenes.EmptyLists(a);
 		}
 
 		/// <summary>The road's surface from x0 to x1: a floor box whose top is the piece's height.</summary>
@@ -286,7 +275,7 @@ namespace GameHost
 				block._normalBlock = Part(a, "normal", Vector3.zero);
 				block._brokenBlock = Part(a, "broken", Vector3.zero);
 			}
-			EmptyLists(a);
+			Scenes.EmptyLists(a);
 		}
 
 		/// <summary>A QTE target: a sprite a tap (OnClickQTE) answers.</summary>
@@ -319,7 +308,7 @@ namespace GameHost
 			c.size = size;
 			c.isTrigger = true;
 			foreach (Type t in components) a.AddComponent(t);
-			EmptyLists(a);
+			Scenes.EmptyLists(a);
 		}
 
 		/// <summary>Called by Scenes.Wire before it adds the buttons.</summary>
