@@ -1,4 +1,4 @@
-// The start: the pet, lottery and random shop frame prefabs' data their code implies (the pet screen's tabs, the rank item slots and buttons, the route row template, the draw show's clips, the town's and the arena's shop buttons, resource lines, the item sprites' atlases).
+// The start: the pet, lottery and random shop frame prefabs' data their code implies (the pet screen's tabs, the rank item slots and buttons, the route row template, the draw show's clips and star template, the town's and the arena's shop buttons, resource lines, the item sprites' atlases).
 using System.Linq;
 using UnityEngine;
 
@@ -45,6 +45,10 @@ namespace GameHost
 				n.singleCopyInfo.SetActive(false);
 			foreach (Elem_LotteryAnimEffect e in asset.GetComponentsInChildren<Elem_LotteryAnimEffect>(true))
 				e._anims = new[] { "start", "model" }.Select(n => Engine.NewPlaceholder(n, e.transform).AddComponent<Animation>()).ToArray();
+			// the reveal's star row, nested too deep for the placeholder filling, and its star template
+			foreach (Elem_LotteryHeroShow h in asset.GetComponentsInChildren<Elem_LotteryHeroShow>(true))
+				if (h._lstStar._prefabStar == null)
+					h._lstStar._prefabStar = Engine.NewPlaceholder("_prefabStar", h._lstStar.transform).AddComponent<Elem_UpgradeStar>();
 			// resource lines nested too deep for the placeholder filling
 			foreach (Elem_ResLine r in asset.GetComponentsInChildren<Elem_ResLine>(true))
 			{

@@ -113,6 +113,7 @@ namespace Game.Tests
 			var won = Draw(Wnd2 + "OnBnClickBuyOnce");
 			Assert.Equal(7301u, won.awardvect.Single().itemid);
 			Assert.Equal("Hero 101 Soul Stone", Shown("_lstOne").Single());
+			Assert.False(G.Shown(Show + "_itemShow"));	// the hero's show waited for its OK
 			Assert.Equal(10, TreasureInfo.Instance().GetItemCount(2101));
 			Assert.Equal(10, Tamer.Server(p => p.Items[2101]));
 		}
