@@ -86,9 +86,16 @@ namespace Game.Tests
 		{
 			Tamer.New();
 			OpenLottery();
-			var once = Draw(Wnd1 + "OnBnClickBuyOnce");
+			var pool = GameServer.Tables.Row("LotteryConfig", 1);
+			string chances = pool["LotteryDropIDChance"];
+			pool["LotteryDropIDChance"] = "1:0:0:0:0";	// the draw wins gold (gift 9001)
+			player_lottery_buy_resp once;
+			try { once = Draw(Wnd1 + "OnBnClickBuyOnce"); }
+			finally { pool["LotteryDropIDChance"] = chances; }
 			Assert.Empty(once.costvect);	// the day's first is free
-			Assert.Equal(once.awardvect.Select(i => Name(i.itemid)), Shown(once.awardvect.Count == 1 ? "_lstOne" : "_lstTen"));
+			Assert.Equal("再购买1次", G.Label(Show + "_lbBtnTitle"));
+			Assert.Equal("10000", G.Label(Show + "_resLine/_lbResCount"));
+			Assert.Equal(new[] { "Gold" }, Shown("_lstOne"));
 			G.Click(Lottery + "OnBnClickLotteryAwardWndOk");
 			int pieces = TreasureInfo.Instance().GetItemCount(2201);
 

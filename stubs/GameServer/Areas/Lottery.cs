@@ -145,19 +145,20 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Resources go to the bank (collectvect); an item to the bag (packvect), shown (awardvect). An
-		/// item whose action gives a hero or a pet (ActionConfig param1) gives it when the player has
-		/// none, else turns into param3 of item param4 (its soul stones), as the draw's show tells.
+		/// Each prize is shown (awardvect, whose count the show offers to buy again); resources go to the
+		/// bank (collectvect), an item to the bag (packvect). An item whose action gives a hero or a pet
+		/// (ActionConfig param1) gives it when the player has none, else turns into param3 of item param4
+		/// (its soul stones), as the draw's show tells.
 		/// </summary>
 		static void Award(Player p, int item, int num, player_lottery_buy_resp resp, player_add_wp_wd_pet_hero_notify added)
 		{
+			resp.awardvect.Add(new itemdata { itemid = (uint)item, itemnum = (uint)num });
 			if (item < BankIds)
 			{
 				Add(p, item, num);
 				resp.collectvect.Add(new itemdata { itemid = (uint)item, itemnum = (uint)num });
 				return;
 			}
-			resp.awardvect.Add(new itemdata { itemid = (uint)item, itemnum = (uint)num });
 			int action = Tables.Int("ItemConfig", item, "itemActionId");
 			int type = Tables.Row("ActionConfig", action) == null ? -1 : Tables.Int("ActionConfig", action, "actionType");
 			int target = Tables.Int("ActionConfig", action, "actionParam1");
