@@ -350,8 +350,9 @@ namespace GameHost
 					case "status": return Status() + "\n";
 					case "drop": Drop(); return "connection dropped\n";
 					case "kick": return OtherLogin(rest.Split(' ')[0], rest.Split(' ').Skip(1).FirstOrDefault() ?? "") + "\n";
+					case "say": return OtherLogin(rest.Split(' ')[0], rest.Split(' ').Skip(1).FirstOrDefault() ?? "", string.Join(" ", rest.Split(' ').Skip(2))) + "\n";
 					case "quit": Quit = true; return "";
-					default: return "commands: click PATH, type PATH TEXT, drag PATH TARGET, frames N, wait, show [PATH], status, drop, kick ACCOUNT PASSWORD, quit\n";
+					default: return "commands: click PATH, type PATH TEXT, drag PATH TARGET, frames N, wait, show [PATH], status, drop, kick ACCOUNT PASSWORD, say ACCOUNT PASSWORD TEXT, quit\n";
 				}
 			}
 			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IOException)
@@ -367,10 +368,10 @@ namespace GameHost
 			if (s != null) s.Close();
 		}
 
-		/// <summary>Logs ACCOUNT in from another client (account server, then game server), as a second device would.</summary>
-		public string OtherLogin(string account, string password)
+		/// <summary>Logs ACCOUNT in from another client (account server, then game server), as a second device would; with SAY, it says that line in the world channel, as another player online would.</summary>
+		public string OtherLogin(string account, string password, string say = null)
 		{
-			return OtherClient.Login(Server.AccountPort, Server.GamePort, account, password);
+			return OtherClient.Login(Server.AccountPort, Server.GamePort, account, password, say);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// The start: a second client that logs an account in from elsewhere (the account server, then the game server), over the game's framing.
+// The start: a second client that logs an account in from elsewhere (the account server, then the game server), over the game's framing, and may say a line in the world channel.
 using System;
 using System.IO;
 using System.Net.Sockets;
@@ -10,8 +10,8 @@ namespace GameHost
 {
 	public static class OtherClient
 	{
-		/// <summary>Logs in and returns the game server's answer (the server has then kicked the account's other connection).</summary>
-		public static string Login(int accountPort, int gamePort, string account, string password)
+		/// <summary>Logs in and returns the game server's answer (the server has then kicked the account's other connection); with a line to say, says it in the world channel and returns the chat's answer (the line has then gone out to the players online).</summary>
+		public static string Login(int accountPort, int gamePort, string account, string password, string say = null)
 		{
 			string loginId;
 			using (var acc = new TcpClient(GameHost.Loopback, accountPort))
@@ -26,7 +26,10 @@ namespace GameHost
 			Read<conn_tran_resp>(game);
 			Send(game, (uint)BasicProtoBufGameMsg.BasicMsg_Login_Req, new sysaria.login_req { userid = loginId, ip = GameHost.Loopback });
 			var l = Read<sysaria.login_resp>(game);
-			return l.ret == 0 ? "logged in elsewhere as player " + l.playerid : "game login refused: " + l.ret;
+			if (l.ret != 0 || say == null) return l.ret == 0 ? "logged in elsewhere as player " + l.playerid : "game login refused: " + l.ret;
+			Send(game, (uint)BasicProtoBufGameMsg.BasicMsg_Player_Chat_Content_Req, new sysaria.player_chat_content_req { playerid = l.playerid, channelid = sysaria.chat_channel_id.CHAT_CHANNEL_ID_WORLD, content = say });
+			var c = Read<sysaria.player_chat_content_resp>(game);
+			return c.ret == 0 ? "player " + l.playerid + " said: " + say : "chat refused: " + c.ret;
 		}
 
 		static void Send<T>(TcpClient c, uint id, T msg)

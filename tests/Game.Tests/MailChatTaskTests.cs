@@ -1,9 +1,3 @@
-using System;
-using System.IO;
-using System.Net.Sockets;
-using DataFormat;
-using ProtoBuf;
-using sysaria;
 using Xunit;
 using Player = GameServer.Player;
 
@@ -69,11 +63,9 @@ namespace Game.Tests
 			Assert.Equal("今日免费4次", G.Label(Chat + "_lbFreeTimes"));
 			Assert.Equal("", G.H.Find(Chat + "_input").GetComponent<UIInput>().value);
 			lock (G.H.Server.State) Assert.Equal("hello ******* there", G.H.Server.State.Chat[G.H.Server.State.Chat.Count - 1].Content);
-			using (OtherSays("大家晚上好"))
-			{
-				G.Wait();
-				Assert.Contains("大家晚上好", ChatLines());
-			}
+			OtherSays("大家晚上好");
+			G.Wait();
+			Assert.Contains("大家晚上好", ChatLines());
 			G.Click(Chat + "OnBnClickShowOrHide");	// the panel's own tab hides it
 			G.H.Frames(90);	// it slides out over the tween's second
 			Assert.False(G.H.Find("FrameChat(Clone)").GetComponent<FrameChat>().CurIsShow);
@@ -89,46 +81,18 @@ namespace Game.Tests
 			return all;
 		}
 
-		/// <summary>Another player online on a second raw connection, who says a line in the world channel.</summary>
-		static TcpClient OtherSays(string text)
+		/// <summary>Another player online, who says a line in the world channel from the host's other client.</summary>
+		static void OtherSays(string text)
 		{
-			string name = G.NewName(), login;
-			uint id;
+			string name = G.NewName();
 			lock (G.H.Server.State)
 			{
 				var s = G.H.Server.State;
-				login = s.AddAccount(name, "x").LoginId;
-				var o = s.AddPlayer(login, name);
+				var o = s.AddPlayer(s.AddAccount(name, "x").LoginId, name);
 				s.AddFirstHero(o, 102);
 				o.Level = 5;
-				id = (uint)o.Id;
 			}
-			var c = new TcpClient(GameHost.GameHost.Loopback, G.H.Server.GamePort) { ReceiveTimeout = 5000 };
-			Send(c, BasicProtoBufGameMsg.BasicMsg_Login_Req, new login_req { userid = login, ip = GameHost.GameHost.Loopback });
-			Send(c, BasicProtoBufGameMsg.BasicMsg_Player_Chat_Content_Req, new player_chat_content_req { playerid = id, channelid = chat_channel_id.CHAT_CHANNEL_ID_WORLD, content = text });
-			// the reply comes after the line went out to the others
-			for (byte[] head = new byte[20]; ;)
-			{
-				c.GetStream().ReadExactly(head);
-				var h = Serializer.Deserialize<wind_common.protohead>(new MemoryStream(head));
-				byte[] body = new byte[h.msglen];
-				c.GetStream().ReadExactly(body);
-				if (h.msgid == (uint)wind_msgid.GAME_MSGID_CLIENT_PLAYER_CHAT_CONTENT_RESP)
-				{
-					Assert.Equal(0u, Serializer.Deserialize<player_chat_content_resp>(new MemoryStream(body)).ret);
-					return c;
-				}
-			}
-		}
-
-		static void Send<T>(TcpClient c, BasicProtoBufGameMsg id, T msg)
-		{
-			var body = new MemoryStream();
-			Serializer.Serialize(body, msg);
-			var frame = new MemoryStream();
-			Serializer.Serialize(frame, new wind_common.protohead { msgid = (uint)id, msglen = (uint)body.Length });
-			body.WriteTo(frame);
-			c.GetStream().Write(frame.ToArray());
+			Assert.EndsWith(" said: " + text + "\n", G.H.Run("say " + name + " x " + text));
 		}
 
 		[Fact]
