@@ -124,6 +124,7 @@ public static class ToolsUseful
 			{
 				continue;
 			}
+			child.parent = null;
 			if (bImmediate)
 			{
 				UnityEngine.Object.DestroyImmediate(child.gameObject);

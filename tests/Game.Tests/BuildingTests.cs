@@ -69,6 +69,7 @@ namespace Game.Tests
 			Assert.Equal("+20", G.Label(Res + "_lstTurnStatContainer/_lstGrid/7_PrefabLine/_lbCount"));
 			Do(Res + "OnClickRobotPointOK");
 			Assert.Equal(2, Building_ResCreatorMgr.Instance.ResMapRobot[BankItemID.Iron]);
+			Assert.Equal("+20", G.Label(Res + "_lstTurnStatContainer/_lstGrid/7_PrefabLine/_lbCount"));
 			Assert.Equal(140, BankInfo.Instance().Crystal.value);
 			lock (G.H.Server.State)
 			{
