@@ -111,7 +111,7 @@ public class Elem_BagFrameWeapon : MonoBehaviour {
 			weaponName = "[" +  qualityName+ "]"  + weaponName +"[-]";
 			
 			string content = string.Format(Localization.Get("Sell_Confirm_Text"),weaponName);
-			frame.InitFrame(Localization.Get("tishi"),content,CalcSellPrice(choosenWeaponUniID).ToString(),2,AfterClickConfirmBtn);
+			frame.InitFrame(Localization.Get("tishi"),content,((int)CalcSellPrice(choosenWeaponUniID)).ToString(),2,AfterClickConfirmBtn);
 		}
 		else
 		{

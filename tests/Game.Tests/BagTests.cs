@@ -177,26 +177,33 @@ namespace Game.Tests
 		[Fact]
 		public void SellAWeaponWithTheRankWarningAndAWidget()
 		{
-			var p = Keep.Town();
+			var p = Keep.Town(p => p.Weapons.Find(w => w.Uid == 3).Level = 3);
 			Open("OnClickWeaponBtn");
 			Pick("elem_weapon", 0);
 			G.Click(Bag + "elem_weapon/OnClickSellWeaponBtn");
 			G.Wait();
-			// rank 3: the price (60% of what its levels cost) asked first
-			Assert.Equal("264", G.Label("ChooseWarningResourceFrame(Clone)/content2_UIlabel"));
+			// rank 3: the price (60% of what its levels cost) asked first, as the server pays it
+			Assert.Equal("432", G.Label("ChooseWarningResourceFrame(Clone)/content2_UIlabel"));
 			Assert.Contains("Weapon 5003", G.Label("ChooseWarningResourceFrame(Clone)/content1_UIlabel"));
 			G.Click("ChooseWarningResourceFrame(Clone)/OnClickConfirm");
 			G.Wait();
-			Assert.Equal(50264, Keep.Gold);
+			Assert.Equal(50432, Keep.Gold);
 			Assert.False(WeaponInfo.Instance().weaponInfoDic.ContainsKey(3));
 			Assert.DoesNotContain(p.Weapons, w => w.Uid == 3);
-			// a rank-1 widget goes at once
 			G.Click(Bag + "btnManager/OnClickWidgetBtn");
 			G.Wait();
-			Pick("elem_widget", 1);
+			Pick("elem_widget", 0);
 			G.Click(Bag + "elem_widget/OnClickSellWidgetBtn");
 			G.Wait();
-			Assert.Equal(50396, Keep.Gold);
+			Assert.Equal("120", G.Label("ChooseWarningResourceFrame(Clone)/content2_UIlabel"));
+			G.Click("ChooseWarningResourceFrame(Clone)/OnClickConfirm");
+			G.Wait();
+			Assert.Equal(50552, Keep.Gold);
+			// a rank-1 widget goes at once
+			Pick("elem_widget", 0);
+			G.Click(Bag + "elem_widget/OnClickSellWidgetBtn");
+			G.Wait();
+			Assert.Equal(50684, Keep.Gold);
 			Assert.False(WidgetInfo.Instance().widgetInfoDic.ContainsKey(1));
 		}
 
