@@ -130,7 +130,7 @@ namespace Game.Tests
 			G.Type("ItemChooseNumFrame(Clone)/numInput_UIinput", "0");
 			G.Click("ItemChooseNumFrame(Clone)/OnClickConfirmBtn");
 			G.Wait();
-			Assert.Equal("ErrorCode_12", G.Message());
+			Assert.Equal("数量为0或超出上限", G.Message());
 			Assert.Equal(5, TreasureInfo.Instance().soulStoneDic[2102]);
 			Assert.Equal(5, Keep.Count(p, 2102));
 			Assert.Equal(50000, Keep.Gold);
@@ -242,7 +242,7 @@ namespace Game.Tests
 			G.Click("rankup/equips2/OnClickItem");
 			G.Wait();
 			Assert.Equal("Equip 3003", G.Label("EquipItemFrame(Clone)/itemName_UIlabel"));
-			Assert.Equal("Bag_Text_Equip", G.Label("EquipItemFrame(Clone)/btnText_UIlabel"));
+			Assert.Equal("装备", G.Label("EquipItemFrame(Clone)/btnText_UIlabel"));
 			G.Click("EquipItemFrame(Clone)/OnClickEquipBtn");
 			G.Wait();
 			Assert.False(G.Shown("EquipItemFrame(Clone)"));

@@ -166,7 +166,7 @@ namespace Game.Tests
 		{
 			var p = Role(p => { p.Items.Clear(); p.Bank[7] = 5; });
 			Do("OnClickShowBuildingStorage");
-			Assert.Equal("Require_Material", G.Label(Store + "_lbLevUpInfo"));
+			Assert.Equal("材料不足", G.Label(Store + "_lbLevUpInfo"));
 			Assert.False(G.H.Click(Store + "OnBnClickLevelUp"));	// the frame switches its button off
 			Assert.Equal("等级1", G.Label(Store + "_lbLev"));
 			Do(Store + "OnBnClickClose");

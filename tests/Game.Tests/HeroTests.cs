@@ -79,6 +79,7 @@ namespace Game.Tests
 			var p = Keep.Town();
 			OpenDetail("Hero 102", "OnClickGeneral");
 			Assert.Equal("160", G.Label(Detail + "general/heroLevelCost_UIlabel"));
+			Assert.Equal("攻击", G.Label(Detail + "general/_lstAttrs/comGrid/_prefabAttrLine[6]/_lbName"));
 			G.Click(Detail + "general/OnClickHeroLevelup");
 			G.Wait();
 			Assert.Equal("4", G.Label(Detail + "general/heroLevel_UIlabel"));
@@ -241,7 +242,7 @@ namespace Game.Tests
 			Assert.Equal("tishi_jinbibugou_gobuy", G.H.Find("ChooseWarningFrame(Clone)/content_UIlocalize").GetComponent<UILocalize>().key);
 			Heroes.Seq_HeroLevelUp(102);
 			G.Wait();
-			Assert.Equal("ErrorCode_73", G.Message());
+			Assert.Equal("金币不足", G.Message());
 			Assert.Equal(3, Heroes.heroProperDic[102].level);
 			Assert.Equal(3, p.GetHero(102).Level);
 			// 5 soul stones, a star-up of hero 101 takes 20
@@ -249,10 +250,10 @@ namespace Game.Tests
 			OpenDetail("Hero 101", "OnClickStarup");
 			G.Click(Detail + "starup/OnClickStarUpBtn");
 			G.Wait();
-			Assert.Equal("Require_Material", G.Message());
+			Assert.Equal("材料不足", G.Message());
 			Heroes.HeroStarUp(101);
 			G.Wait();
-			Assert.Equal("ErrorCode_34", G.Message());
+			Assert.Equal("道具不足", G.Message());
 			Assert.Equal(1, Heroes.heroProperDic[101].star);
 			Assert.Equal(5, Keep.Count(p, 2101));
 		}

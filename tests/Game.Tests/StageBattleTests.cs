@@ -181,6 +181,7 @@ namespace Game.Tests
 			Assert.Equal((1, items + 2, 59L), Read(p, x => (x.Copies[1].Runs, x.Items[3001], x.GetBank(4))));
 			G.Click("WipeResultFrame(Clone)/OnClickChangeScrollView");
 			// the rest of the day's runs (4) at once: a row each
+			Assert.Equal("扫荡4次", G.Label(Detail + "_lbWipeTen"));
 			G.Click(Detail + "_btnWipeTen");
 			G.Wait();
 			Assert.True(Until(() => G.H.Find("WipeResultFrame(Clone)/rewardTable_UItalbe").transform.childCount == 4, 60));

@@ -72,6 +72,7 @@ namespace Game.Tests
 			G.H.Frames(40);
 			Assert.Equal("今日已用1/50", G.Label(Gold + "_lbTimes"));
 			Assert.Equal("1550", G.Label(Gold + "_lstLog/comGrid/_prefabLog/_lineGold/_lbResCount"));
+			Assert.Equal("暴击×1", G.Label(Gold + "_lstLog/comGrid/_prefabLog/_lbBaoJi"));
 			Assert.Equal("1600", G.Label(Gold + "_lineGold/_lbResCount"));
 			// ten more: purchases 2-5 at 10 diamonds, 6-11 at 20
 			G.Click(Gold + "OnBnClickBuyBatch");
