@@ -468,7 +468,7 @@ namespace GameHost
 	/// <summary>
 	/// Stands in for the hero's animator controller and its clips: when the animator's fireInt turns to a
 	/// clip's number the clip plays, calling its events on the model as the engine would (the shot, the
-	/// skill's damage, the end of the skill).
+	/// skill's damage, the end of the skill, the shot's StopFire).
 	/// </summary>
 	public class HeroClips : MonoBehaviour
 	{
@@ -512,6 +512,8 @@ namespace GameHost
 				time = 0;
 				hit = false;
 				gameObject.SendMessage(c.endEvent, c.endValue, SendMessageOptions.DontRequireReceiver);
+				if (playing == 1)
+					gameObject.SendMessage("StopFire", SendMessageOptions.DontRequireReceiver);	// the shot's last event: the fire stops once it is no longer held
 			}
 		}
 	}

@@ -132,6 +132,10 @@ namespace Game.Tests
 			Assert.True(Until(() => Gm.killedEnemy >= 2, 300));
 			Hold("FireCollider", false);
 			Assert.Equal(((int)Gm.curDistance).ToString(), G.Label("BattleFrame(Clone)/currentTargetValue_UIlabel"));
+			// let go: the shot's end stops the fire, no shot follows
+			Assert.True(Until(() => !Gm.IsMainSkillPressed, 30));
+			Frames(30);
+			Assert.Equal(0, Hero.animator.GetInteger("fireInt"));
 		}
 	
 		[Fact]
