@@ -348,6 +348,7 @@ namespace GameHost
 			{
 				// three hero portraits (a tap switches), three skill buttons and the combined skill's
 				Slots(f, "_players", 3);
+				f._players[0]._bIsCurPlayer = true;	// the first shows the hero on the road (the team's first); a switch swaps the heroes, not the slots
 				// the boss's bar, name and bar count show with the bar, once the boss attacks
 				foreach (Component c in new Component[] { f.bossHp1_UIsprite, f.bossHp2_UIsprite, f.bossHp3_UIsprite, f.bossHPBarCount_UILabel, f.bossName_UILabel })
 					c.transform.parent = f.trBossHp;

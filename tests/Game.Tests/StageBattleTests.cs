@@ -231,6 +231,9 @@ namespace Game.Tests
 			Assert.True(Until(() => Hero.myRunhealth.curHealth < Hero.myRunhealth.totalHealth, 300));
 			// the buff picked up on the first piece raises the attack for a while
 			Assert.True(Hero.shootController.attackPower > attack);
+			// the hero's portrait is the current one's: its health with a decimal, the buff's icon
+			Assert.Equal((Hero.myRunhealth.curHealth / Hero.myRunhealth.totalHealth * 100).ToString("0.0"), G.Label("_players0/hp_percent_UIlabel"));
+			Assert.Equal("buff_1", G.H.Find("_players0/_lstBuff/comGrid/_prefabBuff/_spIcon").GetComponent<UISprite>().spriteName);
 			Hold("FireCollider", true);
 			Assert.True(Until(() => Hero.transform.position.x > 45));
 			// the dead drop their gold, picked up on the way; an award box and a stage key too
