@@ -208,6 +208,7 @@ public class CharacterChooseFrameManager
         }
         else
         {
+            this._event.On_StartGame_Normal_Network = null;
             PublicHolder.Instance.CallbackEvent.ShowNetMessage(start_intdung_resp.ret, 2f);
         }
     }

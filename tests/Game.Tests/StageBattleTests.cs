@@ -208,6 +208,18 @@ namespace Game.Tests
 			Assert.Equal("今日次数已用完", G.Message());
 			Assert.Equal((60L, (string)null), Read(p, x => (x.GetBank(4), x.Run?.Uuid)));
 			Assert.NotEqual("game", G.Scene);
+			// back, the day's runs bought back, the second star's challenge: the team and the energy (8) once
+			G.Click("commonFrame/OnClickBackBtn");
+			G.Click("_btnBuyTimes/OnBnClickBuyTimes");
+			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
+			G.Wait();
+			G.Click(Detail + "OnClickShowChallengeStar");
+			G.Click("ChallengeStarFrame(Clone)/OnClickShowChooseHero");
+			Settle();
+			Assert.True(Until(() => { Story(); return Gm.state == GameState.run; }));
+			Assert.Equal(new[] { 101 }, Gm.playerTeam.curPlayers.Select(h => h.heroID));
+			Assert.Equal(52, BankInfo.Instance().EnergyCrystal.value);
+			Assert.Equal(52L, Read(p, x => x.GetBank(4)));
 		}
 
 		[Fact]
