@@ -103,9 +103,8 @@ public class GameEndFrame : IFrame
             }
             else
             {
-                // On this path ShowStar and CheckHighScore are never called, so isStarEnd and
-                // isBestRecordEnd stay false and Update never shows the back buttons.
                 ShowNoStarMessage();
+                isStarEnd = isBestRecordEnd = true;
             }
         }
         else

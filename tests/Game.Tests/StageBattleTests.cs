@@ -198,7 +198,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AStartWithNoRunsLeftTodayIsRefusedByTheServer()
+		public void AStartWithNoRunsLeftTodayIsRefusedThenAStarChallengeWonBelowItsPoints()
 		{
 			// the chooser doesn't count the day's runs: the start request does
 			var p = Map(2, x => { x.Copies[1].Day = GameServer.GameState.Today(); x.Copies[1].Runs = 5; });
@@ -220,6 +220,10 @@ namespace Game.Tests
 			Assert.Equal(new[] { 101 }, Gm.playerTeam.curPlayers.Select(h => h.heroID));
 			Assert.Equal(52, BankInfo.Instance().EnergyCrystal.value);
 			Assert.Equal(52L, Read(p, x => x.GetBank(4)));
+			// won without a shot, below the star's 200 points: no star, and the way back
+			Assert.True(Until(() => { Story(); return G.Shown("GameEndFrame(Clone)/trComeBack"); }));
+			Assert.True(G.Shown("GameEndFrame(Clone)/trNoStarMessage"));
+			Assert.True(G.Shown("GameEndFrame(Clone)/trOnceMore"));
 		}
 
 		[Fact]
