@@ -163,7 +163,7 @@ namespace GameHost
 			}
 		}
 
-		static readonly Regex clickMethod = new Regex("^On(Bn|Btn)?Click.+");
+		static readonly Regex clickMethod = new Regex("^On(Bn|Btn)?(Click.+|Close$)");
 
 		/// <summary>Wires every frame prefab CommonUIManager registers, once per asset.</summary>
 		static void WireFrames()

@@ -24,12 +24,17 @@ namespace Game.Tests
 			Assert.Equal("System Mail", G.Label(Item + "_lbTitle"));
 			Assert.Equal("Game Team", G.Label(Item + "_attrSender/_lbValueScale"));
 			G.Click(Item + "OnBnClickItem");
+			G.Click("FrameMailDetail(Clone)/OnBnClose");
+			Assert.False(G.Shown("FrameMailDetail(Clone)"));
+			G.Click(Item + "OnBnClickItem");
 			Assert.Equal("送你一些钻石和魂石。", G.Label("FrameMailDetail(Clone)/_lbContent"));
 			Assert.Equal("50", G.Label("FrameMailDetail(Clone)/_awardList/comGrid/_prefabRes/_lbResCount"));
 			G.Click("FrameMailDetail(Clone)/OnBnClickGetAward");
 			G.Wait();
 			Assert.True(G.Shown("FrameMailBox(Clone)/_trNoneMail"));
 			Assert.False(G.Shown(Item + "_lbTitle"));
+			G.Click("FrameMailBox(Clone)/OnBnClose");
+			Assert.False(G.Shown("FrameMailBox(Clone)"));
 			Assert.Equal((150, 2), (Own.Diamonds, TreasureInfo.Instance().GetItemCount(2101)));
 			Assert.True(Own.Read(p, x => x.Mails[0].Received));
 		}
