@@ -46,6 +46,13 @@ namespace GameHost
 			}
 		}
 
+		/// <summary>Called by Scenes.Wire after it has switched the list templates off: the defence line-up's hero icon is a prefab, so an icon made while the arena is hidden wakes.</summary>
+		public static void Templates(GameObject asset)
+		{
+			foreach (Elem_ArenaLeft l in asset.GetComponentsInChildren<Elem_ArenaLeft>(true))
+				BuildingFrames.Template(l._prefabIcon);
+		}
+
 		static void Prepare(GameObject asset)
 		{
 			foreach (EndlessEntryFrame e in asset.GetComponentsInChildren<EndlessEntryFrame>(true))

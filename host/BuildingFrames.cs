@@ -70,7 +70,7 @@ namespace GameHost
 		}
 
 		/// <summary>A list template kept under an inactive holder, itself active so its copies are.</summary>
-		static void Template(Component c)
+		internal static void Template(Component c)
 		{
 			var hold = Engine.NewPlaceholder("templates", c.transform.parent);
 			hold.SetActive(false);

@@ -227,6 +227,7 @@ namespace GameHost
 					}
 			}
 			BuildingFrames.Setup(asset);
+			ArenaEndlessFrames.Templates(asset);
 			TownFrames.Setup(asset);
 			StageFrames.Setup(asset);
 		}

@@ -63,6 +63,10 @@ namespace Game.Tests
 			G.Wait();
 			Assert.Equal(new[] { 102, 0, 0 }, M.LstDefArray);
 			Assert.Equal(new[] { 102, 0, 0 }, p.DefendArray);
+			// the line-up screen shows the hero in the slot and the line-up's power
+			Assert.Equal("Hero 102", G.Label("CharacterInterfaceFrame(Clone)/heroSlots0/_lbName"));
+			Assert.Equal(M.GetDefArrayPower().ToString(), G.Label("CharacterInterfaceFrame(Clone)/_lbPowerStat"));
+			Assert.NotEqual(0, M.GetDefArrayPower());
 			// the battle team stays as it was
 			Assert.Equal(new[] { 101, 0, 0 }, p.BattleArray);
 			G.Click("commonFrame/OnClickBackBtn");
