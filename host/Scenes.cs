@@ -164,6 +164,8 @@ namespace GameHost
 		}
 
 		static readonly Regex clickMethod = new Regex("^On(Bn|Btn)?(Click.+|Close$)");
+		/// <summary>The buttons that sit under the part the code shows and hides for them: the hero screen's arrows, the top bar's back button, the gold-for-diamonds batch button.</summary>
+		static readonly Dictionary<string, string> shownWith = new Dictionary<string, string> { ["OnClickRightBtn"] = "trRightBtn", ["OnClickShowLeftBtn"] = "trLeftBtn", ["OnClickBackBtn"] = "trBackBtn", ["OnBnClickBuyBatch"] = "_trVVIPButtonShow" };
 
 		/// <summary>Wires every frame prefab CommonUIManager registers, once per asset.</summary>
 		static void WireFrames()
@@ -202,7 +204,10 @@ namespace GameHost
 				// a button for each click handler the prefab's buttons call
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 					if (clickMethod.IsMatch(m.Name) && m.GetParameters().Length == 0 && m.ReturnType == typeof(void) && ChildNamed(b.transform, m.Name) == null)
-						Engine.NewPlaceholder(m.Name, b.transform, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(b, m.Name));
+					{
+						Transform under = shownWith.TryGetValue(m.Name, out string part) && t.GetField(part)?.GetValue(b) is Transform p ? p : b.transform;
+						Engine.NewPlaceholder(m.Name, under, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(b, m.Name));
+					}
 				// a toggle that passes its state to OnToggle(bool)
 				if (t.GetMethod("OnToggle", new[] { typeof(bool) }) != null)
 				{

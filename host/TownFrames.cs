@@ -1,4 +1,4 @@
-// The start: the town's, the top bar's and the player settings' prefab data their code implies (the stage button, the resource pop list's buttons, the nick confirm, the switches, the head icon and frame cells, the icon atlases' sprites, the level-up popup's atlases and its show's clips, the message box's labels, the red points on the town's and the top bar's buttons).
+// The start: the town's, the top bar's and the player settings' prefab data their code implies (the stage button, the frames with no way back, the resource pop list's buttons, the nick confirm, the switches, the head icon and frame cells, the icon atlases' sprites, the level-up popup's atlases and its show's clips, the message box's labels, the red points on the town's and the top bar's buttons).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -27,6 +27,9 @@ namespace GameHost
 				if (Child(town.transform, "StartGame") == null) Button(town, "StartGame");
 				Badges(town.transform, TownBadges);
 			}
+			// the frames with no way back hide the top bar's back button: the town, the battle and its story dialogs
+			if ((asset.GetComponent("MainFrame") ?? asset.GetComponent("BattleFrame") ?? asset.GetComponent("DialogFrame")) is IFrame noBack)
+				noBack.isRequireBack = false;
 			if (asset.GetComponent("FrameChat") is FrameChat chat)
 				chat._redPoint._CheckTypeMask = (int)RedPointCheckType.ChatNewNtf;
 			if (asset.GetComponent("FrameMask") is FrameMask mask)

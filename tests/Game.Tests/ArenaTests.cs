@@ -69,7 +69,7 @@ namespace Game.Tests
 			Assert.NotEqual(0, M.GetDefArrayPower());
 			// the battle team stays as it was
 			Assert.Equal(new[] { 101, 0, 0 }, p.BattleArray);
-			G.Click("commonFrame/OnClickBackBtn");
+			G.Click("commonFrame/trBackBtn/OnClickBackBtn");
 			G.Wait();
 			Assert.True(G.Shown(Arena + "_left/_lstHero/comGrid/_prefabIcon"));
 			Assert.False(G.Shown(Arena + "_left/_lstHero/comGrid/_prefabIcon[1]"));

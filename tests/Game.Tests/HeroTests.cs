@@ -85,6 +85,11 @@ namespace Game.Tests
 			Assert.Equal("4", G.Label(Detail + "general/heroLevel_UIlabel"));
 			Assert.Equal("49840", G.Label("commonFrame/resourceInfo/gold_UIlabel"));
 			Assert.Equal(4, p.GetHero(102).Level);
+			// at the last hero only the left arrow shows; it steps back to the first, Hero 101 (level 5)
+			Assert.False(G.Shown("OnClickRightBtn"));
+			G.Click(Detail + "trLeftBtn/OnClickShowLeftBtn");
+			Assert.Equal("5", G.Label(Detail + "general/heroLevel_UIlabel"));
+			Assert.False(G.Shown("OnClickShowLeftBtn"));
 		}
 
 		[Fact]

@@ -183,7 +183,7 @@ namespace Game.Tests
 			G.Wait();
 			Assert.Equal("城镇商店", G.Label(Shop + "_lbTitle"));
 			// back to the town, then the arena's award button
-			G.Click("commonFrame/OnClickBackBtn");
+			G.Click("commonFrame/trBackBtn/OnClickBackBtn");
 			G.Click("MainFrame(Clone)/OnClickArenaFrame");
 			G.Wait();
 			G.Click("FrameArena(Clone)/_rightBottom/OnBnClickAward");

@@ -75,16 +75,17 @@ namespace Game.Tests
 			G.Click("commonFrame/OnBnClickPet");
 			Assert.True(G.Shown("FramePetList(Clone)"));
 			Assert.False(G.Shown("BagFrame(Clone)"));
-			G.Click("commonFrame/OnClickBackBtn");
+			G.Click("commonFrame/trBackBtn/OnClickBackBtn");
 			Assert.True(G.Shown("MainFrame(Clone)"));
 			Assert.False(G.Shown("FramePetList(Clone)"));
+			Assert.False(G.Shown("OnClickBackBtn"));	// the town hides the back button
 			// the heroes and the stage buttons call ClickshowCharInterface and StartGame
 			foreach (var b in new[] { "MainFrame(Clone)/OnClickLottery", "MainFrame(Clone)/StartGame", "commonFrame/OnBnClickLotter", "commonFrame/ClickshowCharInterface" })
 			{
 				G.Click(b);
 				G.Wait();
 				Assert.False(G.Shown("MainFrame(Clone)"), b);
-				G.Click("commonFrame/OnClickBackBtn");
+				G.Click("commonFrame/trBackBtn/OnClickBackBtn");
 				Assert.True(G.Shown("MainFrame(Clone)"), b);
 			}
 			Assert.False(G.Shown("StageChooseFrame(Clone)"));
@@ -111,7 +112,7 @@ namespace Game.Tests
 			G.Click("MainFrame(Clone)/OnClickArenaFrame");
 			G.Wait();
 			Assert.True(G.Shown("FrameArena(Clone)"));
-			G.Click("commonFrame/OnClickBackBtn");
+			G.Click("commonFrame/trBackBtn/OnClickBackBtn");
 			Assert.True(G.Shown("MainFrame(Clone)"));
 			G.Click("commonFrame/OnBnClickFirend");
 			Assert.Equal("暂未开放，敬请期待", G.Message());

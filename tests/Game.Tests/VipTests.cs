@@ -75,7 +75,7 @@ namespace Game.Tests
 			Assert.Equal("暴击×1", G.Label(Gold + "_lstLog/comGrid/_prefabLog/_lbBaoJi"));
 			Assert.Equal("1600", G.Label(Gold + "_lineGold/_lbResCount"));
 			// ten more: purchases 2-5 at 10 diamonds, 6-11 at 20
-			G.Click(Gold + "OnBnClickBuyBatch");
+			G.Click(Gold + "_trVVIPButtonShow/OnBnClickBuyBatch");
 			Assert.Equal("批量购买10次金币", G.Label(Gold + "_batchWarning/_lbTitle"));
 			Assert.Equal("160", G.Label(Gold + "_batchWarning/_lineDiamond/_lbResCount"));
 			Assert.Equal("18250", G.Label(Gold + "_batchWarning/_lineGold/_lbResCount"));
@@ -94,6 +94,7 @@ namespace Game.Tests
 		{
 			var p = Own.Town(x => x.Bank[1] = 5);
 			G.Click("commonFrame/OnBnClickBuyGold");
+			Assert.False(G.Shown("OnBnClickBuyBatch"));	// no batch purchase at VIP 0
 			G.Click(Gold + "OnBnClickBuy");
 			G.Wait();
 			Assert.Equal("资源不足", G.Message());
