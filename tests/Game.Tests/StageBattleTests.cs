@@ -209,7 +209,7 @@ namespace Game.Tests
 			Assert.Equal((60L, (string)null), Read(p, x => (x.GetBank(4), x.Run?.Uuid)));
 			Assert.NotEqual("game", G.Scene);
 			// back, the day's runs bought back, the second star's challenge: the team and the energy (8) once
-			G.Click("commonFrame/OnClickBackBtn");
+			G.Click("commonFrame/trBackBtn/OnClickBackBtn");
 			G.Click("_btnBuyTimes/OnBnClickBuyTimes");
 			G.Click("ChooseWarningFrame(Clone)/OnClickConfirm");
 			G.Wait();
