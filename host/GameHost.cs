@@ -64,9 +64,12 @@ namespace GameHost
 		static readonly FieldInfo connectReply = typeof(NetWorkCallBack).GetField("Callback_FromServer_Event", BindingFlags.Instance | BindingFlags.NonPublic);
 		static readonly FieldInfo recvToken = typeof(ClientAssistant).GetField("mRecvToken", BindingFlags.Instance | BindingFlags.NonPublic);
 		static readonly FieldInfo replyQueue = typeof(NetWorkCallBack).GetField("mEventQueue", BindingFlags.Instance | BindingFlags.NonPublic);
-		static readonly FieldInfo heartBeatBack = typeof(CallbackEvent).GetField("isHeartBeatReturned", BindingFlags.Instance | BindingFlags.NonPublic);
 		static readonly FieldInfo sendThread = typeof(ClientAssistant).GetField("mSendThread", BindingFlags.Instance | BindingFlags.NonPublic);
 		static readonly FieldInfo backThread = typeof(ClientAssistant).GetField("mCallbackThread", BindingFlags.Instance | BindingFlags.NonPublic);
+		static readonly FieldInfo sendingId = typeof(ClientAssistant).GetField("mSendingFuncId", BindingFlags.Instance | BindingFlags.NonPublic);
+		/// <summary>The requests the protocol gives no reply (wind_msgid): they stay the one sending until another reply.</summary>
+		static readonly HashSet<int> noReply = new HashSet<int> { (int)sysaria.wind_msgid.GAME_MSGID_CLIENT_PLAYER_PAUSE_INTUNG_ULIMIT_REQ, (int)sysaria.wind_msgid.GAME_MSGID_CLIENT_LOGOUT_REQ,
+			(int)sysaria.wind_msgid.GAME_MSGID_CLIENT_FAILED_PASS_INTDUNG_REQ, (int)sysaria.wind_msgid.GAME_MSGID_CLIENT_PLAYER_SET_NEW_GUIDESN_REQ };
 
 		/// <summary>Points the engine at the data, starts the server stand-in, registers the scenes and loads Login.</summary>
 		public void Boot(Settings s)
@@ -104,39 +107,37 @@ namespace GameHost
 				if (c.serverIP == Loopback) c.serverPort = Server.GamePort;
 		}
 
-		/// <summary>Runs n frames, a millisecond apart so that replies keep up with the game's clock.</summary>
+		/// <summary>Runs n frames.</summary>
 		public void Frames(int n)
 		{
-			for (int i = 0; i < n && !Engine.QuitRequested; i++) { Step(); Thread.Sleep(1); }
+			for (int i = 0; i < n && !Engine.QuitRequested; i++) Step();
 		}
 
-		readonly System.Diagnostics.Stopwatch netClock = new System.Diagnostics.Stopwatch();
-		int netFrames;
+		/// <summary>Seconds a frame's end waits at most for the server's answer; a server that has not answered by then is
+		/// met as it is (the game's own heartbeat and waiting circle take over).</summary>
+		public double ReplyBound = 10;
+		bool gaveUp;
 
-		/// <summary>One frame. While the game waits on the server (a request or a heartbeat out), its clock keeps to the wall
-		/// clock, so that the heartbeat, which counts game seconds, sees the server's real delay and not a machine's load.</summary>
+		/// <summary>One frame, then the server's answer to what the frame sent (a request, a heartbeat), as a server that
+		/// answers within the frame: the game meets each reply on the frame after its request, whatever the machine's load.</summary>
 		void Step()
 		{
-			if (Awaiting)
-			{
-				if (!netClock.IsRunning) { netClock.Restart(); netFrames = 0; }
-				while (netClock.Elapsed.TotalSeconds < netFrames * Engine.FrameTime && Awaiting) Thread.Sleep(1);
-				netFrames++;
-			}
-			else netClock.Reset();
 			PointServerConfig();
 			Engine.Step();
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			while (!gaveUp && Awaiting) { if (clock.Elapsed.TotalSeconds > ReplyBound) gaveUp = true; else Thread.Sleep(1); }
+			if (!Awaiting) gaveUp = false;
 		}
 
-		/// <summary>A request or a heartbeat out and its reply not yet come.</summary>
+		/// <summary>A request or a heartbeat out on a live connection, or the connection's first reply, not yet queued for the game.</summary>
 		bool Awaiting
 		{
 			get
 			{
 				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
-				if (nw == null || ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count > 0) return false;
-				CallbackEvent ce = PublicHolder.Instance.CallbackEvent;
-				return NetBusy || ce != null && ce.isInHeartBeat && !(bool)heartBeatBack.GetValue(ce);
+				if (nw == null || !ClientAssistantMade || ClientAssistant.Instance().Status == ClientStatus.Disconnected) return false;
+				// or the connect reply (conn_tran_resp) that GlobalData listens for
+				return InFlight || ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count == 0 && connectReply.GetValue(nw) != null;
 			}
 		}
 
@@ -157,7 +158,15 @@ namespace GameHost
 				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
 				if (nw != null && ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count > 0) return true;
 				// GlobalData listens for the connect reply (conn_tran_resp) until it comes
-				if (nw != null && connectReply.GetValue(nw) != null) return true;
+				return nw != null && connectReply.GetValue(nw) != null || InFlight;
+			}
+		}
+
+		/// <summary>A request on its way to the server or its reply (with the server's pushes) on its way back.</summary>
+		bool InFlight
+		{
+			get
+			{
 				// the server stand-in answers under this lock: held means a reply (or its pushes) is being made
 				if (Server != null)
 				{
@@ -172,7 +181,10 @@ namespace GameHost
 				if (Working((Thread)sendThread.GetValue(ca)) || Working((Thread)backThread.GetValue(ca))) return true;
 				try { if (ca.mServerSocket != null && ca.mServerSocket.Available > 0) return true; }
 				catch (ObjectDisposedException) { }
-				return tok != null && (!tok.IsHead || tok.Offset > 0) || ca.Status == ClientStatus.TryConnect || !ca.HasSent || !ca.HasBack || ca.SendCount > 0 || ca.RecvCount > 0;
+				// a request (or a heartbeat) sent and its reply not yet taken in
+				int sending = (int)sendingId.GetValue(ca);
+				if (sending != -1 && !noReply.Contains(sending)) return true;
+				return tok != null && (!tok.IsHead || tok.Offset > 0) || ca.Status == ClientStatus.TryConnect || !ca.HasSent || ca.SendCount > 0 || ca.RecvCount > 0;
 			}
 		}
 
@@ -190,7 +202,7 @@ namespace GameHost
 
 		static bool Working(Thread t) { return t != null && t.IsAlive && (t.ThreadState & ThreadState.WaitSleepJoin) == 0; }
 
-		/// <summary>Runs frames until the game has been idle for a few frames, pacing with short sleeps while it waits on the network.</summary>
+		/// <summary>Runs frames until the game has been idle for a few frames.</summary>
 		public bool Wait()
 		{
 			int idle = 0;
@@ -199,7 +211,6 @@ namespace GameHost
 				Step();
 				if (Busy) idle = 0;
 				else if (++idle >= 6 && Quiet(2)) return true;
-				Thread.Sleep(1);
 			}
 			return false;
 		}
