@@ -376,7 +376,11 @@ namespace GameHost
 		public void Drop()
 		{
 			System.Net.Sockets.Socket s = ClientAssistant.Instance().mServerSocket;
-			if (s != null) s.Close();
+			if (s == null) return;
+			s.Close();
+			// the client's receive fails and takes the connection down (Disable) on its own thread
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			while (ClientAssistant.Instance().Status != ClientStatus.Disconnected && clock.Elapsed.TotalSeconds < ReplyBound) Thread.Sleep(1);
 		}
 
 		/// <summary>Logs ACCOUNT in from another client (account server, then game server), as a second device would; with SAY, it says that line in the world channel, as another player online would.</summary>
