@@ -129,15 +129,16 @@ namespace GameHost
 			if (!Awaiting) gaveUp = false;
 		}
 
-		/// <summary>A request or a heartbeat out on a live connection, or the connection's first reply, not yet queued for the game.</summary>
+		/// <summary>A request or a heartbeat out, its reply on its way, or a live connection's first reply, not yet queued for the game.</summary>
 		bool Awaiting
 		{
 			get
 			{
 				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
-				if (nw == null || !ClientAssistantMade || ClientAssistant.Instance().Status == ClientStatus.Disconnected) return false;
-				// or the connect reply (conn_tran_resp) that GlobalData listens for
-				return InFlight || ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count == 0 && connectReply.GetValue(nw) != null;
+				if (InFlight) return true;
+				// the connect reply (conn_tran_resp) that GlobalData listens for
+				return nw != null && ClientAssistantMade && ClientAssistant.Instance().Status == ClientStatus.Connected
+					&& ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count == 0 && connectReply.GetValue(nw) != null;
 			}
 		}
 
@@ -170,7 +171,7 @@ namespace GameHost
 				// the server stand-in answers under this lock: held means a reply (or its pushes) is being made
 				if (Server != null)
 				{
-					if (!Monitor.TryEnter(Server.State)) return true;
+					if (Server.Handling || !Monitor.TryEnter(Server.State)) return true;
 					Monitor.Exit(Server.State);
 				}
 				if (!ClientAssistantMade) return false;
@@ -183,26 +184,14 @@ namespace GameHost
 				catch (ObjectDisposedException) { }
 				// a request (or a heartbeat) sent and its reply not yet taken in
 				int sending = (int)sendingId.GetValue(ca);
-				if (sending != -1 && !noReply.Contains(sending)) return true;
+				if (ca.Status == ClientStatus.Connected && sending != -1 && !noReply.Contains(sending)) return true;
 				return tok != null && (!tok.IsHead || tok.Offset > 0) || ca.Status == ClientStatus.TryConnect || !ca.HasSent || ca.SendCount > 0 || ca.RecvCount > 0;
 			}
 		}
 
-		/// <summary>Not busy for MS milliseconds, with no frame run: a loaded machine may hold a thread between two of Busy's marks.</summary>
-		bool Quiet(int ms)
-		{
-			var clock = System.Diagnostics.Stopwatch.StartNew();
-			while (clock.ElapsedMilliseconds < ms)
-			{
-				if (Busy) return false;
-				Thread.Sleep(1);
-			}
-			return true;
-		}
-
 		static bool Working(Thread t) { return t != null && t.IsAlive && (t.ThreadState & ThreadState.WaitSleepJoin) == 0; }
 
-		/// <summary>Runs frames until the game has been idle for a few frames.</summary>
+		/// <summary>Runs frames until the game has been idle for a few frames (each frame's network settled by Step).</summary>
 		public bool Wait()
 		{
 			int idle = 0;
@@ -210,7 +199,7 @@ namespace GameHost
 			{
 				Step();
 				if (Busy) idle = 0;
-				else if (++idle >= 6 && Quiet(2)) return true;
+				else if (++idle >= 6) return true;
 			}
 			return false;
 		}

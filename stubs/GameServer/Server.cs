@@ -101,6 +101,9 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>A request come in on some connection and not yet answered.</summary>
+		public bool Handling { get { lock (_sessions) return _sessions.Exists(s => s.Handling); } }
+
 		internal void Dispatch(Session s, uint msgId, byte[] body)
 		{
 			if (!Handlers.TryGet(msgId, s.IsAccountServer, out var handler))

@@ -32,6 +32,9 @@ namespace GameServer
 		public Account Account;
 		/// <summary>The player logged in on the game server.</summary>
 		public Player Player;
+		/// <summary>A request come in and not yet answered: its bytes wait on the socket or are being read and handled.</summary>
+		public bool Handling { get { try { return _handling || _client.Available > 0; } catch (ObjectDisposedException) { return false; } } }
+		volatile bool _handling;
 		public bool Closed { get; private set; }
 
 		public GameState State { get { return Server.State; } }
@@ -100,7 +103,7 @@ namespace GameServer
 			var head = new byte[HeadLength];
 			try
 			{
-				while (await ReadExact(head))
+				while (await Readable() && await ReadExact(head))
 				{
 					var hdr = Serializer.Deserialize<protohead>(new MemoryStream(head));
 					if (hdr.msglen > MaxBody)
@@ -109,12 +112,21 @@ namespace GameServer
 					if (!await ReadExact(body))
 						break;
 					Server.Dispatch(this, hdr.msgid, body);
+					_handling = false;
 				}
 			}
-			catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is ProtoException)
+			catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException || e is ProtoException)
 			{
 			}
 			Close();
+		}
+
+		/// <summary>Waits for a request's first bytes (or the end) without taking them, then marks the session handling.</summary>
+		async Task<bool> Readable()
+		{
+			await _client.Client.ReceiveAsync(Memory<byte>.Empty, SocketFlags.None);
+			_handling = _client.Available > 0;
+			return true;
 		}
 
 		async Task<bool> ReadExact(byte[] buffer)

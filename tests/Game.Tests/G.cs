@@ -42,7 +42,7 @@ namespace Game.Tests
 		public static string Label(string path) { return H.Find(path).GetComponent<UILabel>().text; }
 		public static string Scene { get { return Application.loadedLevelName; } }
 
-		/// <summary>A login screen with no account logged in and no connection.</summary>
+		/// <summary>A login screen with no account logged in and no connection, and the engine's random numbers from their seed.</summary>
 		public static void ToLogin()
 		{
 			var h = H;
@@ -50,6 +50,8 @@ namespace Game.Tests
 			if (!fresh) { PublicHolder.Instance.RealKick(); Wait(); }
 			Assert.Equal("Login", Scene);
 			Assert.True(Shown("FrameLogin(Clone)"));
+			// the engine's random numbers as at start, whichever tests ran before
+			UnityEngine.Random.InitState(0);
 		}
 
 		public static void OpenInput()
