@@ -1,14 +1,28 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using ClientProvider;
 using UnityEngine;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Game.Tests.ByName", "Game.Tests")]
 
 namespace Game.Tests
 {
+	/// <summary>The test classes in the order of their names: xunit's own order changes from run to run, and the game's
+	/// singletons (its pools, its tables' state) carry from one class to the next.</summary>
+	public class ByName : ITestCollectionOrderer
+	{
+		public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+		{
+			return collections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+		}
+	}
+
 	/// <summary>
 	/// One game and one server stand-in per test run, booted on first use (the game's singletons and
 	/// ClientAssistant's threads and socket live for the process). Each test starts on a fresh login
