@@ -1095,7 +1095,8 @@ public class BossAI : MonoBehaviour
         }
         ShowDrops();
         /************************************随机生成宝箱*************************************/
-        if (CopyInfo.Instance().endLessBoxList.Count > 0 && CopyInfo.Instance().endLessBoxList[UnlimitedModeMgr.Instance.sceneLevel + UnlimitedModeMgr.Instance.maxSceneLevel * (UnlimitedModeMgr.Instance.endlessLoopNum - 1)] == 1)
+        // The box list is the endless run's (it stays after that run ends), so only an endless boss reads it.
+        if (1 == GameManager.self.isEndlessMode && CopyInfo.Instance().endLessBoxList.Count > 0 && CopyInfo.Instance().endLessBoxList[UnlimitedModeMgr.Instance.sceneLevel + UnlimitedModeMgr.Instance.maxSceneLevel * (UnlimitedModeMgr.Instance.endlessLoopNum - 1)] == 1)
         {
             string main_path = "Particle/icon/ItemBox";
             GameObject clone = Resources.Load(main_path, typeof(GameObject)) as GameObject;

@@ -266,6 +266,8 @@ namespace Game.Tests
 		public void BossWarningStoryWinScreenAndReplay()
 		{
 			var p = Battle(3, null, 101);
+			// an endless run leaves its box list (here a box at every boss): a story boss drops none, so the end's award count holds
+			CopyInfo.Instance().endLessBoxList = Enumerable.Repeat(1, 100).ToList();
 			long gold = Read(p, x => x.GetBank(2));
 			Hold("FireCollider", true);
 			// past 30 the boss road comes: its warning, the boss's words, the fight
