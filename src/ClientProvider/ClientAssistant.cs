@@ -54,6 +54,10 @@ namespace ClientProvider
         /// </summary>
         private SocketAsyncEventArgs mSendArgs;
         /// <summary>
+        /// held while the socket and its args are freed, and while a completion is matched to them
+        /// </summary>
+        private readonly object mSyncRootArgs = new object();
+        /// <summary>
         /// the core control of thread
         /// </summary>
         private object mSyncRootSend;
@@ -258,16 +262,19 @@ namespace ClientProvider
         /// </summary>
         private void DisableServer()
         {
-            FreeSocket(ref mServerSocket);
-            DisableArgs();
+            lock (mSyncRootArgs)
+            {
+                FreeSocket(ref mServerSocket);
+                DisableArgs();
 
-            // Both queues are emptied, so queued requests and unhandled replies are dropped on
-            // disable. The flags are reset so the next package can be sent straight away.
-            mQSend.Clear();
-            mQRecv.Clear();
-            mHasSent = true;
-            mHasBack = true;
-            mStatus = ClientStatus.Disconnected;
+                // Both queues are emptied, so queued requests and unhandled replies are dropped on
+                // disable. The flags are reset so the next package can be sent straight away.
+                mQSend.Clear();
+                mQRecv.Clear();
+                mHasSent = true;
+                mHasBack = true;
+                mStatus = ClientStatus.Disconnected;
+            }
         }
 
         private void DisableArgs()
@@ -821,20 +828,25 @@ namespace ClientProvider
         /// <param name="_args"></param>
         private void IO_Complete(object _sender, SocketAsyncEventArgs _args)
         {
-            // A completion of args that a reconnect has since replaced belongs to the old socket.
-            if (_args != mRecvArgs && _args != mSendArgs) return;
-            // Receive and send share one Completed handler, and are routed by the last operation.
-            switch (_args.LastOperation)
+            // A completion of args that a reconnect has since replaced belongs to the old socket. It is
+            // matched and handled under the lock Disable frees the args under, so the old socket's
+            // aborted receive never tears down the connection made after it.
+            lock (mSyncRootArgs)
             {
-                case SocketAsyncOperation.Receive:
-                    ProcessRecv();
-                    break;
-                case SocketAsyncOperation.Send:
-                    ProcessSend();
-                    break;
-                default:
-                    PublicHolder.Instance.GlobalData.Logger("============>can not detect singnal" + _args.LastOperation);
-                    break;
+                if (_args != mRecvArgs && _args != mSendArgs) return;
+                // Receive and send share one Completed handler, and are routed by the last operation.
+                switch (_args.LastOperation)
+                {
+                    case SocketAsyncOperation.Receive:
+                        ProcessRecv();
+                        break;
+                    case SocketAsyncOperation.Send:
+                        ProcessSend();
+                        break;
+                    default:
+                        PublicHolder.Instance.GlobalData.Logger("============>can not detect singnal" + _args.LastOperation);
+                        break;
+                }
             }
         }
 
