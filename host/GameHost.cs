@@ -119,11 +119,12 @@ namespace GameHost
 		bool gaveUp;
 
 		/// <summary>One frame, then the server's answer to what the frame sent (a request, a heartbeat), as a server that
-		/// answers within the frame: the game meets each reply on the frame after its request, whatever the machine's load.</summary>
+		/// answers between two frames: the game meets each reply on the frame after its request, whatever the machine's load.
+		/// The server stand-in answers under its state's lock, held here while the frame runs.</summary>
 		void Step()
 		{
 			PointServerConfig();
-			Engine.Step();
+			lock (Server != null ? (object)Server.State : this) Engine.Step();
 			var clock = System.Diagnostics.Stopwatch.StartNew();
 			while (!gaveUp && Awaiting) { if (clock.Elapsed.TotalSeconds > ReplyBound) gaveUp = true; else Thread.Sleep(1); }
 			if (!Awaiting) gaveUp = false;

@@ -99,7 +99,9 @@ namespace GameServer
 		/// <summary>Reads frames until the peer closes: 20 header bytes, then msglen body bytes.</summary>
 		internal async Task Run()
 		{
-			Send(new conn_tran_resp { transid = TransId });
+			// as a reply: made under the state's lock, which the host holds while a frame runs
+			lock (State)
+				Send(new conn_tran_resp { transid = TransId });
 			var head = new byte[HeadLength];
 			try
 			{
