@@ -195,7 +195,8 @@ namespace GameServer
 			WriteIndented = true,
 		};
 
-		readonly Random _random = new Random();
+		// seeded, as the stand-in's other draws: the same session gets the same nicknames on every run
+		readonly Random _random = new Random(0);
 
 		public static GameState Load(string path)
 		{

@@ -18,7 +18,8 @@ namespace GameServer
 		/// <summary>The pause/exit copy id of an arena fight (CopyInfo.GetPauseExitID).</summary>
 		public const uint ExitId = 0xFFFFFF01;
 
-		static readonly Random random = new Random();
+		// seeded, as the stand-in's other draws: the same session draws the same rivals on every run
+		static readonly Random random = new Random(0);
 
 		static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 		static int Define(int id, int i = 0) { var v = Ints("GameDefine", id, "defineNum"); return i < v.Length ? v[i] : 0; }

@@ -18,7 +18,8 @@ namespace GameServer
 		/// <summary>Floors a run's box list covers (index = floor, as BossAI reads it), and one box in this many floors.</summary>
 		public const int BoxFloors = 100, BoxEvery = 3;
 
-		static readonly Random random = new Random();
+		// seeded, as the stand-in's other draws: the same session draws the same boxes on every run
+		static readonly Random random = new Random(0);
 
 		static int Day(int back = 0) { var d = DateTime.Now.AddDays(-back); return d.Year * 10000 + d.Month * 100 + d.Day; }
 		static EndlessDay OnDay(Player p, int back = 0) { return p.EndlessDays.TryGetValue(Day(back), out var d) ? d : new EndlessDay(); }

@@ -15,8 +15,8 @@ namespace GameServer
 		/// <summary>ActionConfig actionType of an item that gives a hero or a pet (ActionType.ActiveHero / ActivePet).</summary>
 		const int ActiveHero = 2, ActivePet = 3;
 
-		/// <summary>The draws and the shops' goods.</summary>
-		static readonly Random Rng = new Random();
+		/// <summary>The draws and the shops' goods; seeded, so the same session draws the same on every run.</summary>
+		static readonly Random Rng = new Random(0);
 
 		static uint Ret(albeza_errordef e) { return (uint)e; }
 
