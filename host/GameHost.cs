@@ -120,11 +120,18 @@ namespace GameHost
 
 		/// <summary>One frame, then the server's answer to what the frame sent (a request, a heartbeat), as a server that
 		/// answers between two frames: the game meets each reply on the frame after its request, whatever the machine's load.
-		/// The server stand-in answers under its state's lock, held here while the frame runs.</summary>
+		/// The server stand-in answers under its state's lock, held here while the frame runs. What a click or a command
+		/// sent between frames is answered before the frame.</summary>
 		void Step()
 		{
 			PointServerConfig();
+			Settle();
 			lock (Server != null ? (object)Server.State : this) Engine.Step();
+			Settle();
+		}
+
+		void Settle()
+		{
 			var clock = System.Diagnostics.Stopwatch.StartNew();
 			while (!gaveUp && Awaiting) { if (clock.Elapsed.TotalSeconds > ReplyBound) gaveUp = true; else Thread.Sleep(1); }
 			if (!Awaiting) gaveUp = false;
