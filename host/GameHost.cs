@@ -143,7 +143,7 @@ namespace GameHost
 			get
 			{
 				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
-				if (InFlight) return true;
+				if (InFlight(true)) return true;
 				// the connect reply (conn_tran_resp) that GlobalData listens for
 				return nw != null && ClientAssistantMade && ClientAssistant.Instance().Status == ClientStatus.Connected
 					&& ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count == 0 && connectReply.GetValue(nw) != null;
@@ -159,7 +159,8 @@ namespace GameHost
 			}
 		}
 
-		/// <summary>A request in flight or a reply not yet handed out.</summary>
+		/// <summary>A request in flight or a reply not yet handed out. Read after a frame's network has settled, so not by the
+		/// threads' states: a thread woken with nothing left to do may not have run yet.</summary>
 		bool NetBusy
 		{
 			get
@@ -167,34 +168,31 @@ namespace GameHost
 				NetWorkCallBack nw = PublicHolder.Instance != null ? PublicHolder.Instance.NetWorkCallBack : null;
 				if (nw != null && ((System.Collections.ICollection)replyQueue.GetValue(nw)).Count > 0) return true;
 				// GlobalData listens for the connect reply (conn_tran_resp) until it comes
-				return nw != null && connectReply.GetValue(nw) != null || InFlight;
+				return nw != null && connectReply.GetValue(nw) != null || InFlight(false);
 			}
 		}
 
 		/// <summary>A request on its way to the server or its reply (with the server's pushes) on its way back.</summary>
-		bool InFlight
+		bool InFlight(bool threads)
 		{
-			get
+			// the server stand-in answers under this lock: held means a reply (or its pushes) is being made
+			if (Server != null)
 			{
-				// the server stand-in answers under this lock: held means a reply (or its pushes) is being made
-				if (Server != null)
-				{
-					if (Server.Handling || !Monitor.TryEnter(Server.State)) return true;
-					Monitor.Exit(Server.State);
-				}
-				if (!ClientAssistantMade) return false;
-				ClientAssistant ca = ClientAssistant.Instance();
-				UserToken tok = (UserToken)recvToken.GetValue(ca);
-				// the send and reply threads wait on their events when idle: running, one is taking a package
-				// off its queue or handing a reply on (HasBack is set before the reply reaches mEventQueue)
-				if (Working((Thread)sendThread.GetValue(ca)) || Working((Thread)backThread.GetValue(ca))) return true;
-				try { if (ca.mServerSocket != null && ca.mServerSocket.Available > 0) return true; }
-				catch (ObjectDisposedException) { }
-				// a request (or a heartbeat) sent and its reply not yet taken in
-				int sending = (int)sendingId.GetValue(ca);
-				if (ca.Status == ClientStatus.Connected && sending != -1 && !noReply.Contains(sending)) return true;
-				return tok != null && (!tok.IsHead || tok.Offset > 0) || ca.Status == ClientStatus.TryConnect || !ca.HasSent || ca.SendCount > 0 || ca.RecvCount > 0;
+				if (Server.Handling || !Monitor.TryEnter(Server.State)) return true;
+				Monitor.Exit(Server.State);
 			}
+			if (!ClientAssistantMade) return false;
+			ClientAssistant ca = ClientAssistant.Instance();
+			UserToken tok = (UserToken)recvToken.GetValue(ca);
+			// the send and reply threads wait on their events when idle: running, one is taking a package
+			// off its queue or handing a reply on (HasBack is set before the reply reaches mEventQueue)
+			if (threads && (Working((Thread)sendThread.GetValue(ca)) || Working((Thread)backThread.GetValue(ca)))) return true;
+			try { if (ca.mServerSocket != null && ca.mServerSocket.Available > 0) return true; }
+			catch (ObjectDisposedException) { }
+			// a request (or a heartbeat) sent and its reply not yet taken in
+			int sending = (int)sendingId.GetValue(ca);
+			if (ca.Status == ClientStatus.Connected && sending != -1 && !noReply.Contains(sending)) return true;
+			return tok != null && (!tok.IsHead || tok.Offset > 0) || ca.Status == ClientStatus.TryConnect || !ca.HasSent || ca.SendCount > 0 || ca.RecvCount > 0;
 		}
 
 		static bool Working(Thread t) { return t != null && t.IsAlive && (t.ThreadState & ThreadState.WaitSleepJoin) == 0; }
