@@ -32,12 +32,15 @@ public class BattleSkillIconItem : MonoBehaviour
 
     public void InitData(int nHeroId, int nSkillID)
     {
-        // Unsubscribe from the previous hero's MP event before switching, so one button never
-        // listens to two heroes. A hero id of 0 means nothing was bound yet.
-        if (_nHeroId != nHeroId && _nHeroId != 0)
+        // Unsubscribe from the previous hero's MP event before rebinding, so one button never
+        // listens to two heroes or twice to one. A hero id of 0 means nothing was bound yet.
+        if (_nHeroId != 0)
         {
             RunPlayerController heroPlayer = GameManager.Instance.playerTeam.GetHeroPlayer(_nHeroId);
-            heroPlayer._event._eventOnChangedMP -= _event__eventOnChangedMP;
+            if (heroPlayer != null)
+            {
+                heroPlayer._event._eventOnChangedMP -= _event__eventOnChangedMP;
+            }
         }
 
         _nHeroId = nHeroId;
