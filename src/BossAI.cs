@@ -278,6 +278,9 @@ public class BossAI : MonoBehaviour
         myEnemyState = EnemyState.idle;   //monster idle
         myEnemyMoveState = EnemyMoveState.stop;  //monster move stop
         _mySkillStates = E_SkillStates.Normal;  //normal state
+        isAlertEnd = false;
+        lastLifePercent = 100f;
+        lastPLifePercent = 100f;
     }
     /// <summary>
     /// get monster information

@@ -175,6 +175,8 @@ public class Enemy : MonoBehaviour {
 	{
 		firstPursuit = false;
 		curPursuitNum = 0;
+		lastLifePercent = 100;
+		lastPLifePercent = 100;
 		
 		//讀取怪物資訊
 		myMonsterInfo = new DataFormat.MonsterInfo(MonsterInfoId);
