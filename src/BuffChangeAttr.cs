@@ -144,9 +144,9 @@ public class BuffChangeEnergyCoverSpeed : BuffChangeAttr
             return;
         }
 
-        // The permille value is cast to int before multiplying, so fractions below 1 become 0; for
-        // example 0.5 gives 0 * speed, leaving just the flat part.
-        int nChangedValue = rpc.RecoverSpeed * (int)BuffChangeAttr.GetPermillageValue(data._nBuffID, data._nLev) + 
+        // The speed times 1 + permille is cast to int, then the flat part is added; for example
+        // 10 * 1.2 + 5 = 17, as the pet skill preview counts it.
+        int nChangedValue = (int)(rpc.RecoverSpeed * (1.0f + BuffChangeAttr.GetPermillageValue(data._nBuffID, data._nLev))) + 
             (int)BuffChangeAttr.GetValueValue(data._nBuffID, data._nLev);
 
         data.SetBackUpValue("changedSpeed", nChangedValue - rpc.RecoverSpeed);
@@ -162,7 +162,7 @@ public class BuffChangeEnergyCoverSpeed : BuffChangeAttr
 
         int nChangedValue = (int)data.GetBackUpValue("changedSpeed");
         data.ClearBackUpData();
-        rpc.SetMpRecoverSpeed(rpc.RecoverSpeed + nChangedValue);
+        rpc.SetMpRecoverSpeed(rpc.RecoverSpeed - nChangedValue);
     }
 }
 
@@ -176,9 +176,9 @@ public class BuffChangeDefence : BuffChangeAttr
         {
             return;
         }
-        // The same int truncation applies here: the permille part only counts in whole multiples
-        // of defence.
-        int nChangeDefence = runHealth.defense * (int)BuffChangeAttr.GetPermillageValue(data._nBuffID, data._nLev) +
+        // The same applies here: defence times 1 + permille is cast to int, then the flat part
+        // is added.
+        int nChangeDefence = (int)(runHealth.defense * (1.0f + BuffChangeAttr.GetPermillageValue(data._nBuffID, data._nLev))) +
             (int)BuffChangeAttr.GetValueValue(data._nBuffID, data._nLev);
 
         data.SetBackUpValue("changedDefence", nChangeDefence - runHealth.defense);
@@ -195,7 +195,7 @@ public class BuffChangeDefence : BuffChangeAttr
             return;
         }
 
-        int total = runHealth.defense + nChangeDefence;
+        int total = runHealth.defense - nChangeDefence;
         runHealth.SetDefence(total);
         
         data.ClearBackUpData();
