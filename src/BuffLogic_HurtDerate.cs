@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class BuffLogic_HurtDerate : IBuffLogic
 {
-    bool _bAutoUnEquiped;
-
     public int LogicID
     {
         get
@@ -26,15 +24,16 @@ public class BuffLogic_HurtDerate : IBuffLogic
             Debug.LogWarning("<color=orange>[Warning]</color>---" + data._goHitter.name + " need have a RunHealth Comp!!!");
             return;
         }
-		// Reset on every execute so a flag left from an earlier auto-unequip does not end the new
-		// application at once.
-		_bAutoUnEquiped = false;
+		// Each application keeps its own flag in its own data, so one auto-unequip does not end
+		// another application.
+		bool[] autoUnEquiped = new bool[1];
         BuffCom_HurtDerate hd = ToolsUseful.DefaultGetComponent<BuffCom_HurtDerate>(rhBuffHitter.gameObject);
         // The callback flips the flag, which CheckNeedExit reports so the buff is ended by the
         // manager.
-        hd.Equip(rhBuffHitter, data, true, () => { _bAutoUnEquiped = true; });
+        hd.Equip(rhBuffHitter, data, true, () => { autoUnEquiped[0] = true; });
 
         data.SetBackUpValue("hurtDerateCom", hd);
+        data.SetBackUpValue("hurtDerateAutoUnEquiped", autoUnEquiped);
     }
 
     public void BuffExit(ref BuffLogicData data, bool bAuto = true)
@@ -52,6 +51,7 @@ public class BuffLogic_HurtDerate : IBuffLogic
     public bool CheckNeedExit(ref BuffLogicData data)
     {
         // True only after the component has called back that it unequipped itself.
-        return _bAutoUnEquiped;
+        object flag = data.GetBackUpValue("hurtDerateAutoUnEquiped", null);
+        return flag != null && ((bool[])flag)[0];
     }
 }//end of class BuffLogic_HurtDerate
