@@ -80,7 +80,7 @@ public class BuffTriggerSkill_None : BuffTriggerSkillBaseCondition
             // The countdown is reduced before the wait, so the reload to the full interval after a
             // trigger is what sets the period.
             _fCurLeftTime -= Time.deltaTime;
-            yield return new WaitForSeconds(Time.deltaTime);
+            yield return null;
             if (_fCurLeftTime <= 0)
             {
                 _triggerAction.Invoke();
