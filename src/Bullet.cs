@@ -207,8 +207,9 @@ public class Bullet : MonoBehaviour, IAttacker
         // The bullet is pooled when it leaves the screen in the direction it faces: right edge
         // when facing right, or half a screen past the left edge when facing left.
         viewPoint = Camera.main.WorldToViewportPoint(transform.position); 
-        if ((transform.eulerAngles.z < 90 && transform.eulerAngles.z > -90 && viewPoint.x > 1) ||
-            ((transform.eulerAngles.z > 90 || transform.eulerAngles.z < -90) && viewPoint.x < -0.5)
+        float faceAngle = transform.eulerAngles.z > 180 ? transform.eulerAngles.z - 360 : transform.eulerAngles.z;
+        if ((faceAngle < 90 && faceAngle > -90 && viewPoint.x > 1) ||
+            ((faceAngle > 90 || faceAngle < -90) && viewPoint.x < -0.5)
             )
         {
         

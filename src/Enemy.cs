@@ -1239,9 +1239,9 @@ public class Enemy : MonoBehaviour {
 		{
 			transform.eulerAngles = new Vector3(0,90,0);
 		}
-		if(transform.eulerAngles.y > -180)
+		if(transform.eulerAngles.y > 180)
 		{
-			if(transform.eulerAngles.y < -90)
+			if(transform.eulerAngles.y < 270)
 			{
 				transform.eulerAngles = new Vector3(0,-90,0);
 			}
