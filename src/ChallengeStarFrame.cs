@@ -106,9 +106,9 @@ public class ChallengeStarFrame : IFrame
 
             trBestScore.gameObject.SetActive(false);
 
-            // Fewer than two stars (0 or 1) both use index 1 here, while OnClickShowChooseHero
-            // charges index "stars", which differs for 0 stars.
-            challengeCost_UIlabel.text = CopyConfig.dic[stageID].copyNeedGamePoint[1].ToString();
+            // Fewer than two stars (0 or 1) use index "stars" here, the same index that
+            // OnClickShowChooseHero charges.
+            challengeCost_UIlabel.text = CopyConfig.dic[stageID].copyNeedGamePoint[CopyInfo.Instance().copyInfoDic[stageID].stars].ToString();
         }
     }
 
