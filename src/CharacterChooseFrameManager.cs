@@ -99,10 +99,9 @@ public class CharacterChooseFrameManager
 
     public void EnterEndlessMode()
     {
-        // This subscribes OnEnterDungeon to the endless event, but OnEnterDungeon only
-        // unsubscribes itself from the normal event, so this handler stays attached after it runs.
-        this._event.On_StartGame_Endless_Network -= new CharacterChooseFrameManager.CharacterChooseFrameManagerEvent.VOIDDELEGATE(this.OnEnterDungeon);
-        this._event.On_StartGame_Endless_Network += new CharacterChooseFrameManager.CharacterChooseFrameManagerEvent.VOIDDELEGATE(this.OnEnterDungeon);
+        // This subscribes OnEnterEndless to the endless event; it unsubscribes itself when it runs.
+        this._event.On_StartGame_Endless_Network -= new CharacterChooseFrameManager.CharacterChooseFrameManagerEvent.VOIDDELEGATE(this.OnEnterEndless);
+        this._event.On_StartGame_Endless_Network += new CharacterChooseFrameManager.CharacterChooseFrameManagerEvent.VOIDDELEGATE(this.OnEnterEndless);
         this.heroIDList.Clear();
         // Unlike EnterDungeon, every slot is copied here, zeros included; a team of {3, 0, 7} is
         // sent as [3, 0, 7].
@@ -137,6 +136,25 @@ public class CharacterChooseFrameManager
         PublicHolder.Instance.GlobalData.loading_Delay = 0.5f;
         // The loading scene reads ST_To_loadScene and loading_Delay, so both are set before the
         // load call.
+        Application.LoadLevel("Loading");
+        ObjectPool.Instance().Clear();
+    }
+
+    private void OnEnterEndless()
+    {
+        this._event.On_StartGame_Endless_Network -= new CharacterChooseFrameManager.CharacterChooseFrameManagerEvent.VOIDDELEGATE(this.OnEnterEndless);
+        for (int i = 0; i < HeroInfo.Instance().heroTeamIDList.Length; i++)
+        {
+            if (HeroInfo.Instance().heroTeamIDList[i] != 0)
+            {
+                PublicHolder.Instance.GlobalData.HeroIDList.Add(HeroInfo.Instance().heroTeamIDList[i]);
+            }
+        }
+        CopyInfo.Instance().isEndlessMode = true;
+        CopyInfo.Instance().isPVPMode = false;
+        CommonUIManager.Instance.CollectFrame();
+        PublicHolder.Instance.GlobalData.ST_To_loadScene = "game";
+        PublicHolder.Instance.GlobalData.loading_Delay = 0.5f;
         Application.LoadLevel("Loading");
         ObjectPool.Instance().Clear();
     }
