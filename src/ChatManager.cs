@@ -233,6 +233,7 @@ public class ChatManager
             else if (i == _dictChatInfo[channel].Count - 1)
             {
                 _dictChatInfo[channel].Add(info);
+                break;
             }
         }
         // The loop never runs on an empty list, so the first message is added here.
