@@ -117,10 +117,11 @@ public class ChooseWarningFrame : IFrame
         // Closing drops the confirm callback and fires the cancel callback at most once.
         Click_Confirm_Event = null;
 
-        if (Click_Cancel_Event != null)
+        VOIDDELEGATE cancelEvent = Click_Cancel_Event;
+        Click_Cancel_Event = null;
+        if (cancelEvent != null)
         {
-            Click_Cancel_Event();
-            Click_Cancel_Event = null;
+            cancelEvent();
         }
     }
 
