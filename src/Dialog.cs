@@ -71,6 +71,15 @@ public class Dialog
 			string[] row = rows[i].ToArray();
 			if (row.Length > 0)
 			{
+				if (row.Length < 10)
+				{
+					int oldLength = row.Length;
+					Array.Resize(ref row, 10);
+					for (int j = oldLength; j < 10; j++)
+					{
+						row[j] = string.Empty;
+					}
+				}
 				Dialog value = new Dialog();
 				if (!string.IsNullOrEmpty(row[0]))
 				{
@@ -80,8 +89,7 @@ public class Dialog
 				{
 					int.TryParse(row[1], out value.count);
 				}
-				// All ten columns are indexed without a length check, so every data row needs at
-				// least ten cells or this throws.
+				// All ten columns are indexed; short rows were padded with empty cells above.
 				value.content1 = row[2];
 				value.content2 = row[3];
 				value.content3 = row[4];
