@@ -8,7 +8,7 @@ using UnityEngine;
 public class Elem_BagFrameConsume : MonoBehaviour {
     public UIBetterGrid ItemTable;
     /// <summary>
-    /// Copy of consumeDic as (item id, count) pairs; it is only rebuilt on first open and after a
+    /// Copy of consumeDic as (item id, count) pairs; it is rebuilt on every open and after a
     /// sell or use, so counts can lag the live dictionary in between.
     /// </summary>
     List<KeyValuePair<int, int>> mList;
@@ -27,8 +27,8 @@ public class Elem_BagFrameConsume : MonoBehaviour {
 
     public void InitItemBag()
     {
-        // A non-zero count means the list was built before, so only the grid is reset; an empty
-        // bag also lands here each time and rebuilds.
+        // A non-zero count means the grid was set up before, so the list is refreshed and the grid
+        // reset; an empty bag also lands here each time and rebuilds.
         if (mListCount <= 0)
         {
             mList = new List<KeyValuePair<int, int>>(TreasureInfo.Instance().consumeDic);
@@ -55,6 +55,15 @@ public class Elem_BagFrameConsume : MonoBehaviour {
         }
         else
         {
+            mList = new List<KeyValuePair<int, int>>(TreasureInfo.Instance().consumeDic);
+			mList.Sort((s1, s2)=>
+				{
+					if(ItemConfig.dic[s1.Key].itemQuality.CompareTo(ItemConfig.dic[s2.Key].itemQuality) != 0)
+						return -ItemConfig.dic[s1.Key].itemQuality.CompareTo(ItemConfig.dic[s2.Key].itemQuality);
+					return s2.Key.CompareTo(s1.Key);
+				});
+            mListCount = mList.Count;
+
             ItemTable.mFirstTime = true;
             ItemTable.onInitializeItem = null;
             ItemTable.onInitializeItem += ChangeItemContent;

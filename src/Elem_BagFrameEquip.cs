@@ -65,6 +65,12 @@ public class Elem_BagFrameEquip : MonoBehaviour {
 		}
 		else
 		{
+			mList = new List<KeyValuePair<int, int>>(TreasureInfo.Instance().equipmentDic);
+			mList.Sort(delegate(KeyValuePair<int, int> s1, KeyValuePair<int, int> s2)
+			           {
+				return s2.Key.CompareTo(s1.Key);
+			});
+			mListCount = mList.Count;
 			ItemTable.mFirstTime = true;
 			ItemTable.onInitializeItem = null;
 			ItemTable.onInitializeItem += ChangeItemContent;

@@ -67,7 +67,7 @@ public class Elem_BagFrameMaterial : MonoBehaviour {
 	public void InitItemBag()
 	{
 		// mListCount stays 0 until the first build, so this branch wires the grid once; later
-		// calls reuse the existing list.
+		// calls refresh the list and reset the grid.
 		if(mListCount <= 0)
 		{
 			mList = new List<KeyValuePair<int, int>>(TreasureInfo.Instance().soulStoneDic);
@@ -94,6 +94,19 @@ public class Elem_BagFrameMaterial : MonoBehaviour {
 		}
 		else
 		{
+			mList = new List<KeyValuePair<int, int>>(TreasureInfo.Instance().soulStoneDic);
+			mList.Sort((s1, s2) =>
+			           {
+				if(ItemConfig.dic[s1.Key].itemQuality.CompareTo(ItemConfig.dic[s2.Key].itemQuality) != 0)
+				{
+					return -ItemConfig.dic[s1.Key].itemQuality.CompareTo(ItemConfig.dic[s2.Key].itemQuality);
+				}
+				else
+				{
+					return s2.Key.CompareTo(s1.Key);
+				}
+			});
+			mListCount = mList.Count;
 			ItemTable.mFirstTime = true;
 			ItemTable.onInitializeItem = null;
 			ItemTable.onInitializeItem += ChangeItemContent;

@@ -40,8 +40,7 @@ public class Elem_BagFrameWeapon : MonoBehaviour {
 		}
 		else
 		{
-			// Unlike the material tab, the list is re-fetched on every open so weapons gained
-			// elsewhere appear.
+			// The list is re-fetched on every open so weapons gained elsewhere appear.
 			mList = WeaponInfo.Instance().SortWeapon();
 			mListCount = mList.Count;
 			weaponTable.mFirstTime = true;

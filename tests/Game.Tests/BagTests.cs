@@ -251,5 +251,26 @@ namespace Game.Tests
 			Assert.Equal(3003, p.GetHero(101).Equipment[2]);
 		}
 
+		[Fact]
+		public void SoulStonesGainedOverTheOpenBagShowOnItsTab()
+		{
+			Keep.Town(p => { p.Items.Remove(2101); p.Tasks.Add(new GameServer.TaskState { Id = 201, Progress = 2 }); });
+			Open("OnClickSoulStoneBtn");
+			Assert.False(G.Shown(Bag + "elem_material/ItemTable/cell2"));
+			// task 201's reward, 2 soul stones of hero 101, claimed from the task window over the bag
+			G.Click("commonFrame/OnClickTask");
+			G.Wait();
+			G.Click("FrameTask(Clone)/_toggleAchMission");
+			G.Click("FrameTask(Clone)/_scrollView/_lstAchMission/comGrid/_prefabTaskItem/OnBnClickGetAward");
+			G.Wait();
+			G.Click("FrameTask(Clone)/OnBnClickClose");
+			G.Click(Bag + "btnManager/OnClickConsumeBtn");
+			G.Wait();
+			G.Click(Bag + "btnManager/OnClickSoulStoneBtn");
+			G.Wait();
+			Assert.True(G.Shown(Bag + "elem_material/ItemTable/cell2"));
+			Assert.Equal("2", Cell("elem_material", "ItemTable", 2));
+		}
+
 	}
 }
