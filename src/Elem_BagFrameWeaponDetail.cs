@@ -56,6 +56,8 @@ public class Elem_BagFrameWeaponDetail : MonoBehaviour {
 		
 		weaponLevel_UIlabel.text = level.ToString();
 		weaponDes_UIlabel.text = Localization.Get(WeaponConfig.dic[weaponID].weaponDesc);
+		for(int i = 0;i < weaponAttrText.Length;i++) weaponAttrText[i].text = "";
+		for(int i = 0;i < weapoonAttrValue.Length;i++) weapoonAttrValue[i].text = "";
 		// Assumes the label arrays hold at least as many entries as the weapon has properties.
 		for(int i = 0;i < WeaponConfig.dic[weaponID].weaponPropertyAddition.Length;i++)
 		{

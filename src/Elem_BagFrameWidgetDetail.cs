@@ -54,6 +54,8 @@ public class Elem_BagFrameWidgetDetail : MonoBehaviour {
 		
 		widgetLevel_UIlabel.text = level.ToString();
 		widgetDes_UIlabel.text = Localization.Get(WidgetConfig.dic[widgetID].widgetDesc);
+		for(int i = 0;i < widgetAttrText.Length;i++) widgetAttrText[i].text = "";
+		for(int i = 0;i < widgetAttrValue.Length;i++) widgetAttrValue[i].text = "";
 		for(int i = 0;i < WidgetConfig.dic[widgetID].widgetPropertyAddition.Length;i++)
 		{
 

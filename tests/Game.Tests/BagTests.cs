@@ -272,5 +272,17 @@ namespace Game.Tests
 			Assert.Equal("2", Cell("elem_material", "ItemTable", 2));
 		}
 
+		[Fact]
+		public void WeaponDetailDropsThePreviousWeaponsAttributes()
+		{
+			Keep.Town(p => p.Weapons.Add(new GameServer.Gear { Uid = 4, Id = 5002, Level = 1 }));
+			Open("OnClickWeaponBtn");
+			Pick("elem_weapon", 1);
+			Assert.Equal("Crit", G.Label(Bag + "elem_weapon/weaponDetail/weaponAttrText1"));
+			// weapon 5001 has one attribute: the second row is left empty
+			Pick("elem_weapon", 2);
+			Assert.Equal("", G.Label(Bag + "elem_weapon/weaponDetail/weaponAttrText1"));
+		}
+
 	}
 }
