@@ -124,11 +124,10 @@ public class BattleFrameEndlessState_CheckYesterdayDistance : FSMState<Elem_Batt
             return;
         }
 
-        // If the run has already passed yesterday's best, the later targets are skipped too and
-        // the state goes straight to the end.
+        // If the run has already passed yesterday's best, today's best is checked next.
         if (UnlimitedModeMgr.Instance.BestDistYesterday - UnlimitedModeMgr.Instance.CalcDistanceToMeter() <= 0)
         {
-            entity.ChangeState(Elem_BattleFrameEndless.State.TargetEnd);
+            entity.ChangeState(Elem_BattleFrameEndless.State.CheckTodayDistance);
             return;
         }
 
@@ -156,7 +155,7 @@ public class BattleFrameEndlessState_CheckYesterdayDistance : FSMState<Elem_Batt
         entity.ChangeTargetDistance(fDist);
         if (fDist == 0)
         {
-            entity._rightAnim.PlayMoveToHide(() => { entity.ChangeState(Elem_BattleFrameEndless.State.TargetEnd); });
+            entity._rightAnim.PlayMoveToHide(() => { entity.ChangeState(Elem_BattleFrameEndless.State.CheckTodayDistance); });
             _bIsExiting = true;
         }
     }
@@ -180,11 +179,10 @@ public class BattleFrameEndlessState_CheckTodayDistance : FSMState<Elem_BattleFr
             return;
         }
 
-        // Passing today's best at entry ends every target, but reaching it while running moves on
-        // to the target hero.
+        // If the run has already passed today's best, the target hero is checked next.
         if (UnlimitedModeMgr.Instance.BestDistToday - UnlimitedModeMgr.Instance.CalcDistanceToMeter() <= 0)
         {
-            entity.ChangeState(Elem_BattleFrameEndless.State.TargetEnd);
+            entity.ChangeState(Elem_BattleFrameEndless.State.CheckTargetHeroDistance);
             return;
         }
 
