@@ -17,7 +17,7 @@ public class Elem_BattlePVPFrame : MonoBehaviour {
 		_lbTimeCoolDown.gameObject.SetActive(false);
 
 		// The start handler removes itself on its first call, so the countdown starts at most once
-		// per subscription; OnDestroy does not remove it.
+		// per subscription; OnDestroy removes it if it has not fired yet.
 		GlobalDelegate.Instacne().On_StartGame_StartControl += OnStartGame;
 
 		PvPManager.Instance._event._eventOnPvPEnd += _event__eventOnPvPEnd;
@@ -25,6 +25,7 @@ public class Elem_BattlePVPFrame : MonoBehaviour {
 	}
 
 	void OnDestroy() {
+		GlobalDelegate.Instacne().On_StartGame_StartControl -= OnStartGame;
 		PvPManager.Instance._event._eventOnPvPEnd -= _event__eventOnPvPEnd;
 		PvPManager.Instance.PlayerTeam._event._eventOnSwitchHero -= _event__eventOnSwitchHero;
 	}
