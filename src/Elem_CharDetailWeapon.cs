@@ -38,8 +38,9 @@ public class Elem_CharDetailWeapon : MonoBehaviour {
 	/// 初始化武器属性信息
 	/// </summary>
 	public	void	InitWeaponDetail( int _heroID ) {
-		// Each call adds this handler again; it removes itself on the first back click and resets
-		// the exhibit model.
+		// Each call keeps a single subscription of this handler; it removes itself on the first back
+		// click and resets the exhibit model.
+		GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackEvent;
 		GlobalDelegate.Instacne().On_Click_Back_Event += OnClickBackEvent;
 		heroID = _heroID;
 		exhibit.InitEx(_heroID, HeroInfo.Instance(), PetInfo.Instance());
@@ -134,6 +135,10 @@ public class Elem_CharDetailWeapon : MonoBehaviour {
 		int weaponLevel = WeaponInfo.Instance().weaponInfoDic[HeroInfo.Instance().heroProperDic[heroID].weaponUniID].weaponLevel;
 		weaponName_UIlabel.text =	Localization.Get(WeaponConfig.dic[weaponID].weaponName);
 		weaponLevel_UIlabel.text =  weaponLevel.ToString();
+		for(int i = 0; i < currentAttrText.Length; i++) currentAttrText[i].text = "";
+		for(int i = 0; i < NextAttrText.Length; i++) NextAttrText[i].text = "";
+		for(int i = 0; i < currentAttrValue.Length; i++) currentAttrValue[i].text = "";
+		for(int i = 0; i < NextAttrValue.Length; i++) NextAttrValue[i].text = "";
 		// Below the level cap the next column shows level+1 values; at the cap it repeats the
 		// current values.
 		if(weaponLevel < WeaponConfig.dic[weaponID].weaponLevelLimit) {
@@ -221,7 +226,7 @@ public class Elem_CharDetailWeapon : MonoBehaviour {
 	/// The hero entry is looked up by heroID, so InitWeaponDetail must have run before destruction.
 	/// </summary>
 	void	OnDestroy() {
-		GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackBtn;
+		GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackEvent;
 		HeroInfo.Instance().heroProperDic[heroID].WeaponChange_Event -= SetWeaponInfo;
 		WeaponInfo.Instance()._event.Weapon_Level_Change_Event -= SetWeaponInfo;
 	}

@@ -47,6 +47,7 @@ public class Elem_HeroDetail_Weapon : MonoBehaviour
     /// </summary>
     public void InitWeaponDetail(int _heroID)
     {
+        GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackEvent;
         GlobalDelegate.Instacne().On_Click_Back_Event += OnClickBackEvent;
         heroID = _heroID;
         SetWeaponInfo();
@@ -249,7 +250,7 @@ public class Elem_HeroDetail_Weapon : MonoBehaviour
 
     void OnDestroy()
     {
-        GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackBtn;
+        GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackEvent;
         WeaponInfo.Instance()._event.Weapon_Level_Change_Event -= SetWeaponInfo;
     }
 

@@ -43,6 +43,7 @@ public class Elem_HeroDetail_Widget : MonoBehaviour
     /// </summary>
     public void InitwidgetDetail(int _heroID)
     {
+        GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackEvent;
         GlobalDelegate.Instacne().On_Click_Back_Event += OnClickBackEvent;
         heroID = _heroID;
         SetWidgetInfo();
@@ -221,7 +222,7 @@ public class Elem_HeroDetail_Widget : MonoBehaviour
 
     void OnDestroy()
     {
-        GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackBtn;
+        GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackEvent;
         WidgetInfo.Instance()._event.Widget_Level_Change_Event -= SetWidgetInfo;
     }
 
