@@ -35,7 +35,8 @@ public class Elem_CharDetailWidget : MonoBehaviour {
 	/// 初始化外型属性信息
 	/// </summary>
 	public	void	InitwidgetDetail( int _heroID ) {
-		// Added on every init and removed on the first back click, as in the weapon panel.
+		// Kept to one subscription; it removes itself on the first back click, as in the weapon panel.
+		GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackEvent;
 		GlobalDelegate.Instacne().On_Click_Back_Event += OnClickBackEvent;
 		heroID = _heroID;
 		exhibit.InitEx(_heroID, HeroInfo.Instance(), PetInfo.Instance());
@@ -138,11 +139,15 @@ public class Elem_CharDetailWidget : MonoBehaviour {
 					NextAttrText[i].text			=	currentAttrText[i].text;
 					currentAttrValue[i].text		=	CalcAttriValue(i, WidgetInfo.Instance().widgetInfoDic[widgetUniID].widgetLevel).ToString();
 					NextAttrValue[i].text			=	CalcAttriValue(i, WidgetInfo.Instance().widgetInfoDic[widgetUniID].widgetLevel+1).ToString();
+					currentAttrText[i].gameObject.SetActive(true);
+					NextAttrText[i].gameObject.SetActive(true);
+					currentAttrValue[i].gameObject.SetActive(true);
+					NextAttrValue[i].gameObject.SetActive(true);
 				}
 				else
 				{
-					// Hidden rows are never set active again here, so a later item with more
-					// properties keeps them hidden.
+					// Rows beyond the item's property count are hidden; rows in range are
+					// set active again above.
 					currentAttrText[i].gameObject.SetActive(false);
 					NextAttrText[i].gameObject.SetActive(false);
 					currentAttrValue[i].gameObject.SetActive(false);
@@ -150,14 +155,19 @@ public class Elem_CharDetailWidget : MonoBehaviour {
 				}
 			}
 		} else {
-			// In this branch the loop bound equals the inner test, so the hide branch never runs.
-			for(int i = 0; i < WidgetConfig.dic[HeroInfo.Instance().heroProperDic[heroID].widgetID].widgetPropertyAddition.Length; i ++ ) {
+			// At the level cap the next column repeats the current values; rows are shown or hidden
+			// as above.
+			for(int i = 0; i < currentAttrText.Length; i ++ ) {
 				if (i < WidgetConfig.dic[HeroInfo.Instance().heroProperDic[heroID].widgetID].widgetPropertyAddition.Length) 
 				{
 					currentAttrText[i].text			=	Localization.Get(PropertyDefine.dic[WidgetConfig.dic[widgetID].widgetPropertyAddition[i]].propertyDefine);
 					NextAttrText[i].text			=	currentAttrText[i].text;
 					currentAttrValue[i].text		=	CalcAttriValue(i, WidgetInfo.Instance().widgetInfoDic[widgetUniID].widgetLevel).ToString();
 					NextAttrValue[i].text			=	currentAttrValue[i].text;
+					currentAttrText[i].gameObject.SetActive(true);
+					NextAttrText[i].gameObject.SetActive(true);
+					currentAttrValue[i].gameObject.SetActive(true);
+					NextAttrValue[i].gameObject.SetActive(true);
 				}
 				else
 				{
@@ -236,7 +246,7 @@ public class Elem_CharDetailWidget : MonoBehaviour {
 	/// Needs a valid heroID, so InitwidgetDetail must have been called.
 	/// </summary>
 	void	OnDestroy() {
-		GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackBtn;
+		GlobalDelegate.Instacne().On_Click_Back_Event -= OnClickBackEvent;
 		HeroInfo.Instance().heroProperDic[heroID].WidgetChange_Event -= SetWidgetInfo;
 		WidgetInfo.Instance()._event.Widget_Level_Change_Event -= SetWidgetInfo;
 	}
