@@ -44,16 +44,16 @@ public class Elem_MakeItemDetail_ResourceDetail : MonoBehaviour
             resourceName_UIlabel.color = Color.white;
             resourceName_UIlabel.effectColor = Color.black;
         }
-        // CollectResource and ItemConfig are indexed here without a key check, so resourceID must
-        // exist in both tables.
+        // CollectResource is indexed here without a key check, so resourceID must
+        // exist in that table.
         resourceName_UIlabel.text = Localization.Get(CollectResource.dic[resourceID].resourceName);
         resourceValue_UIlabel.text = BankInfo.Instance().GetReourceValueByID(resourceID).ToString();
-        resourceDesc_UIlabel.text = Localization.Get(ItemConfig.dic[resourceID].itemDesc);
+        resourceDesc_UIlabel.text = ItemConfig.dic.ContainsKey(resourceID) ? Localization.Get(ItemConfig.dic[resourceID].itemDesc) : string.Empty;
         // Entry 0 of obtainRoute is used as the building level needed; for example 5 against a
         // building at level 3 shows the requirement.
-        resourceNeedLevel_UIlabel.text = ItemConfig.dic[resourceID].obtainRoute[0].ToString();
+        resourceNeedLevel_UIlabel.text = ItemConfig.dic.ContainsKey(resourceID) ? ItemConfig.dic[resourceID].obtainRoute[0].ToString() : string.Empty;
 
-        if (ItemConfig.dic[resourceID].obtainRoute[0] > Building_ResCreatorMgr.Instance.Level)
+        if (ItemConfig.dic.ContainsKey(resourceID) && ItemConfig.dic[resourceID].obtainRoute[0] > Building_ResCreatorMgr.Instance.Level)
         {
             // Both branches set isOpen to false, so the early return in OnClickGoUpgradeBtn never
             // fires from this panel.
