@@ -24,7 +24,7 @@ public class Elem_UpWayContent : MonoBehaviour {
 	{
 		for(int i = 0; i < this._lstUpWay.Count;i++)
 		{
-			if(this._lstUpWay[i].gameObject.activeInHierarchy)
+			if(this._lstUpWay[i].gameObject.activeSelf)
 			{
 				this._lstUpWay[i].gameObject.SetActive(false);
 			}
