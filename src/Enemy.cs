@@ -383,7 +383,7 @@ public class Enemy : MonoBehaviour {
 	/// 檢查是否激活
 	/// </summary>
 	void CheckActive() {
-		if(activeType == 1) {
+		if(activeType == 1 && !IsInvoking("DebutEnd")) {
 			// Activates when the enemy is within activateParam on x of the player. An enemy
 			// already left of the player also passes, because the difference is negative.
 			if ((transform.position.x - GameManager.self.curPlayer.transform.position.x) < MonsterConfig.dic[MonsterInfoId].activateParam)
@@ -592,8 +592,8 @@ public class Enemy : MonoBehaviour {
 
 									// The check above passes on every frame once the interval has
 									// elapsed. skillAdded makes the skill index advance only once
-									// per elapsed interval. It is cleared in the else branch when
-									// the timer resets after a cast.
+									// per elapsed interval. It is cleared in DischargeSkill when
+									// the skill is cast.
 									if(skillAdded == false) {
 										myRunSkill.curSkillNum++;
 										// Wraps the rotation through mySkills. For example, with
@@ -645,10 +645,6 @@ public class Enemy : MonoBehaviour {
 								}
 								else
 								{
-									if(skillAdded == true) {
-										skillAdded = false;
-									}
-
 									float t = Time.time-lastSkillTime;
 									if(t > skillEndtime)
 									{
@@ -1077,6 +1073,7 @@ public class Enemy : MonoBehaviour {
 		}
 		// Re-arms the one-time reverse roll for the gap after this cast.
 		checkedReverse = false;
+		skillAdded = false;
 	}
 	/// <summary>
 	/// 檢查特殊技能
@@ -1688,13 +1685,14 @@ public class Enemy : MonoBehaviour {
 			else if(myRunAnimation.myRAnimSets[5].m_szAniClip!=null) {
 				// The pool return is delayed by the death clip length, so the clip finishes first.
 				ObjectPool.Instance().DestroyObject(gameObject,myRunAnimation.myRAnimSets[5].m_szAniClip.length);
+				runHealth.DestroyHpBar(myRunAnimation.myRAnimSets[5].m_szAniClip.length);
 			}
 			else
 			{
 				ObjectPool.Instance().DestroyObject(gameObject,0);
 				//hp
-				if(runHealth!=null && myRunAnimation.myRAnimSets.Length>5 && myRunAnimation.myRAnimSets[5].m_szAniClip != null) {
-					runHealth.DestroyHpBar(myRunAnimation.myRAnimSets[5].m_szAniClip.length);
+				if(runHealth!=null) {
+					runHealth.DestroyHpBar(0);
 				}
 			}
 			// Unsubscribing keeps a pooled instance from collecting duplicate hurt handlers.
