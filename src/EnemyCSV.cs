@@ -388,9 +388,9 @@ public class EnemyCSV : MonoBehaviour
         }
         else
         {
-            // Enemies without gravity move only while the move state is stop; in any other state
+            // Enemies without gravity do not move while the move state is stop; in that state
             // they do not call character.Move this frame.
-            if (myEnemyMoveState != EnemyMoveState.stop)
+            if (myEnemyMoveState == EnemyMoveState.stop)
             {
                 return;
             }
