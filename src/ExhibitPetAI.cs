@@ -41,6 +41,11 @@ public class ExhibitPetAI : ExhibitBaseAI
 			Debug.LogWarning("<color=orange>[Warning]</color>---assert is null !!!!");
 			return;
 		}
+		// A load that belongs to an earlier request is ignored.
+		if (assert.name != PetConfig.dic[_nPetId].petPrefabName + "Ex")
+			return;
+		if (null != _pet)
+			Destroy(_pet.gameObject);
 		var instantiate = Instantiate(assert) as GameObject;
 		instantiate.transform.parent = transform;
 		instantiate.transform.localPosition = Vector3.zero;

@@ -89,6 +89,11 @@ public class ExhibitRoleAI : ExhibitBaseAI
 			Debug.LogWarning("<color=orange>[Warning]</color>---assert is null !!!!");
 			return;
 		}
+		// A load that belongs to an earlier request is ignored.
+		if (assert.name != Hero.dic[_nHeroID].heroProfeb)
+			return;
+		if (null != _role)
+			Destroy(_role.gameObject);
 		var instantiate = Instantiate(assert) as GameObject;
 
 		instantiate.transform.parent = transform;

@@ -44,6 +44,11 @@ public class ExhibitWidgetAI : ExhibitBaseAI
     {
         if ( assert == null )
             return;
+        // A load that belongs to an earlier request is ignored.
+        if ( assert.name != WidgetConfig.dic[ _nWidgetID ].widgetPrefabName )
+            return;
+        if ( _trWidget != null )
+            Destroy( _trWidget.gameObject );
 
         GameObject widget = ( GameObject )UnityEngine.Object.Instantiate( assert );
 
