@@ -8,6 +8,7 @@ public class ExhibitWeaponAI : ExhibitBaseAI
 	public Vector3 _eulerAngles = Vector3.zero;
 
 	private Transform _trWeapon;
+	private int _nLoadSerial;
 
 	public override void Init(int nWeaponId)
 	{
@@ -29,7 +30,12 @@ public class ExhibitWeaponAI : ExhibitBaseAI
 		var weaponConfig = WeaponConfig.dic[nWeaponId];
 
 		_nWeaponId = nWeaponId;
-		ResourceManager.MyResMgr.AddRequest(weaponConfig.weaponPrefabName, "Prefabs/Weapon", OnLoadWeapon);
+		int nSerial = ++_nLoadSerial;
+		ResourceManager.MyResMgr.AddRequest(weaponConfig.weaponPrefabName, "Prefabs/Weapon", (asset, arg) =>
+		{
+			if (nSerial == _nLoadSerial)
+				OnLoadWeapon(asset, arg);
+		});
 	}
 
 	private void OnLoadWeapon(UnityEngine.Object assert, object arg)
