@@ -123,11 +123,16 @@ public class FrameBuildingStorage : IFrame {
                 continue;
             }
 
-            // An id whose stock drops to 0 is skipped, so a row made earlier keeps its old value.
+            // An id whose stock drops to 0 gets no new row, but a row made earlier is updated.
             int nValue = BankInfo.Instance().GetReourceValueByID(i);
 
             if (nValue <= 0)
             {
+                Elem_StorageItem staleItem = GetContainedStorageItem(i);
+                if (staleItem != null)
+                {
+                    staleItem.SetData((BankItemID)(i), nValue);
+                }
                 continue;
             }
             
