@@ -318,6 +318,11 @@ public class FrameChat : IFrame
     {
         Init_InputArea(_curChannelId);
 
+        if (_curChannelId != channel)
+        {
+            return;
+        }
+
         Elem_ChatItem chatLine = (Elem_ChatItem)_lstChat.CreateAndAddItem(_prefatChatItem);
         chatLine.Init((int)info.headimg, (int)info.headframe, (int)info.level, info.nick, info.time, info.content);
         ResortChatList();
