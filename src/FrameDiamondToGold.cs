@@ -51,6 +51,7 @@ public class FrameDiamondToGold : IFrame
     void OnDisable()
     {
         _lstLog.ResetContent();
+        _queLogItem.Clear();
     }
 
     void OnDestroy()

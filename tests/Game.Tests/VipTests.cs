@@ -90,6 +90,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ClosingTheGoldFrameMidBatchDropsTheLogLinesToCome()
+		{
+			Own.Town(x => { x.Vip = 2; x.Level = 5; x.Bank[1] = 1000; x.Bank[2] = 0; });
+			G.Click("commonFrame/OnBnClickBuyGold");
+			G.Click(Gold + "OnBnClickBuy");
+			G.Wait();
+			G.Click(Gold + "_trVVIPButtonShow/OnBnClickBuyBatch");
+			G.Click(Gold + "_batchWarning/OnBnClickOk");
+			G.Wait();
+			G.H.Frames(2);	// closed while the batch's lines still come out one by one
+			G.Click(Gold + "OnBnClickClose");
+			G.Click("commonFrame/OnBnClickBuyGold");
+			G.Click(Gold + "OnBnClickBuy");
+			G.Wait();
+			G.H.Frames(120);
+			Assert.Equal(1, G.H.Find(Gold + "_lstLog").GetComponent<UIControl_List>().ElemCount());
+			Assert.Equal("今日已用12/50", G.Label(Gold + "_lbTimes"));
+		}
+
+		[Fact]
 		public void BuyingGoldWithoutEnoughDiamondsIsRefused()
 		{
 			var p = Own.Town(x => x.Bank[1] = 5);
