@@ -29,8 +29,9 @@ public class FrameLottery : IFrame
         LotteryManager.Instance._event._eventOnInitLottery += _event__eventOnInitLottery;
         LotteryManager.Instance.Req_InitLotteryReq();
 
-        // Added on every OnLoad but removed only in OnDestroy, so several loads of the same
-        // instance add several handlers.
+        // Removed before it is added, so several loads of the same instance keep a single
+        // handler; OnDestroy removes it for good.
+        LotteryManager.Instance._event._eventOnLotteryBuyReq -= _event__eventOnLotteryBuyReq;
         LotteryManager.Instance._event._eventOnLotteryBuyReq += _event__eventOnLotteryBuyReq;
     }
 
