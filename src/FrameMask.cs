@@ -42,6 +42,8 @@ public class FrameMask : IFrame
         if (trsEventContainer == null)
             trsEventContainer = maskTarget.transform;
 
+        if (_lstTargetEvent != null && _OnClickEvent != null)
+            _lstTargetEvent.Remove(_OnClickEvent);
         _lstTargetEvent = null;
         // Events are looked for in this order: UIButton.onClick, then UIEventTrigger onClick,
         // onRelease and onPress (the first that is non-empty), then UIToggle.onChange.
@@ -99,13 +101,13 @@ public class FrameMask : IFrame
         // Removed before the callback runs, so a callback that opens the mask again can add its
         // own new handler.
         _lstTargetEvent.Remove(_OnClickEvent);
-        if (_actionOnClick != null)
-            _actionOnClick();
-
+        System.Action action = _actionOnClick;
         _lstTargetEvent = null;
         _actionOnClick = null;
         _OnClickEvent = null;
         Hide();
+        if (action != null)
+            action();
     }
 
     public void OnBnClickSkip()
