@@ -25,9 +25,8 @@ public class FramePlayerLevelUp : IFrame
     /// </summary>
     public void Init(int nCurLv, int nLastLv, List<itemdata> lstShowItem, List<itemdata> lstAddItem)
     {
-        // The check is on nCurLv itself while the lookup uses nCurLv - 1, so both keys must exist
-        // in the table.
-        if (!BaseLevel.dic.ContainsKey(nCurLv))
+        // The check uses the same key as the lookup, nCurLv - 1.
+        if (!BaseLevel.dic.ContainsKey(nCurLv - 1))
         {
             UnityEngine.Debug.LogWarning(nCurLv + " 不存在！！");            
             return;
