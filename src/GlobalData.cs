@@ -374,7 +374,7 @@ public class GlobalData : MonoBehaviour
 			for(int i=0;i<cols.Length;i++)
 			{
 				//judge angle
-				float _angle=Mathf.Asin(Vector3.Dot((cols[i].transform.position-self.transform.position),(self.transform.TransformDirection(Vector3.forward)))/((cols[i].transform.position-self.transform.position).magnitude*(self.transform.TransformDirection(Vector3.forward).magnitude)));
+				float _angle=Vector3.Angle((cols[i].transform.position-self.transform.position),(self.transform.TransformDirection(Vector3.forward)));
 				if(_angle<angle||_angle>360-angle){
 					openList.Add(cols[i].gameObject);
 				}
