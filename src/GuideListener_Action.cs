@@ -114,9 +114,13 @@ public class GuideListener_Action : GuideListener_Base
 	{
 		base.StartListener();
 
-		// GetAction returns null when the action type is None or unregistered, and this call then
-		// throws before RunProcess is reached.
-		_actionMgr.GetAction(_actionType).Run(_tableParam);
+		// GetAction returns null when the action type is None or unregistered, and the run is then
+		// skipped so RunProcess is still reached.
+		GuideListenerActionBase action = _actionMgr.GetAction(_actionType);
+		if(action != null)
+		{
+			action.Run(_tableParam);
+		}
 
 		// 所有的动作做完即可。 不用监听.
 		RunProcess();
