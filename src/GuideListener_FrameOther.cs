@@ -22,6 +22,7 @@ public class GuideListener_FrameOther : GuideListener_Base
 
 	public override void Clear ()
 	{
+		_update.Clear ();
 		base.Clear ();
 
 		_checkType = FrameOtherListenerType.None;
