@@ -65,9 +65,9 @@ public class GuideListener_MaskClick : GuideListener_Base
         }
         if (!ToolsUseful.GetTableParam<Transform>(tableParam, "trsEventListener", ref _trsEventListener))
         {
-            // Falls back to the widget's own transform; this throws if widgetTarget was not given
+            // Falls back to the widget's own transform, or null if widgetTarget was not given
             // either.
-            _trsEventListener = _widgetTarget.transform;
+            _trsEventListener = _widgetTarget != null ? _widgetTarget.transform : null;
         }
 
         if (!ToolsUseful.GetTableParam<int>(tableParam, "clickCount", ref _nListenClickCount))
@@ -92,6 +92,11 @@ public class GuideListener_MaskClick : GuideListener_Base
     public override void StartListener()
     {
         base.StartListener();
+        // With no target widget there is nothing to mask: no mask is shown and the step waits.
+        if (_widgetTarget == null)
+        {
+            return;
+        }
         FrameMask.ShowMaskButton(_widgetTarget, ActionRunProcess, _trsEventListener, _bShowSkip, true, _nListenClickCount);
     }
 
