@@ -12,8 +12,8 @@ public class GuideListener_TimeDelay : GuideListener_Base
     MonoBehaviour _monoHanger;
     bool _bStartingDelayIsFinish;
     /// <summary>
-    /// Counts the setups not yet cleared. Clear only resets state once this has dropped to 0, so a
-    /// Clear right after a new setup cannot wipe it.
+    /// Counts the setups not yet cleared. Clear resets state when at most one setup is pending;
+    /// each further setup absorbs one Clear.
     /// </summary>
     int _nInitCount;
     //================================================//
@@ -26,11 +26,12 @@ public class GuideListener_TimeDelay : GuideListener_Base
     {
         // Each Clear uses up one pending setup; for example, two setups mean the first Clear only
         // decrements and the second one actually clears.
-        if (_nInitCount > 0)
+        if (_nInitCount > 1)
         {
             _nInitCount--;
             return;
         }
+        _nInitCount = 0;
         base.Clear();
         _nDelay = 0;
         _monoHanger = null;
