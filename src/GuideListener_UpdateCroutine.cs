@@ -18,6 +18,7 @@ public class GuideListener_UpdateCroutine : GuideListener_Base
 	/// at its next check.
 	/// </summary>
 	private bool _bClearBreak = false;  //当清除的时候将运行中的协同打断
+	private int _nRunId = 0;    //每次启动或清除递增，旧协同发现不一致即退出
 
 	public override GuideListener_Base SetListenerData(Hashtable tableParam, System.Action actionRunProcess)
 	{
@@ -58,7 +59,8 @@ public class GuideListener_UpdateCroutine : GuideListener_Base
 		_bClearBreak = false;
 		// The coroutine lives on the hanger component; if that object is disabled or destroyed,
 		// polling stops with it.
-		_monoRunCroutine.StartCoroutine(OnCroutineUpdate());
+		_nRunId++;
+		_monoRunCroutine.StartCoroutine(OnCroutineUpdate(_nRunId));
 	}
 
 	public GuideListener_Base SetListenerData(
@@ -80,7 +82,7 @@ public class GuideListener_UpdateCroutine : GuideListener_Base
 
 		return this;
 	}
-	private IEnumerator OnCroutineUpdate()
+	private IEnumerator OnCroutineUpdate(int nRunId)
 	{
 		float nStartTime = 0;
 		while (true)
@@ -109,6 +111,10 @@ public class GuideListener_UpdateCroutine : GuideListener_Base
 					}
 					yield return null;
 				}   
+			}
+			if (nRunId != _nRunId)
+			{
+				yield break;
 			}
 			if (null != _funcBreak && _funcBreak())
 			{
@@ -141,6 +147,7 @@ public class GuideListener_UpdateCroutine : GuideListener_Base
 	public override void Clear()
 	{
 		base.Clear();
+		_nRunId++;
 		if (null != _monoRunCroutine)
 		{
 			// Only set when a coroutine could be running, so a later StartListener does not start
