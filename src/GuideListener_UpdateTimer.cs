@@ -9,11 +9,12 @@ public class GuideListener_UpdateTimer : GuideListener_Base
 	private int _nWaitTime = 0;
 
 	/// <summary>
-	/// nWait is accepted but not stored.
+	/// nWait is stored as the wait time.
 	/// </summary>
 	public GuideListener_Base SetListenerData(System.Action actionRunProcess, bool bIsOneShot, int nWait)
 	{
 		base.SetListenerData(actionRunProcess, bIsOneShot);
+		_nWaitTime = nWait;
 		return this;
 	}
 
