@@ -93,8 +93,9 @@ public class HeadFrameChooseFrame : IFrame
                 }
                 
             case HeadFrameNeedType.PVPRankLimit:
-                // Unlocks when the best rank is numerically at or above frameNeedPram1.
-                if (ArenaManager.Instance.MyBestRank >= config.frameNeedPram1)
+                // Unlocks when the best rank is numerically at or below frameNeedPram1; 0 is no
+                // rank yet.
+                if (ArenaManager.Instance.MyBestRank > 0 && ArenaManager.Instance.MyBestRank <= config.frameNeedPram1)
                 {
                     return true;
                 }

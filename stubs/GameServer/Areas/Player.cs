@@ -123,7 +123,7 @@ namespace GameServer
 				case 1: return true;
 				case 2: return p.Vip >= need1;
 				case 3: return p.Items.TryGetValue(need1, out int n) && n > 0;
-				case 4: return p.ArenaBestRank >= need1;
+				case 4: return p.ArenaBestRank > 0 && p.ArenaBestRank <= need1;
 			}
 			return false;
 		}
