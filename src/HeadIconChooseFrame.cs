@@ -125,6 +125,7 @@ public class HeadIconChooseFrame : IFrame
 		// table is repositioned last so it lays out after each grid has its final size.
 		if(baseIconsIDList.Count>0)
 		{
+			trBaseIcon.gameObject.SetActive(true);
 			baseIcons_UIgrid.Reposition();
 		}
 		else
@@ -134,6 +135,7 @@ public class HeadIconChooseFrame : IFrame
 
 		if(heroIconsIDList.Count>0)
 		{
+			trHeroIcon.gameObject.SetActive(true);
 			heroIcons_UIgrid.Reposition();
 		}
 		else
@@ -143,6 +145,7 @@ public class HeadIconChooseFrame : IFrame
 
 		if(specialIconsIDList.Count>0)
 		{
+			trSpecialIcons.gameObject.SetActive(true);
 			specialIcons_UIgrid.Reposition();
 		}
 		else
