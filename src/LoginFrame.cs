@@ -452,6 +452,7 @@ public class LoginFrame : IFrame
         }
         else
         {
+            PublicHolder.Instance.CallbackEvent.isHideWaitCircle = true;
             PublicHolder.Instance.CallbackEvent.ShowNetMessage(data.ret, 2f);
             //error
         }
