@@ -459,6 +459,8 @@ public class LoginManager : MonoBehaviour
 			return;
 		}
 		
+		_event._eventConnectServer -= OnConnectLoginListenConnectServer;
+		_event._eventConnectServer -= OnConnectRegisterListenConnectServer;
 		_event._eventConnectServer += OnConnectLoginListenConnectServer;
 		Req_ConnectServer(nServerId);
 	}
@@ -486,6 +488,8 @@ public class LoginManager : MonoBehaviour
 		}
 		
 		_strTmpNickName = strNickName;
+		_event._eventConnectServer -= OnConnectRegisterListenConnectServer;
+		_event._eventConnectServer -= OnConnectLoginListenConnectServer;
 		_event._eventConnectServer += OnConnectRegisterListenConnectServer;
 		Req_ConnectServer(_nServerId);
     }
