@@ -56,10 +56,11 @@ public class MainFrameManager
     /// </summary>
     public void GetDungeonInfo()
     {
-        // Without a live heartbeat this returns silently: no reconnect is tried and
-        // On_Get_All_CopyInfo is never raised, so waiting callers stay subscribed.
+        // Without a live heartbeat a reconnect is tried, and the request is sent from the
+        // connect callback.
         if (!PublicHolder.Instance.CallbackEvent.isHeartBeat)
         {
+            ClientAssistant.Instance().ReconnectServer(OnConnected_GetDungeonInfo);
             return;
         }
 
@@ -69,6 +70,28 @@ public class MainFrameManager
         PublicHolder.Instance.NetWorkCallBack.Callback_GetDungeonInfo_Event += OnGetDungeonInfo;
         PublicHolder.Instance.CallbackEvent.isShowWaitCircle = true;
         ClientAssistant.Instance().GetDungeonInfo((uint)PlayerInfo.Instance().playerId, true);
+    }
+
+    private void OnConnected_GetDungeonInfo(bool isSuccess)
+    {
+        PublicHolder.Instance.CallbackEvent.isHideWaitCircle = true;
+        GlobalDelegate.Instacne().Connect2Server_Event -= OnConnected_GetDungeonInfo;
+        if (isSuccess)
+        {
+            if (!PublicHolder.Instance.CallbackEvent.isInHeartBeat)
+            {
+                PublicHolder.Instance.CallbackEvent.StartHeartBeat();
+            }
+
+            PublicHolder.Instance.NetWorkCallBack.Callback_GetDungeonInfo_Event -= OnGetDungeonInfo;
+            PublicHolder.Instance.NetWorkCallBack.Callback_GetDungeonInfo_Event += OnGetDungeonInfo;
+            PublicHolder.Instance.CallbackEvent.isShowWaitCircle = true;
+            ClientAssistant.Instance().GetDungeonInfo((uint)PlayerInfo.Instance().playerId, true);
+        }
+        else
+        {
+            PublicHolder.Instance.CallbackEvent.ShowNetMessage("请检查您的网络连接！", 2);
+        }
     }
 
     /// <summary>
