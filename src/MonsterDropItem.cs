@@ -22,17 +22,17 @@ public class MonsterDropItem : MonoBehaviour
     {
         // collidEffect must be a key in SkillPrefabConfig.dic, or the lookup throws before the
         // coins are added.
-        ResourceManager.MyResMgr.AddRequest(SkillPrefabConfig.dic[collidEffect].effectName, "Particle/icon", LoadCollidEffect, null);
+        ResourceManager.MyResMgr.AddRequest(SkillPrefabConfig.dic[collidEffect].effectName, "Particle/icon", LoadCollidEffect, transform.position);
         GameManager.self.curCoinNum += myNum;
         Destroy(gameObject);
     }
     void LoadCollidEffect(UnityEngine.Object asset, System.Object arg)
     {
      
-        // The callback may run after this item is destroyed, and reading transform then throws.
+        // The callback may run after this item is destroyed, so the position comes from arg.
         // The effect removes itself after 2 s.
         GameObject go = Instantiate(asset) as GameObject;
-        go.transform.position = transform.position;
+        go.transform.position = (Vector3)arg;
         go.SetActive(true);
         GameObject.Destroy(go,2);
     }
