@@ -17,6 +17,7 @@ public class MoveBuffItem : MonoBehaviour {
 	public int destroyEffectId;
 
 	private bool catchUped =false;
+	private Vector3 effectPos;
 
 	// Use this for initialization
 	void Start () {
@@ -46,6 +47,7 @@ public class MoveBuffItem : MonoBehaviour {
 			if(item1pos1.x < GameManager.self.curPlayer.transform.position.x -5)
 			{
 				Destroy(transform.parent.gameObject);
+				effectPos = transform.position;
 				ResourceManager.MyResMgr.AddRequest(SkillPrefabConfig.dic[destroyEffectId].effectName , "Particle/icon" , LoadCollidEffect) ;
 			}
 		}
@@ -62,14 +64,15 @@ public class MoveBuffItem : MonoBehaviour {
    {
         // Any collider entering the trigger grants the buff to the current player.
         GameManager.self.curPlayer.transform.GetComponentInChildren<RunBuffManager>().AddBuff(buffID,null,1);
+		effectPos = transform.position;
 		ResourceManager.MyResMgr.AddRequest(SkillPrefabConfig.dic[destroyEffectId].effectName , "Particle/icon" , LoadCollidEffect) ;
 		Destroy(transform.parent.gameObject);
 		MyScene.self.moveBuffs.Remove(this.gameObject);
 	}
 	void LoadCollidEffect(UnityEngine.Object asset , object arg){
 		GameObject itemToObj = (GameObject)(Instantiate(asset));
-		// Uses this transform, which may already be destroyed when the load returns.
-		itemToObj.transform.position = transform.position;
+		// Uses the position stored when the request was made; the transform may be gone by now.
+		itemToObj.transform.position = effectPos;
 		itemToObj.SetActive(true);
 
 		Destroy(itemToObj, 2);
