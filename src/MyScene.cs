@@ -203,7 +203,7 @@ public class MyScene : MonoBehaviour
 
         // Cell 1 holds '&'-separated start settings: fields 1 to 3 are the start point, 4 and 5
         // the X and Y rates, and 6 the UV speed. Field 0 is not read.
-        string[] bbg1 = bg[1].Split('&');
+        string[] bbg1 = bg.Length > 1 ? bg[1].Split('&') : null;
         // Cells from index 2 on are prefab names; a row with two cells or fewer clears this layer
         // instead of filling it.
         if (bg.Length > 2)
@@ -457,13 +457,13 @@ public class MyScene : MonoBehaviour
         {
             ReadR2Mon();
         }
-        // The arrays are sized road1.Length - 2 before the length check, so a row with fewer than
-        // two cells throws here before the else branch can clear the road.
-        bgNumList = new string[road1.Length - 2];
+        // The arrays are sized road1.Length - 2 before the length check, clamped at zero so a row
+        // with fewer than two cells reaches the else branch and clears the road.
+        bgNumList = new string[Mathf.Max(0, road1.Length - 2)];
 
-        float[] roadX = new float[road1.Length - 2];
-        float[] roadY = new float[road1.Length - 2];
-        float[] roadZ = new float[road1.Length - 2];
+        float[] roadX = new float[Mathf.Max(0, road1.Length - 2)];
+        float[] roadY = new float[Mathf.Max(0, road1.Length - 2)];
+        float[] roadZ = new float[Mathf.Max(0, road1.Length - 2)];
         if (road1.Length > 2)
         {
             for (int i = 2; i < road1.Length; i++)
@@ -544,11 +544,11 @@ public class MyScene : MonoBehaviour
         {
             ReadR2Mon();
         }
-        bgNumList = new string[road1.Length - 2];
+        bgNumList = new string[Mathf.Max(0, road1.Length - 2)];
 
-        float[] roadX = new float[road1.Length - 2];
-        float[] roadY = new float[road1.Length - 2];
-        float[] roadZ = new float[road1.Length - 2];
+        float[] roadX = new float[Mathf.Max(0, road1.Length - 2)];
+        float[] roadY = new float[Mathf.Max(0, road1.Length - 2)];
+        float[] roadZ = new float[Mathf.Max(0, road1.Length - 2)];
         if (road1.Length > 2)
         {
             for (int i = 2; i < road1.Length; i++)
