@@ -40,17 +40,18 @@ public class PetInfoBase{
 			return true;
 		}else{
 			Debug.LogWarning("宠物已经存在！");
-			// For an existing pet this overwrites rank, level, gear and hero, but leaves petStar
-			// unchanged. No stat reset runs, so the derived attributes stay stale until a reset
-			// happens.
+			// For an existing pet this overwrites rank, star, level, gear and hero, then recomputes
+			// the derived attributes.
 			petInfoDic[_petID].petID=_petID;
 			petInfoDic[_petID].petRank=_petRank;
+			petInfoDic[_petID].petStar=_petStar;
 			petInfoDic[_petID].petLevel=_petLevel;
 			petInfoDic[_petID].equipItem[0]=_equipItem1;
 			petInfoDic[_petID].equipItem[1]=_equipItem2;
 			petInfoDic[_petID].equipItem[2]=_equipItem3;
 			petInfoDic[_petID].equipItem[3]=_equipItem4;
             petInfoDic[_petID].heroId = _heroId;
+            petInfoDic[_petID].ResetAllAttribute();
             return false;
         }
 	}
@@ -413,6 +414,7 @@ public class SinglePetInfo{
     #region 重置宠物攻击速度
     public void ResetAttackSpeed()
     {
+        attackSpeed = 0;
         for (int i = 0; i < PetConfig.dic[petID].petAttributeType.Length; ++i)
         {
             if (PetConfig.dic[petID].petAttributeType[i] == 7)
@@ -445,6 +447,7 @@ public class SinglePetInfo{
     /// </summary>
     public void ResetCritDam()
     {
+        critDam = 0;
         for (int i = 0; i < PetConfig.dic[petID].petAttributeType.Length; ++i)
         {
             if (PetConfig.dic[petID].petAttributeType[i] == 6)
@@ -634,11 +637,11 @@ public class SinglePetInfo{
             case BuffLogic_AttrChangeType.Attack:
                 return (int)(fSrcValue * (1 + BuffChangeAttr.GetPermillageValue(buffID, nFBuff1LV))) + (int)BuffChangeAttr.GetValueValue(buffID, nFBuff1LV);
             case BuffLogic_AttrChangeType.Defender:
-                return fSrcValue * (int)BuffChangeAttr.GetPermillageValue(buffID, nFBuff1LV) + (int)BuffChangeAttr.GetValueValue(buffID, nFBuff1LV);
+                return fSrcValue * (1 + BuffChangeAttr.GetPermillageValue(buffID, nFBuff1LV)) + (int)BuffChangeAttr.GetValueValue(buffID, nFBuff1LV);
             case BuffLogic_AttrChangeType.SkillCost:
                 return fSrcValue;
             case BuffLogic_AttrChangeType.EnergyRecover:
-                return fSrcValue * (int)BuffChangeAttr.GetPermillageValue(buffID, nFBuff1LV) + (int)BuffChangeAttr.GetValueValue(buffID, nFBuff1LV);
+                return fSrcValue * (1 + BuffChangeAttr.GetPermillageValue(buffID, nFBuff1LV)) + (int)BuffChangeAttr.GetValueValue(buffID, nFBuff1LV);
             case BuffLogic_AttrChangeType.SkillCD:
                 return fSrcValue;
             case BuffLogic_AttrChangeType.AttackSpeed:
