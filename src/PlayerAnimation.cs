@@ -94,6 +94,7 @@ public class PlayerAnimation : AnimateMsgAccepter
     private float m_newSpeedRate = 1;
 
     private bool m_BossWaitEnd = false;
+    private bool m_bEndSent = false;
 
     private Enemy m_Monster;
 
@@ -287,6 +288,7 @@ public class PlayerAnimation : AnimateMsgAccepter
                 }
 
                 m_lastAniSet = AniSets[i];
+                m_bEndSent = false;
                 // Set even when the clip is not loaded yet; OnAniLoaded plays it later by
                 // comparing against m_lastAniSet.
                 m_curState = m_newState;				
@@ -458,8 +460,9 @@ public class PlayerAnimation : AnimateMsgAccepter
 
                 }				
             }
-            if (m_animation != null && !m_animation.isPlaying && scriptWithMethodWhenEnd != null && m_lastAniSet.methodWhenEnd != string.Empty)
+            if (m_animation != null && !m_bEndSent && m_animation[m_lastAniSet.m_szAniClipName] != null && !m_animation.isPlaying && scriptWithMethodWhenEnd != null && m_lastAniSet.methodWhenEnd != string.Empty)
             {
+                m_bEndSent = true;
                 foreach (AnimateMsgAccepter sm in scriptWithMethodWhenEnd)
                 {
                     if (null != sm)
