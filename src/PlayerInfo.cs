@@ -203,8 +203,7 @@ public class PlayerInfo {
             if (playerItemsDic[_itemID].itemCount >= _itemCount)
             {
                 playerItemsDic[_itemID].itemCount -= _itemCount;
-                // Removes the entry when its count reaches zero. If the linked treasure count is
-                // above zero, the entry may stay.
+                // Removes the entry when its count reaches zero.
                 if(playerItemsDic[_itemID].itemCount <= 0)
                 {
                     //道具数量为0，清除缓存
@@ -502,10 +501,8 @@ public class playerItemInfo
     {
         get { return _itemCount; }
         set {
-            int nAddItemID = UseItemConfig.dic[itemID].addItemId;
-            // The setter adds the treasure count of the linked item to every assignment. As a
-            // result, += and -= on itemCount also fold that linked count in each time.
-            _itemCount = TreasureInfo.Instance().GetItemCount(nAddItemID) + value;
+            // The setter stores the assigned value as is.
+            _itemCount = value;
         }
     }
 
