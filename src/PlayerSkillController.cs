@@ -46,7 +46,7 @@ public class PlayerSkillController : SkillLogic
     {
         get
         {
-            return ActionManager.Instance.IsCooldownFinished(heroID);
+            return ActionManager.Instance.IsCooldownFinished(Hero.dic[heroID].CDTimeId);
         }
     }
     // 设置英雄信息
@@ -97,8 +97,7 @@ public class PlayerSkillController : SkillLogic
     // 5 切换英雄
 		public void ClickChangePlayer()
     {
-        // The action is keyed by the hero's CDTimeId, while isInCdtime_ChangePlayer queries heroID
-        // directly.
+        // The action is keyed by the hero's CDTimeId, which isInCdtime_ChangePlayer also queries.
         ActionManager.Instance.PlayAction(Hero.dic[heroID].CDTimeId);
     }
 
