@@ -76,7 +76,7 @@ public class PlayerStatusSprite : FSMMono<PlayerStatusSprite, PlayerStatusSprite
         GameManager.Instance._event._eventOnGameEnd += _event__eventOnGameEnd;
     }
 
-    void OnDestry()
+    void OnDestroy()
     {
         GameManager.Instance.playerTeam.curPlayer.myRunhealth._event._eventOnHurt -= _event__eventOnHurt;
         GameManager.Instance.playerTeam.curPlayer.myRunhealth._event._eventOnDeath -= _event__eventOnDeath;
@@ -100,14 +100,14 @@ public class PlayerStatusSprite : FSMMono<PlayerStatusSprite, PlayerStatusSprite
         }
         else
         {
-            // Negative damage, such as healing, changes nothing above the threshold.
-            if (fHurtOff < 0f) return;
-            // A zero-damage call, as made on hero switch, clears SeriousInjury once health is back
-            // above the threshold.
-            if (fHurtOff == 0f && GetCurStateID() == States.SeriousInjury)
+            // A zero-damage call, as made on hero switch, or healing clears SeriousInjury once
+            // health is back above the threshold.
+            if (fHurtOff <= 0f && GetCurStateID() == States.SeriousInjury)
             {
                 ChangeState(States.None);
             }
+            // Negative damage, such as healing, otherwise changes nothing above the threshold.
+            if (fHurtOff < 0f) return;
             if (fHurtOff != 0f && GetCurStateID() != States.OnHitted)
             {
                 ChangeState(States.OnHitted);
