@@ -46,9 +46,12 @@ public class ProcessNeedInterval : MonoBehaviour
     [ContextMenu("转换Button_or_EventTrigger事件")]
     public void TranslateEventToThis()
     {
-        // The list is cleared first, so running it twice does not double the handlers.
-        _eventCheckPass.Clear();
+        // A component already routed through OnBnClick is left as it is; otherwise the list is cleared first.
         UIButton btn = GetComponent<UIButton>();
+        UIEventTrigger trig = GetComponent<UIEventTrigger>();
+        if ((btn != null && btn.onClick.Exists(IsSelfClick)) || (trig != null && trig.onClick.Exists(IsSelfClick)))
+            return;
+        _eventCheckPass.Clear();
         if (btn != null)
         {
             for (int i = 0; i < btn.onClick.Count; i++) {
@@ -58,12 +61,16 @@ public class ProcessNeedInterval : MonoBehaviour
             btn.onClick.Add(new EventDelegate(this, "OnBnClick"));
         }
 
-        UIEventTrigger trig = GetComponent<UIEventTrigger>();
         if (trig != null)
         {
             _eventCheckPass.AddRange(trig.onClick);
             trig.onClick.Clear();
             trig.onClick.Add(new EventDelegate(this, "OnBnClick"));
         }
+    }
+
+    private bool IsSelfClick(EventDelegate d)
+    {
+        return d != null && d.target == this && d.methodName == "OnBnClick";
     }
 }

@@ -17,6 +17,9 @@ public class EventDelegate
 	public EventDelegate(Callback call) { mCachedCallback = call; }
 	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
+	public MonoBehaviour target { get { return mTarget; } }
+	public string methodName { get { return mMethodName; } }
+
 	/// <summary>Runs the callback, or the named method on the target (found by reflection, any access level).</summary>
 	public bool Execute()
 	{
