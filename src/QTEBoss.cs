@@ -1328,7 +1328,7 @@ public class QTEBoss : MonoBehaviour, IAttacker {
 		}
 		
 		
-		MainCameraMgr.Instance.camPlayer.gameObject.SetActive(false);
+		MainCameraMgr.Instance.camPlayer.gameObject.SetActive(true);
 		
 		Camera.main.camera.cullingMask |= 1 << LayerMask.NameToLayer ("Player");
 		Camera.main.camera.cullingMask |= 1 << LayerMask.NameToLayer ("Default");
