@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using CSVHelper;
 
@@ -70,7 +71,7 @@ public class ActionConfig
                    { int.TryParse(lineArr[1],        out tmpData.actionType); }
                    if (lineArr.Length > 2)
                    if(!string.IsNullOrEmpty(lineArr[2]))
-                   { float.TryParse(lineArr[2],        out tmpData.actionCDTime); }
+                   { float.TryParse(lineArr[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tmpData.actionCDTime); }
                    if (lineArr.Length > 3)
                    if(!string.IsNullOrEmpty(lineArr[3]))
                    { int.TryParse(lineArr[3],        out tmpData.actionParam1); }

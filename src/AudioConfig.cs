@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using CSVHelper;
 
@@ -51,7 +52,7 @@ public class AudioConfig
                        tmpData.audioName = lineArr[1];
                    if (lineArr.Length > 2)
                    if(!string.IsNullOrEmpty(lineArr[2]))
-                   { float.TryParse(lineArr[2],        out tmpData.audioVolume); }
+                   { float.TryParse(lineArr[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tmpData.audioVolume); }
                    // byte.TryParse fails on negatives or values above 255, leaving audioIs3D at 0.
                    if (lineArr.Length > 3)
                    if(!string.IsNullOrEmpty(lineArr[3]))

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System;
 using System.Collections.Generic;
 using CSVHelper;
@@ -96,12 +97,12 @@ public class BuffConfig
 				if(row.Length > 7 ) 
 				{
 				    if(!string.IsNullOrEmpty(row[7]))
-					    float.TryParse(row[7],out temp.buffContinuousTime);
+					    float.TryParse(row[7], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp.buffContinuousTime);
 				}
 				if(row.Length > 8 ) 
 				{
 				    if(!string.IsNullOrEmpty(row[8]))
-					    float.TryParse(row[8],out temp.buffInterval);
+					    float.TryParse(row[8], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp.buffInterval);
 				}
 				if(row.Length > 9 ) 
 				{

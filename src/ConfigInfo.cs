@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using CSVHelper;
 
 [System.Serializable]
@@ -917,21 +918,21 @@ public class MonsterConfig
 			}
 			if(splits.Length > 14 && !string.IsNullOrEmpty(splits[14])) 
 			{
-				// Float cells are parsed with float.TryParse and no explicit culture, so the
-				// current culture's number format applies. Text it rejects becomes 0.
-				float.TryParse(splits[14], out rd.viewRange);
+				// Float cells are parsed with the invariant culture, so "0.5" reads as 0.5 on every
+				// device. Text it rejects becomes 0.
+				float.TryParse(splits[14], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.viewRange);
 			}
 			if(splits.Length > 15 && !string.IsNullOrEmpty(splits[15])) 
 			{
-				float.TryParse(splits[15], out rd.standbyTime);
+				float.TryParse(splits[15], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.standbyTime);
 			}
 			if(splits.Length > 16 && !string.IsNullOrEmpty(splits[16])) 
 			{
-				float.TryParse(splits[16], out rd.randomStandby);
+				float.TryParse(splits[16], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.randomStandby);
 			}
 			if(splits.Length > 17 && !string.IsNullOrEmpty(splits[17])) 
 			{
-				float.TryParse(splits[17], out rd.walkSpeed);
+				float.TryParse(splits[17], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.walkSpeed);
 			}
 			if(splits.Length > 18 && !string.IsNullOrEmpty(splits[18])) 
 			{
@@ -947,7 +948,7 @@ public class MonsterConfig
 			}
 			if(splits.Length > 21 && !string.IsNullOrEmpty(splits[21])) 
 			{
-				float.TryParse(splits[21], out rd.runSpeed);
+				float.TryParse(splits[21], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.runSpeed);
 			}
 			if(splits.Length > 22 && !string.IsNullOrEmpty(splits[22])) 
 			{
@@ -955,7 +956,7 @@ public class MonsterConfig
 			}
 			if(splits.Length > 23 && !string.IsNullOrEmpty(splits[23])) 
 			{
-				float.TryParse(splits[23], out rd.jumpSpeed);
+				float.TryParse(splits[23], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.jumpSpeed);
 			}
 			if(splits.Length > 24 && !string.IsNullOrEmpty(splits[24])) 
 			{
@@ -975,7 +976,7 @@ public class MonsterConfig
 			}
 			if(splits.Length > 28 && !string.IsNullOrEmpty(splits[28])) 
 			{
-				float.TryParse(splits[28], out rd.pursuitSpeed);
+				float.TryParse(splits[28], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.pursuitSpeed);
 			}
 			if(splits.Length > 29 && !string.IsNullOrEmpty(splits[29])) 
 			{
@@ -983,7 +984,7 @@ public class MonsterConfig
 			}
 			if(splits.Length > 30 && !string.IsNullOrEmpty(splits[30])) 
 			{
-				float.TryParse(splits[30], out rd.pursuitAttackDistance);
+				float.TryParse(splits[30], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.pursuitAttackDistance);
 			}
 			if(splits.Length > 31 && !string.IsNullOrEmpty(splits[31])) 
 			{
@@ -991,7 +992,7 @@ public class MonsterConfig
 			}
 			if(splits.Length > 32 && !string.IsNullOrEmpty(splits[32])) 
 			{
-				float.TryParse(splits[32], out rd.reverseMoveSpeed);
+				float.TryParse(splits[32], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.reverseMoveSpeed);
 			}
 			if(splits.Length > 33 && !string.IsNullOrEmpty(splits[33])) 
 			{
@@ -1019,7 +1020,7 @@ public class MonsterConfig
 			}
 			if(splits.Length > 38 && !string.IsNullOrEmpty(splits[38])) 
 			{
-				float.TryParse(splits[38], out rd.maxYspeed);
+				float.TryParse(splits[38], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.maxYspeed);
 			}
 			// specialSkillId, specialSkillType and the four param arrays are six independent
 			// cells, and no length agreement is enforced here.
@@ -1053,7 +1054,7 @@ public class MonsterConfig
 			}
 			if(splits.Length > 46 && !string.IsNullOrEmpty(splits[46])) 
 			{
-				float.TryParse(splits[46], out rd.repelRatio);
+				float.TryParse(splits[46], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.repelRatio);
 			}
 			if(splits.Length > 47 && !string.IsNullOrEmpty(splits[47])) 
 			{
@@ -1085,11 +1086,11 @@ public class MonsterConfig
 			}
 			if(splits.Length > 54 && !string.IsNullOrEmpty(splits[54])) 
 			{
-				float.TryParse(splits[54], out rd.weakTime);
+				float.TryParse(splits[54], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.weakTime);
 			}
 			if(splits.Length > 55 && !string.IsNullOrEmpty(splits[55])) 
 			{
-				float.TryParse(splits[55], out rd.weakRandomTime);
+				float.TryParse(splits[55], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rd.weakRandomTime);
 			}
 			if(splits.Length > 56) 
 			{

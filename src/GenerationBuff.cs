@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using CSVHelper;
 
@@ -65,9 +66,8 @@ public class GenerationBuff
 	}
 	
 	/// <summary>
-	/// Rebuilds dic keyed by generationId. Float columns use float.TryParse with the current
-	/// culture, so a decimal separator that differs from the machine's locale makes the parse fail
-	/// and leaves 0.
+	/// Rebuilds dic keyed by generationId. Float columns are parsed with the invariant culture, so
+	/// "0.5" reads as 0.5 whatever the device's locale.
 	/// </summary>
 	public static void OnLoaded(List<CsvRow> rows)
 	{
@@ -89,29 +89,29 @@ public class GenerationBuff
 				if (row.Length > 2 && !string.IsNullOrEmpty(row[2]))
 				{
 					// Blank or unparsable float cells leave the field at 0.
-					float.TryParse(row[2], out value.generationY);
+					float.TryParse(row[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.generationY);
 				}
 				if (row.Length > 3 && !string.IsNullOrEmpty(row[3]))
 				{
 					// Per the field comment, speed is 180/(fly time/0.1666); for example, a 1.666
 					// s flight gives 180/10 = 18.
-					float.TryParse(row[3], out value.generationMoveSpeed1);
+					float.TryParse(row[3], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.generationMoveSpeed1);
 				}
 				if (row.Length > 4 && !string.IsNullOrEmpty(row[4]))
 				{
-					float.TryParse(row[4], out value.yfloat);
+					float.TryParse(row[4], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.yfloat);
 				}
 				if (row.Length > 5 && !string.IsNullOrEmpty(row[5]))
 				{
-					float.TryParse(row[5], out value.ySpeed);
+					float.TryParse(row[5], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.ySpeed);
 				}
 				if (row.Length > 6 && !string.IsNullOrEmpty(row[6]))
 				{
-					float.TryParse(row[6], out value.generationX2);
+					float.TryParse(row[6], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.generationX2);
 				}
 				if (row.Length > 7 && !string.IsNullOrEmpty(row[7]))
 				{
-					float.TryParse(row[7], out value.generationMoveSpeed2);
+					float.TryParse(row[7], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.generationMoveSpeed2);
 				}
 				// generationRate is in parts per ten thousand, so 500 means 5%.
 				if (row.Length > 8)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using CSV;
@@ -209,10 +210,10 @@ public class MyScene : MonoBehaviour
         if (bg.Length > 2)
         {
             GameObject bgParent = GameObject.Find(name).gameObject;
-            bgParent.GetComponent<MyBg>().startPoint = new Vector3(float.Parse(bbg1[1]), float.Parse(bbg1[2]), float.Parse(bbg1[3]));
-            bgParent.GetComponent<MyBg>().rateX = float.Parse(bbg1[4]);
-            bgParent.GetComponent<MyBg>().rateY = float.Parse(bbg1[5]);
-            bgParent.GetComponent<MyBg>().uvSpeed = float.Parse(bbg1[6]);
+            bgParent.GetComponent<MyBg>().startPoint = new Vector3(float.Parse(bbg1[1], CultureInfo.InvariantCulture), float.Parse(bbg1[2], CultureInfo.InvariantCulture), float.Parse(bbg1[3], CultureInfo.InvariantCulture));
+            bgParent.GetComponent<MyBg>().rateX = float.Parse(bbg1[4], CultureInfo.InvariantCulture);
+            bgParent.GetComponent<MyBg>().rateY = float.Parse(bbg1[5], CultureInfo.InvariantCulture);
+            bgParent.GetComponent<MyBg>().uvSpeed = float.Parse(bbg1[6], CultureInfo.InvariantCulture);
 
             bgNumList = new string[bg.Length - 2];
             for (int i = 2; i < bg.Length; i++)
@@ -279,7 +280,7 @@ public class MyScene : MonoBehaviour
         GameObject bgParent = GameObject.Find("Road1").gameObject;
 
         MyRoad myRoad = bgParent.GetComponent<MyRoad>();
-        myRoad.startPoint = new Vector3(float.Parse(bbg1[1]), float.Parse(bbg1[2]), float.Parse(bbg1[3]));
+        myRoad.startPoint = new Vector3(float.Parse(bbg1[1], CultureInfo.InvariantCulture), float.Parse(bbg1[2], CultureInfo.InvariantCulture), float.Parse(bbg1[3], CultureInfo.InvariantCulture));
         Debug.LogWarning("<color=green>[Warning]</color>---myRoad.startPoint1111111111111111" + myRoad.startPoint);
 
         if (isEditorMode)
@@ -288,7 +289,7 @@ public class MyScene : MonoBehaviour
             // indexes the monPlist field that ReadR1Mon fills in editor mode.
             ReadR1Mon();
 
-            startPoint = new Vector3(float.Parse(bbg1[1]), float.Parse(bbg1[2]), float.Parse(bbg1[3]));
+            startPoint = new Vector3(float.Parse(bbg1[1], CultureInfo.InvariantCulture), float.Parse(bbg1[2], CultureInfo.InvariantCulture), float.Parse(bbg1[3], CultureInfo.InvariantCulture));
         }
 
         bgNumList = new string[road1.Length - 2];
@@ -372,14 +373,14 @@ public class MyScene : MonoBehaviour
         GameObject bgParent = GameObject.Find("Road1").gameObject;
 
         MyRoad myRoad = bgParent.GetComponent<MyRoad>();
-        myRoad.startPoint = new Vector3(float.Parse(bbg1[1]), float.Parse(bbg1[2]), float.Parse(bbg1[3]));
+        myRoad.startPoint = new Vector3(float.Parse(bbg1[1], CultureInfo.InvariantCulture), float.Parse(bbg1[2], CultureInfo.InvariantCulture), float.Parse(bbg1[3], CultureInfo.InvariantCulture));
         Debug.LogWarning("<color=green>[Warning]</color>---myRoad.startPoint:" + myRoad.startPoint);
 
         if (isEditorMode)
         {
             ReadR1Mon();
 
-            startPoint = new Vector3(float.Parse(bbg1[1]), float.Parse(bbg1[2]), float.Parse(bbg1[3]));
+            startPoint = new Vector3(float.Parse(bbg1[1], CultureInfo.InvariantCulture), float.Parse(bbg1[2], CultureInfo.InvariantCulture), float.Parse(bbg1[3], CultureInfo.InvariantCulture));
         }
 
         bgNumList = new string[road1.Length - 2];
@@ -471,9 +472,9 @@ public class MyScene : MonoBehaviour
                 // Each Road2 cell is "name&x&y&z". Unlike Road1, segments are placed at absolute
                 // positions and are not chained.
                 bgNumList[i - 2] = road1[i].Split('&')[0];
-                roadX[i - 2] = float.Parse(road1[i].Split('&')[1]);
-                roadY[i - 2] = float.Parse(road1[i].Split('&')[2]);
-                roadZ[i - 2] = float.Parse(road1[i].Split('&')[3]);
+                roadX[i - 2] = float.Parse(road1[i].Split('&')[1], CultureInfo.InvariantCulture);
+                roadY[i - 2] = float.Parse(road1[i].Split('&')[2], CultureInfo.InvariantCulture);
+                roadZ[i - 2] = float.Parse(road1[i].Split('&')[3], CultureInfo.InvariantCulture);
 
                 string prePath = "Prefabs/Scenes/RoadPart/" + bgNumList[i - 2].Trim();
                 GameObject bgPre = Resources.Load(prePath, typeof(GameObject)) as GameObject;
@@ -554,9 +555,9 @@ public class MyScene : MonoBehaviour
             for (int i = 2; i < road1.Length; i++)
             {
                 bgNumList[i - 2] = road1[i].Split('&')[0];
-                roadX[i - 2] = float.Parse(road1[i].Split('&')[1]);
-                roadY[i - 2] = float.Parse(road1[i].Split('&')[2]);
-                roadZ[i - 2] = float.Parse(road1[i].Split('&')[3]);
+                roadX[i - 2] = float.Parse(road1[i].Split('&')[1], CultureInfo.InvariantCulture);
+                roadY[i - 2] = float.Parse(road1[i].Split('&')[2], CultureInfo.InvariantCulture);
+                roadZ[i - 2] = float.Parse(road1[i].Split('&')[3], CultureInfo.InvariantCulture);
 
                 string prePath = "Prefabs/Scenes/RoadPart/" + bgNumList[i - 2].Trim();
                 GameObject bgPre = Resources.Load(prePath, typeof(GameObject)) as GameObject;
@@ -785,7 +786,7 @@ public class MyScene : MonoBehaviour
                 tempMonPoint.FindChild("p" + i).GetComponent<MonsterPoint>().monsterId = int.Parse(monPlist[curBgNum + 1].Split('$')[i - 1].Split(';')[1]);
                 tempMonPoint.FindChild("p" + i).GetComponent<MonsterPoint>().monInfoId = int.Parse(monPlist[curBgNum + 1].Split('$')[i - 1].Split(';')[2]);
                 tempMonPoint.FindChild("p" + i).GetComponent<MonsterPoint>().monsterNum = int.Parse(monPlist[curBgNum + 1].Split('$')[i - 1].Split(';')[3]);
-                tempMonPoint.FindChild("p" + i).GetComponent<MonsterPoint>().monsterRange = float.Parse(monPlist[curBgNum + 1].Split('$')[i - 1].Split(';')[4]);
+                tempMonPoint.FindChild("p" + i).GetComponent<MonsterPoint>().monsterRange = float.Parse(monPlist[curBgNum + 1].Split('$')[i - 1].Split(';')[4], CultureInfo.InvariantCulture);
                 if (isEditorMode)
                 {
                     tempMonPoint.FindChild("p" + i).GetComponent<MonsterPoint>().GenerateObject();

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections.Generic;
 using CSVHelper;
 
@@ -80,11 +81,10 @@ public class PetProximity
 			int.TryParse(parse[1],out value.nExp);
 		if(parse.Length > 2 && !string.IsNullOrEmpty(parse[2]))
 			int.TryParse(parse[2],out value.nNeedItemNum);
-		// This is the only float column here. float.TryParse follows the current culture, so a
-		// value like "0.5" can fail under a culture that uses a comma decimal separator, and the
-		// value is then 0.
+		// This is the only float column here. It is parsed with the invariant culture, so "0.5"
+		// reads as 0.5 on every device.
 		if(parse.Length > 3 && !string.IsNullOrEmpty(parse[3]))
-			float.TryParse(parse[3],out value.nAttrPercent);
+			float.TryParse(parse[3], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.nAttrPercent);
 		// Columns 4 to 9 are flat bonuses to health, accuracy, physical and magic defence, dodge
 		// and critical, in that order.
 		if(parse.Length > 4 && !string.IsNullOrEmpty(parse[4]))

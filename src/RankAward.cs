@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using CSVHelper;
 
 /// <summary>
@@ -44,7 +45,7 @@ public class RankAward
 			if (item.Length > 2 && !string.IsNullOrEmpty(item[2])) { int.TryParse(item[2], out data.rankAwardGift); };
 			if (item.Length > 3 && !string.IsNullOrEmpty(item[3])) { int.TryParse(item[3], out data.rankHighAward); };
 			// rankValueNum is the only float column here. The others are ints.
-			if (item.Length > 4 && !string.IsNullOrEmpty(item[4])) { float.TryParse(item[4], out data.rankValueNum); };
+			if (item.Length > 4 && !string.IsNullOrEmpty(item[4])) { float.TryParse(item[4], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out data.rankValueNum); };
 			// A repeated id keeps the last row. A blank id is stored under 0.
 			dic[data.rankAwardId] = data;
 		}

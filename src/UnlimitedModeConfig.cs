@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using CSVHelper;
 
@@ -56,14 +57,14 @@ public class UnlimitedModeConfig
 			if (row.Length > 5 && !string.IsNullOrEmpty(row[5])) int.TryParse(row[5], out value.rewardSceneId);
 			if (row.Length > 6 && !string.IsNullOrEmpty(row[6])) int.TryParse(row[6], out value.sceneBgmId);
 			if (row.Length > 7 && !string.IsNullOrEmpty(row[7])) int.TryParse(row[7], out value.rewardBgmId);
-			if (row.Length > 8 && !string.IsNullOrEmpty(row[8])) float.TryParse(row[8], out value.raceScoreRatio);
-			if (row.Length > 9 && !string.IsNullOrEmpty(row[9])) float.TryParse(row[9], out value.raceToCreatRoad);
-			if (row.Length > 10 && !string.IsNullOrEmpty(row[10])) float.TryParse(row[10], out value.bossStartX);
+			if (row.Length > 8 && !string.IsNullOrEmpty(row[8])) float.TryParse(row[8], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.raceScoreRatio);
+			if (row.Length > 9 && !string.IsNullOrEmpty(row[9])) float.TryParse(row[9], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.raceToCreatRoad);
+			if (row.Length > 10 && !string.IsNullOrEmpty(row[10])) float.TryParse(row[10], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.bossStartX);
 			if (row.Length > 11) value.copyBOSSRoadName = row[11];
-			if (row.Length > 12 && !string.IsNullOrEmpty(row[12])) float.TryParse(row[12], out value.roundItemParam);
+			if (row.Length > 12 && !string.IsNullOrEmpty(row[12])) float.TryParse(row[12], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.roundItemParam);
 			if (row.Length > 13 && !string.IsNullOrEmpty(row[13])) int.TryParse(row[13], out value.unlimitedModeBuffId);
 			if (row.Length > 14 && !string.IsNullOrEmpty(row[14])) int.TryParse(row[14], out value.unlimitedModeBuffType);
-			if (row.Length > 15 && !string.IsNullOrEmpty(row[15])) float.TryParse(row[15], out value.unlimitedModeBuffTypePram);
+			if (row.Length > 15 && !string.IsNullOrEmpty(row[15])) float.TryParse(row[15], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.unlimitedModeBuffTypePram);
 			if (row.Length > 16 && !string.IsNullOrEmpty(row[16])) int.TryParse(row[16], out value.unlimitedModeBuffNum);
 			if (row.Length > 17 && !string.IsNullOrEmpty(row[17])) int.TryParse(row[17], out value.unlimitedModeBuffRate);
 			dic[value.id] = value;

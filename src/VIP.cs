@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using CSVHelper;
 
@@ -42,7 +43,7 @@ public class VIP
 			}
 			VIP value = new VIP();
 			if (row.Length > 0 && !string.IsNullOrEmpty(row[0])) int.TryParse(row[0], out value.VIPLevel);
-			if (row.Length > 1 && !string.IsNullOrEmpty(row[1])) float.TryParse(row[1], out value.VIPNeed);
+			if (row.Length > 1 && !string.IsNullOrEmpty(row[1])) float.TryParse(row[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value.VIPNeed);
 			if (row.Length > 2) value.VIPDesc = row[2];
 			if (row.Length > 3 && !string.IsNullOrEmpty(row[3])) int.TryParse(row[3], out value.VIPGiftId);
 			if (row.Length > 4 && !string.IsNullOrEmpty(row[4])) int.TryParse(row[4], out value.VIPGiftPrice);
