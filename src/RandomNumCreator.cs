@@ -24,7 +24,8 @@ public class RandomNumCreator
 			ArrayList lstNira = new ArrayList();
 			for(int i=nMin; i<nMax; i++) lstNira.Add(i);
 			
-			while(outLstNum.Count != nNum)
+			int nStartCount = outLstNum.Count;
+			while(outLstNum.Count - nStartCount != nNum)
 			{
 				int nRandomIndex = (int)lstNira[UnityEngine.Random.Range(0, lstNira.Count)];
 				// Candidates are distinct, so removing by value drops exactly the picked one.
@@ -124,7 +125,7 @@ public class RandomNumCreator
 		int nRange = nMax - nMin;
 		
 		// Each side is weighted by its width. Range 0..10 excluding 3..6 gives left 30, right 40,
-		// nProb 42, so draws of 0..42 pick the left side.
+		// nProb 42, so draws of 0..41 pick the left side.
 		int nProbByLeft = (int)((float)(nExceptMin - (nMin)) / (float)nRange * 100);
 		
 		int nProbByRight = (int)((float)(nMax - (nExceptMax)) / (float)nRange * 100);
@@ -132,7 +133,7 @@ public class RandomNumCreator
 		int nProb = (int)((float)nProbByLeft / (float)(nProbByLeft + nProbByRight) * 100);
 		
 		int n = UnityEngine.Random.Range(0, 100);
-		bool bLeft = n <= nProb;
+		bool bLeft = n < nProb;
 		
 		if(bLeft)
 		{
@@ -144,7 +145,7 @@ public class RandomNumCreator
 				return nExceptMax;
 			}else
 			{
-				return UnityEngine.Random.Range(nExceptMax + 1, nMax);
+				return UnityEngine.Random.Range(nExceptMax, nMax);
 			}
 		}
 	}
