@@ -40,12 +40,13 @@ public class RedPointCheckLogic_ItemCanCombine : BaseRedPointCheckLogic
 
         //清理数据
         _bOrValue = false;
+        _dictCheck.Clear();
 
         //遍历所有物品生成每个物品是否可合成
         foreach(var each in TreasureInfo.Instance().consumeDic)
         {
-            // Items no longer in consumeDic keep their old entry, so the total built here can
-            // differ from ReGenerateOrValue.
+            // Only items still in consumeDic get an entry, so the total built here matches
+            // ReGenerateOrValue.
             GenerateInline_SingleItem(each.Key, each.Value);
         }
     }
