@@ -117,6 +117,7 @@ public class RedPointCheckLogic_PetRankUp : BaseRedPointCheckLogic
     void _event_GainListEvent()
     {
         GenerateCheck();
+        SendCheckEvent();
     }
 
     void _event_PetAddEvent(int nPetId)
