@@ -10,6 +10,7 @@ public class RedPointCheckLogic_RandomShopRefresh : BaseRedPointCheckLogic
     #region field
     private bool _bOrValue = false;
     private Dictionary<int, int> _dictShopTimeIndex = new Dictionary<int, int>();
+    private Dictionary<int, DateTime> _dictShopTimeDay = new Dictionary<int, DateTime>();
     #endregion
 
     #region override method
@@ -33,8 +34,8 @@ public class RedPointCheckLogic_RandomShopRefresh : BaseRedPointCheckLogic
         foreach (var each in _dictShopTimeIndex)
         {
             // shopRandomTime holds hours after local midnight, so 12 lights the badge from 12:00
-            // today.
-            if (DateTime.Now >= DateTime.Today.AddHours(ShopConfig.dic[each.Key].shopRandomTime[each.Value]))
+            // on the day the tracked slot belongs to.
+            if (DateTime.Now >= _dictShopTimeDay[each.Key].AddHours(ShopConfig.dic[each.Key].shopRandomTime[each.Value]))
             {
                 _bOrValue = _bOrValue || true;
             }
@@ -72,11 +73,13 @@ public class RedPointCheckLogic_RandomShopRefresh : BaseRedPointCheckLogic
                 if (DateTime.Now < DateTime.Today.AddHours(ShopConfig.dic[each.Key].shopRandomTime[i]))
                 {
                     _dictShopTimeIndex[each.Key] = i;
+                    _dictShopTimeDay[each.Key] = DateTime.Today;
                     break;
                 }
                 else if(i == ShopConfig.dic[each.Key].shopRandomTime.Length - 1)
                 {
                     _dictShopTimeIndex[each.Key] = 0;
+                    _dictShopTimeDay[each.Key] = DateTime.Today.AddDays(1);
                 }
             }
         }
