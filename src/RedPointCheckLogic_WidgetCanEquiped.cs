@@ -36,6 +36,7 @@ public class RedPointCheckLogic_WidgetCanEquiped : BaseRedPointCheckLogic
     {
         base.GenerateCheck();
         _dictCheck.Clear();
+        _bOrValue = false;
         // This existence check is global, not per hero, and CheckParam applies it on top of the
         // per-hero flags.
         _bExistWidget = WidgetInfo.Instance().CheckExistCanEquiped();
