@@ -77,7 +77,7 @@ public class RoadManager : MonoBehaviour {
 		
 		// Once Capacity pieces exist, the oldest is destroyed before the new one is added, so the
 		// count stays at Capacity.
-		if(currentBg2.Count <currentBg2.Capacity){
+		if(currentBg2.Count == 0 || currentBg2.Count <currentBg2.Capacity){
 			currentBg2.Add(a);
 		}
 		else{
@@ -132,7 +132,7 @@ public class RoadManager : MonoBehaviour {
 		}
 		
 		
-		if(currentRoad.Count <currentRoad.Capacity){
+		if(currentRoad.Count == 0 || currentRoad.Count <currentRoad.Capacity){
 			currentRoad.Add(a);
 		}
 		else{
