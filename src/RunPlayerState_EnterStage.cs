@@ -186,6 +186,7 @@ public class RunPlayerState_EnterStage : FSMState<RunPlayerController, RunPlayer
 
 		if ( false == _bAppearAnimEnd ) {
 			AnimEndProcess();
+			_bAppearAnimEnd = true;
 		}
 	}
 }
