@@ -945,13 +945,13 @@ public class RunSkill : MonoBehaviour,IAttacker{
     private void RunSeq(int nIndex)
     {
         nIndex--;
-        // nIndex comes in 1-based, so 0 and out-of-range values do nothing. The index passed on to
-        // CheckSubSkillType is 0-based, and JustEffectHurt and AttackerFade use it as a skill id.
+        // nIndex comes in 1-based, so 0 and out-of-range values do nothing. CheckSubSkillType
+        // receives the child skill's id, which JustEffectHurt and AttackerFade use as a skill id.
         if (nIndex < 0 || nIndex >= childSkills.Length)
         {
             return;
         }
-        CheckSubSkillType(null, (SkillLogicType)SkillsConfig.dic[childSkills[nIndex]].skillLogicId, nIndex);
+        CheckSubSkillType(null, (SkillLogicType)SkillsConfig.dic[childSkills[nIndex]].skillLogicId, childSkills[nIndex]);
     }
 
     /// <summary>
