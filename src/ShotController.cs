@@ -106,14 +106,16 @@ public class ShotController : SkillCasterMono
         GetTeamMgr().curPlayer.EndlessStartDash(SkillsConfig.dic[nSkillIDs[4]].skillParam2,SkillsConfig.dic[nSkillIDs[4]].skillParam1);
         NormalSkillLogic(nSkillIDs[4]);
         // NormalSkillLogic may leave _curSkillLogic null when the ID is missing from SkillsConfig
-        // or when the cast ends at once, and this call then throws.
-        _curSkillLogic.AddBuff();
+        // or when the cast ends at once, so the buff is only added while it is set.
+        if (_curSkillLogic != null)
+            _curSkillLogic.AddBuff();
     }
     public void EndDash()
     {
         GetTeamMgr().curPlayer.EndlessDeadDash(SkillsConfig.dic[nSkillIDs[5]].skillParam2, SkillsConfig.dic[nSkillIDs[5]].skillParam1);
         NormalSkillLogic(nSkillIDs[5]);
-        _curSkillLogic.AddBuff();
+        if (_curSkillLogic != null)
+            _curSkillLogic.AddBuff();
     }
     public void CastSkill(int nSkillID)
     {
@@ -139,9 +141,9 @@ public class ShotController : SkillCasterMono
             return;
         }
         SkillLogicBase logic = GetSkillLogic(nSkillID);
-        // Init runs before the null check, so a skill whose logic type has no registered logic
-        // throws here.
-        logic.Init( gameObject, nSkillID, this);
+        // Init runs only when a logic is registered for the skill's logic type.
+        if (logic != null)
+            logic.Init( gameObject, nSkillID, this);
         if (logic != null && logic.CanCast())
         { 
             // Set before CastSkill so animation events fired during the cast reach this logic.
@@ -347,9 +349,8 @@ public class ShotController : SkillCasterMono
             return;
         }
         float[] fParam = GameDefine.dic[nConfigID].defineNum;
-        // Reads indices 0 through 10. A length of exactly 10 passes this check but throws at
-        // fParam[10], so 11 values are needed.
-        if (fParam.Length < 10)
+        // Reads indices 0 through 10, so 11 values are needed.
+        if (fParam.Length < 11)
         {
             Debug.LogWarning("CameraShake Need Params count not Enough, Will Use Default");
             MainCameraMgr.Instance.cameraShake.DoShake();

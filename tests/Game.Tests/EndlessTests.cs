@@ -159,12 +159,12 @@ namespace Game.Tests
 		static UnlimitedModeMgr Mgr { get { return UnlimitedModeMgr.Instance; } }
 
 		/// <summary>Holds the start and last-gasp dashes (items 2 and 3) and the kill score item (5), all chosen for auto-use, and starts a run.</summary>
-		static GameServer.Player Run()
+		static GameServer.Player Run(Action<GameServer.Player> edit = null)
 		{
 			G.ToLogin();
 			PlayerPrefs.SetString(AutoUse, "2,3,5");
 			UnlimitedModeMgr.Instance.LoadLocalAutoUseItemCheckList();
-			var p = Open(x => { x.EndlessItems[2] = 1; x.EndlessItems[3] = 1; x.EndlessItems[5] = 2; });
+			var p = Open(x => { x.EndlessItems[2] = 1; x.EndlessItems[3] = 1; x.EndlessItems[5] = 2; edit?.Invoke(x); });
 			G.Click(Entry + "OnClickStartGame");
 			G.Wait();
 			for (int i = 0; i < 300 && G.Shown("LoadingFrame(Clone)"); i++) G.H.Frames(1);
@@ -203,6 +203,38 @@ namespace Game.Tests
 			Assert.True(Gm.curCoinNum > coins);
 			Assert.Equal(2, Mgr.sceneLevel);
 			Assert.Equal(2, Mgr.UnlimitedModeConfigId);
+		}
+
+		/// <summary>Hero 103 leads: its dashes have no animation, so their casts end at once; both dashes start without an error.</summary>
+		[Fact]
+		public void TheDashesOfAHeroWhoseDashSkillsEndAtOnce()
+		{
+			Run(x =>
+			{
+				x.Heroes.Add(new GameServer.Hero { Id = 103, Level = 6, Skills = new[] { 10301, 10302, 10303, 10304, 10305 }.Select(id => new GameServer.Skill { Id = id, Level = 1 }).ToList() });
+				x.BattleArray = new[] { 103, 0, 0 };
+			});
+			Assert.Equal(103, Gm.curPlayer.heroID);
+			var errors = new System.Collections.Generic.List<string>();
+			Engine.LogHook = (level, text) => { if (level == "Error") errors.Add(text); };
+			try
+			{
+				Assert.True(Until(() => G.Shown("StartDashUI/startDashBt"), 300));
+				G.Click("StartDashUI/startDashBt");
+				Assert.True(Gm.curPlayer.isDash);
+				Assert.Empty(errors);
+				// the dash over, the hero falls and takes the last-gasp dash
+				Assert.True(Until(() => !Gm.curPlayer.isDash, 600));
+				Gm.curPlayer.myRunhealth.ApplyDamageCrude(Gm.curPlayer.myRunhealth.totalHealth, true);
+				Assert.True(Until(() => G.Shown("StartDashUI/endDashBt"), 300));
+				G.Click("StartDashUI/endDashBt");
+				Assert.True(Gm.curPlayer.isEndash);
+				Assert.Empty(errors);
+			}
+			finally
+			{
+				Engine.LogHook = null;
+			}
 		}
 
 		[Fact]
