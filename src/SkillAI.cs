@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using CSVHelper;
 using System.Collections.Generic;
 
@@ -46,30 +47,30 @@ public class SkillAI
 			//AIPram1;
 			if(values.Length > 2 && !string.IsNullOrEmpty(values[2]))
 			{
-				// float.TryParse without a culture argument follows the device's current culture.
-				// Under a culture that uses a comma decimal separator, "1.5" may not parse as 1.5,
-				// and a value that fails to parse becomes 0.
-				float.TryParse(values[2], out temp.AIPram1 );
+				// float.TryParse uses the invariant culture, so "1.5" parses as 1.5 on every device,
+				// whatever decimal separator the device's culture uses.
+				// A value that fails to parse becomes 0.
+				float.TryParse(values[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp.AIPram1 );
 			}
 			//AIPram2;
 			if(values.Length > 3 && !string.IsNullOrEmpty(values[3]))
 			{
-				float.TryParse(values[3], out temp.AIPram2 );
+				float.TryParse(values[3], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp.AIPram2 );
 			}
 			//AIPram3;
 			if(values.Length > 4 && !string.IsNullOrEmpty(values[4]))
 			{
-				float.TryParse(values[4], out temp.AIPram3 );
+				float.TryParse(values[4], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp.AIPram3 );
 			}
 			//AIPram4;
 			if(values.Length > 5 && !string.IsNullOrEmpty(values[5]))
 			{
-				float.TryParse(values[5], out temp.AIPram4 );
+				float.TryParse(values[5], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp.AIPram4 );
 			}
 			//AIPram5;
 			if(values.Length > 6 && !string.IsNullOrEmpty(values[6]))
 			{
-				float.TryParse(values[6], out temp.AIPram5 );
+				float.TryParse(values[6], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp.AIPram5 );
 			}
 
 			// A duplicate AISkillId overwrites the earlier row. A bad ID maps to key 0.
