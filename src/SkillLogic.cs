@@ -34,10 +34,9 @@ public class SkillLogic : MonoBehaviour
             for(int i = 0 ; i < cols.Length ; i ++)
             {
                 // 角的绝对值表示在扇形内 
-                var ang = Mathf.Asin(Vector3.Dot(cols[i].transform.position- self.transform.position , self.transform.TransformDirection(Vector3.forward))/
-                                        ((cols[i].transform.position- self.transform.position).magnitude * self.transform.TransformDirection(Vector3.forward).magnitude));
+                var ang = Vector3.Angle(cols[i].transform.position- self.transform.position , self.transform.TransformDirection(Vector3.forward));
 
-                // angle is compared with this radian value as given, and also with 360 minus it.
+                // angle is compared with this degree value as given, and also with 360 minus it.
                 if (ang < angle || ang > (360f-angle) )
                 {
                     targets.Add(cols[i].gameObject);
