@@ -57,6 +57,7 @@ public class SkillLogic_Combine : SkillLogicBase
 		if (player1 == null || player2 == null)
 		{
 			Debug.LogWarning("单身一个还想合体？！");
+			yield break;
 		}
 		// Movement is locked and the camera switches before both heroes enter the combine state.
 		// Each hero gets a screen position from params 5 to 8 as hundredths of the screen, at the
