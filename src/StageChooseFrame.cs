@@ -239,17 +239,17 @@ public class StageChooseFrame : IFrame {
     }
 
     /// <summary>
-    /// Steps one chapter forward. The next chapter's open level is checked first, then the upper
-    /// bound. The result of the clearance check decides whether the right arrow shows.
+    /// Steps one chapter forward. The upper bound is checked first, then the next chapter's open
+    /// level. The result of the clearance check decides whether the right arrow shows.
     /// </summary>
     public void OnClickShowRightStage() {
         if (state == Stage_State.Normal) {
-            // If the player's level is too low, a message with the required level is shown and the
-            // chapter does not change.
-            if (CopyInfo.Instance().chapterInfoDic[CopyInfo.Instance().currentNormalChapterID + 1].chapterOpenLevel > PlayerInfo.Instance().playerLevel) {
-                MessageBox.instance.ShowMessage(string.Format(Localization.Get("ToolTip_Text_HeroSlot"), CopyInfo.Instance().chapterInfoDic[CopyInfo.Instance().currentNormalChapterID + 1].chapterOpenLevel), 2.0f);
+            if (CopyInfo.Instance().currentNormalChapterID >= maxChapterID_Normal) {
                 return;
-            } else if (CopyInfo.Instance().currentNormalChapterID >= maxChapterID_Normal) {
+            } else if (CopyInfo.Instance().chapterInfoDic[CopyInfo.Instance().currentNormalChapterID + 1].chapterOpenLevel > PlayerInfo.Instance().playerLevel) {
+                // If the player's level is too low, a message with the required level is shown and
+                // the chapter does not change.
+                MessageBox.instance.ShowMessage(string.Format(Localization.Get("ToolTip_Text_HeroSlot"), CopyInfo.Instance().chapterInfoDic[CopyInfo.Instance().currentNormalChapterID + 1].chapterOpenLevel), 2.0f);
                 return;
             } else if (CopyInfo.Instance().currentNormalChapterID + 1 >= maxChapterID_Normal) {
                 trRightBtn.gameObject.SetActive(false);
@@ -276,11 +276,11 @@ public class StageChooseFrame : IFrame {
             }
             ResourceManager.MyResMgr.AddRequest("Stage" + CopyInfo.Instance().currentNormalChapterID.ToString(), "UI", AfterAddStage, CopyInfo.Instance().currentNormalChapterID);
         } else {
-            // The elite tooltip uses a fixed text with no level number.
-            if (CopyInfo.Instance().chapterInfoDic[CopyInfo.Instance().currentEliteChapterID + 1].chapterOpenLevel > PlayerInfo.Instance().playerLevel) {
-                MessageBox.instance.ShowMessage(Localization.Get("tishi_dengjibuzu"), 2.0f);
+            if (CopyInfo.Instance().currentEliteChapterID >= maxChapterID_Ellite) {
                 return;
-            } else if (CopyInfo.Instance().currentEliteChapterID >= maxChapterID_Ellite) {
+            } else if (CopyInfo.Instance().chapterInfoDic[CopyInfo.Instance().currentEliteChapterID + 1].chapterOpenLevel > PlayerInfo.Instance().playerLevel) {
+                // The elite tooltip uses a fixed text with no level number.
+                MessageBox.instance.ShowMessage(Localization.Get("tishi_dengjibuzu"), 2.0f);
                 return;
             } else if (CopyInfo.Instance().currentEliteChapterID + 1 >= maxChapterID_Ellite) {
                 trRightBtn.gameObject.SetActive(false);

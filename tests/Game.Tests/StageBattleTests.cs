@@ -111,6 +111,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheLastChaptersRightArrowAndANoStarStagesChallengePrice()
+		{
+			// the first chapter (the only one) cleared, its first stage passed with no star
+			Map(15, x => x.Copies[1].Scores[1] = 50);
+			var errors = new List<string>();
+			Engine.LogHook = (level, text) => { if (level == "Error") errors.Add(text); };
+			try
+			{
+				// the right arrow on the last chapter, normal and elite: the chapter stays
+				G.Click("OnClickShowRightStage");
+				G.Click("OnClickElliteBtn");
+				G.Wait();
+				G.Click("OnClickShowRightStage");
+			}
+			finally { Engine.LogHook = null; }
+			Assert.Empty(errors);
+			Assert.Equal((1, 1001), (CopyInfo.Instance().currentNormalChapterID, CopyInfo.Instance().currentEliteChapterID));
+			// the star challenge of a stage with no star shows the first star's price, the one it charges
+			G.Click("OnClickNormalBtn");
+			G.Wait();
+			Pick(1);
+			G.Click(Detail + "OnClickShowChallengeStar");
+			G.Wait();
+			Assert.Equal("6", G.Label("ChallengeStarFrame(Clone)/challengeCost_UIlabel"));
+		}
+
+		[Fact]
 		public void EnteringTakesTheEnergyAndTheHeroRunsJumpsAndShoots()
 		{
 			var p = Battle(6, null, 101);
