@@ -165,10 +165,10 @@ public class StageInfo
 		}
 		retList.Clear();
 
-        // Collects all ties, not just the first maximum found.
+        // Collects all ties, not just the first maximum found; none when no stage scored.
         foreach (KeyValuePair<int, int> pair in mSubStageWeight)
         {
-            if (pair.Value == mSubStageWeight[maxWeightKey])	// 优化权重过高时就全塞进去的情况
+            if (maxWeight > 0 && pair.Value == maxWeight)	// 优化权重过高时就全塞进去的情况
             {
                 retList.Add(pair.Key);
             }
