@@ -161,10 +161,10 @@ public class TFLogic_Sector:TargetFindLogicBase
 			
 		for(int i=0;i<_cols.Length;i++)
 		{
-			// Asin of the normalised dot product gives radians in [-π/2, π/2], measured from the
-			// side plane rather than from forward. A collider at obj's exact position divides by
+			// 90 minus the Asin of the normalised dot product, in degrees, gives the angle from
+			// forward in [0, 180]. A collider at obj's exact position divides by
 			// zero and yields NaN, which fails both comparisons.
-			float nDot = Mathf.Asin(Vector3.Dot(_cols[i].transform.position - obj.transform.position,obj.transform.TransformDirection(Vector3.forward))/((_cols[i].transform.position-obj.transform.position).magnitude*obj.transform.TransformDirection(Vector3.forward).magnitude));
+			float nDot = 90f - Mathf.Rad2Deg * Mathf.Asin(Vector3.Dot(_cols[i].transform.position - obj.transform.position,obj.transform.TransformDirection(Vector3.forward))/((_cols[i].transform.position-obj.transform.position).magnitude*obj.transform.TransformDirection(Vector3.forward).magnitude));
 
 		   			 if(nDot<nFanDegree||nDot>360-nFanDegree)
 		   			 {		
