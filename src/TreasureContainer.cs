@@ -17,7 +17,7 @@ public class TreasureContainer : MonoBehaviour {
 	private float _move2StartTime=0.68f;//第二段开始飞时间
 	public Transform targetPTrans;
 	public int collidEffect=20;
-	int layerMask = 1<<LayerMask.NameToLayer("Player");
+	int layerMask;
 	private Vector3 targetPosition;
 	private Vector3 startPosition;
 	private float distance;
@@ -34,6 +34,7 @@ public class TreasureContainer : MonoBehaviour {
 		if(myType==2){
 			targetPosition=targetPTrans.position;
 		}
+		layerMask = 1<<LayerMask.NameToLayer("Player");
 		target1Y=transform.position.y+2;
 		target2 = GameManager.self.curPlayer.transform.FindChild("hitposition");
 		flyStartTime = Time.time;
