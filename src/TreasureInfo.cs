@@ -281,7 +281,7 @@ public class TreasureInfo
 		ConsumeItem (_itemID, _itemCount, FindItemTypeByID (_itemID));
 	}
 	/// <summary>
-	/// The INVISIBLE type falls through to ConsumeConsume. Add_Item_Event is raised for consumption
+	/// The INVISIBLE type is taken from invisibalDic. Add_Item_Event is raised for consumption
 	/// as well.
 	/// </summary>
 	public void ConsumeItem(int _itemID, int _itemCount, ItemType itemType)
@@ -293,6 +293,17 @@ public class TreasureInfo
 		else if (itemType == ItemType.SOULSTONE)
 		{
 			ConsumeSoulStone(_itemID, _itemCount);
+		}
+		else if (itemType == ItemType.INVISIBLE)
+		{
+			if (invisibalDic.ContainsKey(_itemID))
+			{
+				invisibalDic[_itemID] = invisibalDic[_itemID] - _itemCount;
+				if (invisibalDic[_itemID] <= 0)
+				{
+					invisibalDic.Remove(_itemID);
+				}
+			}
 		}
 		else
 		{
