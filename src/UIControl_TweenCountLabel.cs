@@ -46,6 +46,7 @@ public class UIControl_TweenCountLabel : MonoBehaviour
 
     public void SetCur(int nCurNum)
     {
+        _fCurProcessNum = nCurNum;
         CurNumWithLabel = nCurNum;
     }
 
@@ -64,9 +65,9 @@ public class UIControl_TweenCountLabel : MonoBehaviour
         // Example: from 0 to 50 over 0.5 s gives 100 per second, about 1.7 per frame at 60 fps.
         _fPerSecChangeValue = (_fTargetNum - _fCurProcessNum) / _fDuration;
 
-        if (_fPerSecChangeValue <= 2)
+        if (Mathf.Abs(_fPerSecChangeValue) <= 2)
         {
-            _fPerSecChangeValue = 2;            //Don't set smaller that 2 . otherwise there will be floating presion problem
+            _fPerSecChangeValue = _fPerSecChangeValue < 0 ? -2 : 2;            //Don't set smaller that 2 . otherwise there will be floating presion problem
         }
     }
 
