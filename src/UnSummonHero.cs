@@ -46,6 +46,12 @@ public class UnSummonHero : MonoBehaviour {
                 GlobalDelegate.Instacne().Can_Summon_Event(heroID);
             }
         }
+        else
+        {
+            value.gameObject.SetActive(true);
+            canSummon.gameObject.SetActive(false);
+            isCanSummon = false;
+        }
 	}
     /// <summary>
     /// Rereads the soul-stone count for the hero set by SetHero, with the same summon-ready rule.
@@ -65,6 +71,12 @@ public class UnSummonHero : MonoBehaviour {
             {
                 GlobalDelegate.Instacne().Can_Summon_Event(heroID);
             }
+        }
+        else
+        {
+            value.gameObject.SetActive(true);
+            canSummon.gameObject.SetActive(false);
+            isCanSummon = false;
         }
     }
     /// <summary>
