@@ -1002,10 +1002,10 @@ public class UnlimitedModeMgr
 
     void SaveLocalAutoUseItemCheckList()
     {
-        // Nothing is written when the list is empty, so the stored string keeps its previous
-        // contents.
+        // An empty string is written when the list is empty, so no item loads as auto-use.
         if (_lstLocalSaveAutoUseItemId.Count == 0)
         {
+            PlayerPrefs.SetString("PlayerSaveKey_EndlessAutoUseCheckList", string.Empty);
             return;
         }
 

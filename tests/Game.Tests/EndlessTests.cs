@@ -112,6 +112,14 @@ namespace Game.Tests
 				Open(x => { x.EndlessItems[1] = 1; x.EndlessItems[4] = 1; });
 				Assert.True(G.Shown(Item(1) + "itemCheckBox_UIsprite"));
 				Assert.False(G.Shown(Item(4) + "itemCheckBox_UIsprite"));
+				// the last choice unchecked: none comes back after a restart
+				PlayerPrefs.SetString(AutoUse, "4");
+				UnlimitedModeMgr.Instance.LoadLocalAutoUseItemCheckList();
+				Open(x => x.EndlessItems[4] = 1);
+				G.Click(Item(4) + "OnClickCheckBox");
+				Restart();
+				Open(x => x.EndlessItems[4] = 1);
+				Assert.False(G.Shown(Item(4) + "itemCheckBox_UIsprite"));
 			}
 			finally
 			{
