@@ -39,6 +39,7 @@ public class WeaponCtrler : RoleEmbellishBase
         }
         else
         {
+            _nCurEmbellishID = 0;
             Switch(_nWeaponID,afterLoad);
         }
     }
