@@ -30,10 +30,12 @@ public class WordFilter {
 			if(filter_filtered.Length == 0) { continue; }
 
 			bool find = true;
+			int search_from = 0;
 			// Rescans the same filter until no match remains, masking every occurrence.
 			while(find) {
 				int first_start = -1;
-				int last_end = -1;
+				int last_end = search_from - 1;
+				bool retry = false;
 
 				for(int i = 0; i < filter_filtered.Length; i++) {
 					string character = filter_filtered.Substring(i, 1);
@@ -49,11 +51,13 @@ public class WordFilter {
 
 					// Letters may be at most filter_deep characters apart; with depth 1, "b.a.d"
 					// still matches "bad".
-					if(i > 0 && start - last_end > filter_deep + 1) 				{ find = false;	break; }
+					if(i > 0 && start - last_end > filter_deep + 1) 				{ retry = true;	break; }
 					last_end = start;
 
 					if(first_start == -1) { first_start = start; }
 				}
+
+				if(retry) { search_from = first_start + 1; continue; }
 
 				if(find) {
 					// check_only returns at the first hit and leaves result_str as the trimmed
@@ -68,6 +72,7 @@ public class WordFilter {
 					}
 					string end = str.Substring(last_end + 1);
 					str = begin + end;
+					search_from = 0;
 				}
 			}
 		}

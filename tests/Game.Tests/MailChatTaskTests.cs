@@ -77,6 +77,34 @@ namespace Game.Tests
 			Assert.False(G.Shown(Chat + "_spShowOrHideBtn"));
 		}
 
+		[Fact]
+		public void ChatMasksASplitWordAndShowsALateLineOnce()
+		{
+			System.Collections.Generic.List<GameServer.ChatLine> kept = null;
+			var ahead = new GameServer.ChatLine { Channel = (int)sysaria.chat_channel_id.CHAT_CHANNEL_ID_WORLD, Content = "from the future", Time = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 };
+			Own.Town(x =>
+			{
+				x.Level = 5;
+				var s = G.H.Server.State;
+				ahead.PlayerId = s.AddPlayer(s.AddAccount(G.NewName(), "x").LoginId, "ahead").Id;
+				kept = new System.Collections.Generic.List<GameServer.ChatLine>(s.Chat);
+				s.Chat.Clear();	// the world's only line is an hour ahead
+				s.Chat.Add(ahead);
+			});
+			// a line older than every line ChatManager holds, which the panel's list is built from when it opens
+			OtherSays("late line");
+			G.Wait();
+			G.Click("commonFrame/OnBnClickShowOrHideChatFrame");
+			G.H.Frames(30);
+			Assert.Equal("from the future\nlate line\n", ChatLines());
+			// the letters of a filtered word apart: the client's filter masks them, the server's only whole words
+			G.Type(Chat + "_input", "big b-a-d-w-o-r-d");
+			G.Click(Chat + "OnBnClickSend");
+			G.Wait();
+			lock (G.H.Server.State) Assert.Equal("big *************", G.H.Server.State.Chat[G.H.Server.State.Chat.Count - 1].Content);
+			lock (G.H.Server.State) { G.H.Server.State.Chat.Remove(ahead); G.H.Server.State.Chat.InsertRange(0, kept); }
+		}
+
 		static string ChatLines()
 		{
 			var list = G.H.Find(Chat + "_lstChat").GetComponent<UIControl_List>();
