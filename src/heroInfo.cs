@@ -534,8 +534,13 @@ public HeroInfoEvent _event = new HeroInfoEvent();
     /// </summary>
     private void OnConnect2Server_Equiped(bool isSuccess)
     {
+        GlobalDelegate.Instacne().Connect2Server_Event -= OnConnect2Server_Equiped;
         if (isSuccess)
         {
+            if (!PublicHolder.Instance.CallbackEvent.isInHeartBeat)
+            {
+                PublicHolder.Instance.CallbackEvent.StartHeartBeat();
+            }
             PublicHolder.Instance.NetWorkCallBack.Callback_Equip_Advance_Item_Event -= OnEquiped;
             PublicHolder.Instance.NetWorkCallBack.Callback_Equip_Advance_Item_Event += OnEquiped;
             PublicHolder.Instance.CallbackEvent.isShowWaitCircle = true;

@@ -3235,10 +3235,12 @@ namespace ClientProvider
                     PublicHolder.Instance.CallbackEvent.isNeedStartHeartBeat = true;
                 }
                 // this is invoked to say "connection opened successfully" thus set
-                // callback param to true
-                if (On_ReConnect_Event != null)
+                // callback param to true; the callback runs once, for the request that asked
+                BOOLDELEGATE onReConnect = On_ReConnect_Event;
+                On_ReConnect_Event = null;
+                if (onReConnect != null)
                 {
-                    On_ReConnect_Event(true);
+                    onReConnect(true);
                 }
             }
             else
@@ -3299,9 +3301,11 @@ namespace ClientProvider
                         PublicHolder.Instance.CallbackEvent.StartHeartBeat();
                     }
 
-                    if (On_ReConnect_Event != null)
+                    BOOLDELEGATE onReConnect = On_ReConnect_Event;
+                    On_ReConnect_Event = null;
+                    if (onReConnect != null)
                     {
-                        On_ReConnect_Event(isSuccess);
+                        onReConnect(isSuccess);
                     }
                 }
                 else if (_resp.ret == (uint)DataFormat.ResultFlag.ResultFlag_AccountIdInvalid)
