@@ -62,11 +62,23 @@ public class randname
             }
         }
     }
+    static private bool HasUnusedPair(int firstCount, int secondCount)
+    {
+        for (int i = 0; i < firstCount; ++i)
+            for (int j = 0; j < secondCount; ++j)
+                if (!randedname.Contains(i << 15 | j))
+                    return true;
+        return false;
+    }
     static public string MakeManName()
     {
         bMan = true;
-        // This loops until an unused pair is found. Once every pair is used, or if a list is
-        // empty, it never returns.
+        // This loops until an unused pair is found. Once every pair is used, a used pair is
+        // returned again; if a list is empty, an empty string is returned.
+        if (m_Man1.Count == 0 || m_Man2.Count == 0)
+        {
+            return string.Empty;
+        }
         while (true)
         {
             int firstCount = m_Man1.Count;
@@ -81,6 +93,10 @@ public class randname
             bool bAdd = randedname.Add(tem);
             if (!bAdd)
             {
+                if (!HasUnusedPair(firstCount, secondCount))
+                {
+                    return m_Man1[firstIndex] + m_Man2[secondIndex];
+                }
                 continue;
             }
             return m_Man1[firstIndex] + m_Man2[secondIndex];
@@ -89,6 +105,10 @@ public class randname
     static public string MakeWomenName()
     {
         bMan = false;
+        if (m_Women1.Count == 0 || m_Women2.Count == 0)
+        {
+            return string.Empty;
+        }
         while (true)
         {
             int firstCount = m_Women1.Count;
@@ -99,6 +119,10 @@ public class randname
             bool bAdd = randedname.Add(tem);
             if (!bAdd)
             {
+                if (!HasUnusedPair(firstCount, secondCount))
+                {
+                    return m_Women1[firstIndex] + m_Women2[secondIndex];
+                }
                 continue;
             }
             return m_Women1[firstIndex] + m_Women2[secondIndex];
