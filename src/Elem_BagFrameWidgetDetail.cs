@@ -89,11 +89,11 @@ public class Elem_BagFrameWidgetDetail : MonoBehaviour {
 	/// <summary>
 	/// Linear growth: value + param*(level-1); level 1 gives the configured base value.
 	/// </summary>
-	float CalcAttriValue(int index,int weaponID,int level)
+	float CalcAttriValue(int index,int widgetID,int level)
 	{
 		float valueResult = 0;
 		
-		valueResult = WidgetConfig.dic[weaponID].widgetPropertyValue[index] + WidgetConfig.dic[weaponID].widgetPropertyPram[index]*(level-1);
+		valueResult = WidgetConfig.dic[widgetID].widgetPropertyValue[index] + WidgetConfig.dic[widgetID].widgetPropertyPram[index]*(level-1);
 		
 		return valueResult;
 	}

@@ -763,13 +763,13 @@ public class QTEBoss : MonoBehaviour, IAttacker {
 			if (myEnemyState == EnemyState.attack){
 				// Converts a 1-based cell id into a 1-based column and row. With xNum = 5, id 10
 				// gives column 5, row 2, and id 11 gives column 1, row 3.
-				int tmp1 = curIndex % xNum == 0 ? xNum : curIndex % xNum;
-				int tmp2 = curIndex % xNum == 0 ? curIndex/xNum : curIndex/xNum + 1;
+				int nColumn = curIndex % xNum == 0 ? xNum : curIndex % xNum;
+				int nRow = curIndex % xNum == 0 ? curIndex/xNum : curIndex/xNum + 1;
 				
 				// Centres the cell in a 100-unit grid whose origin is the middle of the area.
 				// Column 1 sits at -width/2 + 50, and each further column adds 100.
-				tWidth = -m_screenWidth/2 + (100) / 2 * (2*tmp1-1);
-				tHight = -m_screenHight/2 + (100) / 2 * (2*tmp2-1);
+				tWidth = -m_screenWidth/2 + (100) / 2 * (2*nColumn-1);
+				tHight = -m_screenHight/2 + (100) / 2 * (2*nRow-1);
 			}			
 			else if (myEnemyState ==EnemyState.attack2 && touchPoints.Count > 0) {
 				// A bad index falls back to point 0, so strike-back placement never reads past the

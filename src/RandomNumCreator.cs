@@ -21,16 +21,16 @@ public class RandomNumCreator
 			// be at most 3.
 			if(nMin > nMax || (nMax - nMin) < nNum) return false;
 			
-			ArrayList lstNira = new ArrayList();
-			for(int i=nMin; i<nMax; i++) lstNira.Add(i);
+			ArrayList lstCandidates = new ArrayList();
+			for(int i=nMin; i<nMax; i++) lstCandidates.Add(i);
 			
 			int nStartCount = outLstNum.Count;
 			while(outLstNum.Count - nStartCount != nNum)
 			{
-				int nRandomIndex = (int)lstNira[UnityEngine.Random.Range(0, lstNira.Count)];
+				int nPicked = (int)lstCandidates[UnityEngine.Random.Range(0, lstCandidates.Count)];
 				// Candidates are distinct, so removing by value drops exactly the picked one.
-				lstNira.Remove(nRandomIndex);
-				outLstNum.Add(nRandomIndex);
+				lstCandidates.Remove(nPicked);
+				outLstNum.Add(nPicked);
 			}
 		}
 		
@@ -60,13 +60,13 @@ public class RandomNumCreator
 		
 			// Unique mode draws distinct indices, so duplicate values in the pool can still repeat
 			// in the result.
-			ArrayList lstNira = new ArrayList();
-			for (int i = 0; i < lstPoolNums.Count; i++) lstNira.Add(i);
+			ArrayList lstCandidates = new ArrayList();
+			for (int i = 0; i < lstPoolNums.Count; i++) lstCandidates.Add(i);
 			
 			while(outLstNum.Count != nNum)
 			{
-				int nIndex = (int)lstNira[UnityEngine.Random.Range(0, lstNira.Count)];
-				lstNira.Remove(nIndex);
+				int nIndex = (int)lstCandidates[UnityEngine.Random.Range(0, lstCandidates.Count)];
+				lstCandidates.Remove(nIndex);
 				outLstNum.Add(lstPoolNums[nIndex]);
 			}
 		}
