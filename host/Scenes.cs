@@ -184,7 +184,7 @@ namespace GameHost
 			foreach (Elem_LoginChooseChar choose in asset.GetComponentsInChildren<Elem_LoginChooseChar>(true))
 			{
 				// the second starting hero, beside _initHero
-				var second = (GameObject)Object.Instantiate(choose._initHero.gameObject);
+				var second = Object.Instantiate(choose._initHero.gameObject);
 				second.name = "_hero2";
 				second.transform.parent = choose._initHero.transform.parent;
 				second.GetComponent<Elem_ChooseCharFrame>()._nInitIndex = 1;

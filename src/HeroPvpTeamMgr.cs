@@ -86,15 +86,15 @@ public class HeroPvpTeamMgr : HeroTeamMgrBase
 
 					// Six ip slots are read by position; a vector with fewer entries fills the
 					// rest with 0.
-					PvPManager.Instance.HeroInfo.heroProperDic [_defaultPlayerList [i]] = new HeroPvPProperty ((int)-1, (int)item.heroid, (int)0,
-						(int)item.star, (int)item.rank, (int)0, (int)item.level,
+					PvPManager.Instance.HeroInfo.heroProperDic [_defaultPlayerList [i]] = new HeroPvPProperty (-1, (int)item.heroid, 0,
+						(int)item.star, (int)item.rank, 0, (int)item.level,
 						(int)(item.ipvect.Count > 0 ? item.ipvect [0].id : 0),
 						(int)(item.ipvect.Count > 1 ? item.ipvect [1].id : 0),
 						(int)(item.ipvect.Count > 2 ? item.ipvect [2].id : 0),
 						(int)(item.ipvect.Count > 3 ? item.ipvect [3].id : 0),
 						(int)(item.ipvect.Count > 4 ? item.ipvect [4].id : 0),
 						(int)(item.ipvect.Count > 5 ? item.ipvect [5].id : 0),
-						false, (int)0, (int)0, pet_item, skilllist
+						false, 0, 0, pet_item, skilllist
 					);
 
 					// weaponID and widgetID are set after construction, so they take only the
@@ -122,7 +122,7 @@ public class HeroPvpTeamMgr : HeroTeamMgrBase
 
 				// Every hero is parked off screen at (-999, -999); only the first is moved to the
 				// start position below.
-				hero.transform.localPosition = new Vector3 ((float)-999, (float)-999, GameManager.self.startPosition.position.z);
+				hero.transform.localPosition = new Vector3 (-999f, -999f, GameManager.self.startPosition.position.z);
 
 				curPlayers [i] = hero.GetComponent<RunPlayerController> ();
 				curPlayers [i].SetTeam (PvPManager.Instance.PlayerTeam);

@@ -52,7 +52,7 @@ public class HerosTeamMgr : HeroTeamMgrBase
 			GameObject hero = Object.Instantiate(temp, GameManager.self.startPosition.position , Quaternion.identity) as GameObject;
 			
 			hero.name = HeroInfo.Instance().heroProperDic[PublicHolder.Instance.GlobalData.HeroIDList[i]].heroProfeb;
-			hero.transform.localPosition = new Vector3((float)-999, (float)-999, GameManager.self.startPosition.position.z);
+			hero.transform.localPosition = new Vector3(-999f, -999f, GameManager.self.startPosition.position.z);
 
 
 	

@@ -111,7 +111,7 @@ public class MonsterPoint : MonoBehaviour {
 			monsterToObj = (GameObject)(Instantiate(asset));
 		}else{
 			// Pooled assets are used as they are, while editor mode clones the loaded prefab.
-			monsterToObj = (GameObject)((GameObject)asset);
+			monsterToObj = (GameObject)asset;
 		}
 		// Kept inactive while it is positioned and its info id is set, so MyStart runs on a
 		// configured object.
@@ -185,7 +185,7 @@ public class MonsterPoint : MonoBehaviour {
 	}
 	void LoadBuffItem(UnityEngine.Object asset , object arg){
 		GameObject itemToObj;
-		itemToObj = (GameObject)((GameObject)asset);
+		itemToObj = (GameObject)asset;
 		itemToObj.SetActive(true);
 		AddItemInfo(itemToObj);
 	}
@@ -220,7 +220,7 @@ public class MonsterPoint : MonoBehaviour {
 		}
 	}
 	void LoadPassGameItem(UnityEngine.Object asset , object arg){
-		GameObject itemToObj = (GameObject)((GameObject)asset);
+		GameObject itemToObj = (GameObject)asset;
 		itemToObj.SetActive(true);
 		AddItemInfo(itemToObj);
 	}
@@ -247,7 +247,7 @@ public class MonsterPoint : MonoBehaviour {
 		}
 	}
 	void LoadAwardItem(UnityEngine.Object asset , object arg){
-		GameObject itemToObj = (GameObject)((GameObject)asset);
+		GameObject itemToObj = (GameObject)asset;
 		itemToObj.SetActive(true);
 		AddItemInfo(itemToObj);
 	}
@@ -265,7 +265,7 @@ public class MonsterPoint : MonoBehaviour {
 		}
 	}
 	void LoadEndlessAwardItem(UnityEngine.Object asset , object arg){
-		GameObject itemToObj = (GameObject)((GameObject)asset);
+		GameObject itemToObj = (GameObject)asset;
 		itemToObj.SetActive(true);
 		AddItemInfo(itemToObj);
 	}
@@ -317,7 +317,7 @@ public class MonsterPoint : MonoBehaviour {
 		}
 	}
 	void LoadTrapItem(UnityEngine.Object asset , object arg){
-		GameObject itemToObj = (GameObject)((GameObject)asset);
+		GameObject itemToObj = (GameObject)asset;
 		itemToObj.SetActive(true);
 		itemToObj.transform.parent = transform;
 		AddItemInfo(itemToObj);

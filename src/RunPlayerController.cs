@@ -1782,11 +1782,11 @@ public class RunPlayerController : FSMMono<RunPlayerController, RunPlayerControl
     {
         if (isPVPAI)
         {
-            return PvPManager.Instance.HeroInfo as HeroInfoBase;
+            return PvPManager.Instance.HeroInfo;
         }
         else
         {
-            return HeroInfo.Instance() as HeroInfoBase;
+            return HeroInfo.Instance();
         }
     }
 

@@ -29,13 +29,13 @@ public class test : MonoBehaviour
 		// These names are also the ServerInfoDic keys that OnServerChanged looks up, so the two
 		// must match.
 		ServerPopListItems.Add("内网服务器");
-		ServerInfo = new ServerInfo("192.168.0.99", (int)9100);
+		ServerInfo = new ServerInfo("192.168.0.99", 9100);
 		ServerInfoDic.Add("内网服务器", ServerInfo);
 		ServerPopListItems.Add("调试服务器");
-		ServerInfo = new ServerInfo("192.168.0.98", (int)9100);
+		ServerInfo = new ServerInfo("192.168.0.98", 9100);
 		ServerInfoDic.Add("调试服务器", ServerInfo);
 		ServerPopListItems.Add("外网服务器");
-		ServerInfo = new ServerInfo("203.0.113.10", (int)9100);
+		ServerInfo = new ServerInfo("203.0.113.10", 9100);
 		ServerInfoDic.Add("外网服务器", ServerInfo);
 		// Assigning null first removes every other subscriber, so only this panel handles server
 		// changes.

@@ -206,7 +206,7 @@ public static class NGUITools
 	/// <summary>An instance of the prefab under the parent, with the prefab's name and an identity local transform.</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = (GameObject)Object.Instantiate(prefab);
+		GameObject go = Object.Instantiate(prefab);
 		if (go != null && parent != null)
 		{
 			go.name = prefab.name;
