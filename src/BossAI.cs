@@ -826,8 +826,7 @@ public class BossAI : MonoBehaviour
     {
         // Returns 0 to 100. A totalHealth of zero gives a division by zero in float, not an
         // exception.
-        float lifePercent = 100f * heal.curHealth / heal.totalHealth;
-        return lifePercent;
+        return 100f * heal.curHealth / heal.totalHealth;
     }
     /// <summary>
     /// start run the special skill

@@ -106,8 +106,7 @@ public class Elem_ChangeNickName : MonoBehaviour {
 
 	int GetStringByteLength(string str) {
 		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(str);
-		int length = bytes.Length;
-        return length;
+        return bytes.Length;
 	}
 
     // 检测玩家输入特殊符号

@@ -34,7 +34,6 @@ public class GuideNeedParam : MonoBehaviour
         if (frame == null || frame.gameObject.activeInHierarchy == false) return 0;
 
         FramePetGrade framePet = (FramePetGrade)frame;
-        int nCurPetId = framePet.GetCurShowPetId();
-        return nCurPetId;
+        return framePet.GetCurShowPetId();
     }
 }

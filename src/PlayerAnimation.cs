@@ -531,8 +531,7 @@ public class PlayerAnimation : AnimateMsgAccepter
     }
     public int GetRandomIdleAction()
     {
-        int randomIndex = UnityEngine.Random.Range(1, 100) <= 50 ? 0 : 1;
-        return randomIndex;
+        return UnityEngine.Random.Range(1, 100) <= 50 ? 0 : 1;
     }
     public void AniPlay()
     {

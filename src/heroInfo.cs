@@ -163,8 +163,7 @@ public HeroInfoEvent _event = new HeroInfoEvent();
         {
             // rank is 1-based, so rank 1 reads index 0. A rank above 11 would fall outside the
             // 11-entry list.
-            int[] TmpResult = heroAdvanceItemDic[_heroID][heroProperDic[_heroID].rank - 1];
-            return TmpResult;
+            return heroAdvanceItemDic[_heroID][heroProperDic[_heroID].rank - 1];
         }
         // Null when the hero has no advance configuration.
         return null; 
