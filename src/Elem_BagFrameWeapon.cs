@@ -110,7 +110,7 @@ public class Elem_BagFrameWeapon : MonoBehaviour {
 			weaponName = "[" +  qualityName+ "]"  + weaponName +"[-]";
 			
 			string content = string.Format(Localization.Get("Sell_Confirm_Text"),weaponName);
-			frame.InitFrame(Localization.Get("tishi"),content,((int)CalcSellPrice(choosenWeaponUniID)).ToString(),2,AfterClickConfirmBtn);
+			frame.InitFrame(Localization.Get("tishi"),content,((int)CalcSellPrice(choosenWeaponUniID)).ToString(),(int)BankItemID.Gold,AfterClickConfirmBtn);
 		}
 		else
 		{

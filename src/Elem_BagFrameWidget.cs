@@ -109,7 +109,7 @@ public class Elem_BagFrameWidget : MonoBehaviour {
 			widgetName = "[" +  qualityName+ "]"  + widgetName +"[-]";
 			
 			string content = string.Format(Localization.Get("Sell_Confirm_Text"),widgetName);
-			frame.InitFrame(Localization.Get("tishi"),content,((int)CalcSellPrice(choosenWidgetUniID)).ToString(),2,OnClickSellWidgetBtn_Process);
+			frame.InitFrame(Localization.Get("tishi"),content,((int)CalcSellPrice(choosenWidgetUniID)).ToString(),(int)BankItemID.Gold,OnClickSellWidgetBtn_Process);
 		}
 		else
 		{
