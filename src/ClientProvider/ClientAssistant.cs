@@ -408,6 +408,7 @@ namespace ClientProvider
                             PublicHolder.Instance.GlobalData.Logger("[Error] ChangeConnectStatus:" + _e.Message);
                         }
                     }
+                    return;
                 }
             }
 

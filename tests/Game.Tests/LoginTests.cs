@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using ClientProvider;
 using UnityEngine;
 using Xunit;
@@ -166,6 +169,28 @@ namespace Game.Tests
 			Assert.Equal(ClientStatus.Connected, ClientAssistant.Instance().Status);
 			Assert.True(PublicHolder.Instance.CallbackEvent.isInHeartBeat);
 			lock (G.H.Server.State) Assert.Equal(code, G.H.Server.State.FindPlayerByCode(code).LoginCode);
+		}
+
+		[Fact]
+		public void AServerThatStaysDownIsReportedOnceTheRetriesAreSpent()
+		{
+			G.ToLogin();
+			var closed = new TcpListener(IPAddress.Loopback, 0);
+			closed.Start();
+			int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+			closed.Stop();
+			int downs = 0;
+			ClientAssistant.OnConnectStatusChanged count = ok => { if (!ok) Interlocked.Increment(ref downs); };
+			ClientAssistant.Instance().ConnectStatusChangedEvent += count;
+			try
+			{
+				Assert.True(ClientAssistant.Instance().Enable("127.0.0.1", port));
+				for (int i = 0; i < 200 && downs == 0; i++) Thread.Sleep(50);
+				Thread.Sleep(300);
+				Assert.Equal(1, downs);
+				Assert.Equal(ClientStatus.Disconnected, ClientAssistant.Instance().Status);
+			}
+			finally { ClientAssistant.Instance().ConnectStatusChangedEvent -= count; }
 		}
 	}
 }
