@@ -1052,11 +1052,16 @@ namespace ClientProvider
             {
                 SocketError _socketError;
                 // This is a blocking send on the send thread, subject to the 500 ms SendTimeout
-                // set on the socket. Success needs the whole frame in one call. The token offset
-                // is not advanced here, so a retry sends from the same offset again.
+                // set on the socket. A part sent moves the token offset, so the next call sends
+                // the rest; an error goes to the limited resend below.
                 int _sendLength = mServerSocket.Send(mSendBuffer, mSendToken.Offset, mSendToken.Length - mSendToken.Offset, SocketFlags.None, out _socketError);
                 SendTimes++;
-                if ((_socketError == SocketError.Success) && (_sendLength >= mSendToken.Length))
+                if (_socketError != SocketError.Success)
+                {
+                    throw new SocketException((int)_socketError);
+                }
+                mSendToken.OffsetBytes(_sendLength);
+                if (mSendToken.Offset >= mSendToken.Length)
                 {
                     mHasSent = true;
                     mSendEvent.Set();
