@@ -497,9 +497,8 @@ public class GuideListener_Action : GuideListener_Base
 
 			// 获取是否通过内存池销毁
 			int nUsePool = 0;
-			// This action reads its pool flag from nParam1, not nParam2 as CreatePrefab does, and
-			// nParam1 is also what GenerateSeqData fills with the action type.
-			if(!ToolsUseful.GetTableParam<int>(hashParam, "nParam1", ref nUsePool))
+			// Like CreatePrefab, the pool flag comes from nParam2.
+			if(!ToolsUseful.GetTableParam<int>(hashParam, "nParam2", ref nUsePool))
 			{
 				Debug.LogWarning("<color=orange>[Warning]</color>---Action_DestroyGameObjec 默认不使用内存池销毁");
 			}

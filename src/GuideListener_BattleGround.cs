@@ -92,18 +92,17 @@ public class GuideListener_BattleGround : GuideListener_Base
 	}
 	
 	/// <summary>
-	/// Both BossEnter and BossCastSkill advance when the boss alert ends; for BossCastSkill the
-	/// skill id is not checked here.
+	/// BossEnter advances when the boss alert ends; BossCastSkill waits for the skill itself.
 	/// </summary>
 	private void _event_eventOnBossAlertEnd(int nBossID)
 	{
 		switch(_checkType)
 		{
 		case ListenerBattleGroundInfoCheckType.None:
+		case ListenerBattleGroundInfoCheckType.BossCastSkill:
 			break;
 
 		case ListenerBattleGroundInfoCheckType.BossEnter:
-		case ListenerBattleGroundInfoCheckType.BossCastSkill:
 			// The unbox works only if checkValue holds a boxed int; any other boxed type throws an
 			// InvalidCastException.
 			if(nBossID == (int)_objCheckValue)

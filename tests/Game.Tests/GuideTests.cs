@@ -218,5 +218,27 @@ namespace Game.Tests
 			Assert.True(M == null);
 			Assert.Null(Frame(ID_FRAME.ID_DIALOG));
 		}
+
+		/// <summary>Rows as the sequence hands them on: a boss-skill step waits for the skill, not the boss's alert; a destroy step whose row asks for the pool puts the object back in it.</summary>
+		[Fact]
+		public void ABossSkillStepWaitsForTheSkillAndADestroyStepPoolsWhenItsRowSaysSo()
+		{
+			G.ToLogin();
+			int passed = 0;
+			var boss = new GuideListener_BattleGround();
+			boss.SetListenerData(boss.GenerateSeqData(new GuideSequence { nParam1 = (int)ListenerBattleGroundInfoCheckType.BossCastSkill, nParam2 = 2001, nParam3 = 7 })._tableParam, () => passed++).StartListener();
+			GlobalDelegate.Instacne().Boss_Alert_End_Event(2001);
+			Assert.Equal(0, passed);
+			GlobalDelegate.Instacne().Boss_Cast_Skill_Event(2001, 7);
+			Assert.Equal(1, passed);
+
+			var pooled = new GameObject("GuidePooled");
+			var destroy = new GuideListener_Action();
+			destroy.SetListenerData(destroy.GenerateSeqData(new GuideSequence { nParam1 = (int)GuideListenerActionType.DestroyGameObject, nParam2 = 1, strParam1 = "GuidePooled" })._tableParam, () => passed++).StartListener();
+			G.H.Frames(2);
+			Assert.Equal(2, passed);
+			Assert.True(pooled != null);
+			Assert.False(pooled.activeSelf);
+		}
 	}
 }
