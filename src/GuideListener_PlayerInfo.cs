@@ -140,15 +140,15 @@ public class GuideListener_PlayerInfo : GuideListener_Base
     }
 
     public GuideListener_Base SetListenerData(Action actionProcess, bool isOneShot, ListenerPlayerInfoCheckType checkType,
-                                                CheckOperation operation, object value, object checkValue1 = null)
+                                                CheckOperation operation, object value, object checkValue1 = null,
+                                                MonoBehaviour monoHanger = null)
     {
         base.SetListenerData(actionProcess, isOneShot);
         _checkOperation = operation;
         _checkType = checkType;
         _objCheckValue = value;
         _objCheckValue1 = checkValue1;
-        // This overload sets no hanger, so the poller gets whatever _monoHanger was before, which
-        // is null after Clear.
+        _monoHanger = monoHanger;
         _listenerUpdate.SetListenerData(_monoHanger, OnCheckProcess, OnCheckSuccess, true, 0.3f);
         return this;
     }
