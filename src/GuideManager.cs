@@ -183,11 +183,10 @@ public class GuideManager : MonoBehaviour
 	}
 	private void OnConnect2Server_CompleteCurGuideIndex(bool isSuccess)
 	{
-		// The step counter advances even when the connection failed, so a retry through this path
-		// reports the step after.
-		_nCurStepIndex++;
+		// The step counter advances only when the report goes out, so a retry reports the same step.
 		if (isSuccess)
 		{
+			_nCurStepIndex++;
 			ClientProvider.ClientAssistant.Instance().ReqCompleteCurGuideIndex((uint)PlayerInfo.Instance().playerId, _nCurStepIndex, true);
 			// The next step starts right after sending, without waiting for the server's reply.
 			UpdateSeqIndex(_nCurStepIndex);
