@@ -223,9 +223,7 @@ public class HeroPvpTeamMgr : HeroTeamMgrBase
 
 		for (int i = 0; i < curPlayers.Length; i++) {
 			if (curPlayers [i] != curPlayer) {
-				// The same common CD id from GameDefine entry 30 is played once for each benched
-				// hero.
-				PvPManager.Instance.ActionManager.PlayAction (commonCDTime);
+				PvPManager.Instance.ActionManager.StartCD (Hero.dic [curPlayers [i].heroID].CDTimeId, commonCDTime);
 			}
 		}
 	

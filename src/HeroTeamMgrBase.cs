@@ -212,7 +212,7 @@ public class HeroTeamMgrBase
 		StartEnterCD();
 	}
 	/// <summary>
-	/// Puts the common switch CD on the UI once for each hero that starts off stage.
+	/// Starts each off-stage hero's own switch CD, commonCDTime milliseconds long, so the UI shows it.
 	/// </summary>
 	public virtual void StartEnterCD()
 	{
@@ -222,7 +222,7 @@ public class HeroTeamMgrBase
 		{
 			if (curPlayers[i] != curPlayer)
 			{
-				ActionManager.Instance.PlayAction(commonCDTime);
+				ActionManager.Instance.StartCD(Hero.dic[curPlayers[i].heroID].CDTimeId, commonCDTime);
 			}
 		}
 	}

@@ -123,9 +123,19 @@ namespace Game.Tests
 		{
 			var p = Open(x => { foreach (var h in x.Heroes) { h.Level = 10; h.Rank = 3; } });
 			int rank = p.ArenaRank, gold = Keep.Gold;
+			// the first rival defends with two heroes
+			lock (G.H.Server.State)
+			{
+				var r = G.H.Server.State.FindPlayer((int)M.LstChallengedPlayers[0].playerid);
+				int first = Defence(r)[0], other = first == 101 ? 102 : 101;
+				if (!r.Heroes.Any(h => h.Id == other)) r.Heroes.Add(new GameServer.Hero { Id = other });
+				r.DefendArray = new[] { first, other, 0 };
+			}
 			Fight(p, out var rival);
 			int rivalRank = rival.ArenaRank;
 			Assert.Equal(4, M.CurCanChallengeTime);
+			// the countdown over, the rival's benched hero starts on the common cooldown
+			Assert.True(Until(() => !PvPManager.Instance.ActionManager.IsCooldownFinished(global::Hero.dic[rival.DefendArray[1]].CDTimeId), 120));
 			// the hero keeps shooting till the rival's heroes are all down
 			Assert.True(UICamera.Press(G.H.Find("FireCollider"), true));
 			Assert.True(Until(() => G.Shown("FramePvPWin(Clone)/_trBtnExit"), 2700));

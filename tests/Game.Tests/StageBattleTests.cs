@@ -169,6 +169,12 @@ namespace Game.Tests
 		public void SkillSwitchCalledAndCombinedSkills()
 		{
 			Battle(6, null, 101, 102);
+			// the benched hero starts on the common cooldown: its portrait counts it down and a tap does not switch yet
+			Assert.False(ActionManager.Instance.IsCooldownFinished(global::Hero.dic[102].CDTimeId));
+			Assert.True(G.H.Find("_players1/cdNum").GetComponent<UILabel>().enabled);
+			G.Click("_players1/OnClickHero");
+			Frames(2);
+			Assert.Equal(101, Hero.heroID);
 			Frames(20);
 			// skill 2 (the first skill button): its energy is spent, its cooldown shows, it hits the monsters around
 			float mp = Hero.PlayerMP;
