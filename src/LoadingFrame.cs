@@ -12,7 +12,7 @@ public class LoadingFrame : IFrame
     /// </summary>
     private int toProgress;
     /// <summary>
-    /// Counts one step per frame toward toProgress so the number climbs smoothly instead of
+    /// Counts one step per frame toward toProgress so the bar climbs smoothly instead of
     /// jumping.
     /// </summary>
     private int displayProgress;
@@ -83,6 +83,7 @@ public class LoadingFrame : IFrame
             while (displayProgress < toProgress)
             {
                 displayProgress += 1;
+                SetProgressBar(displayProgress);
                 yield return new WaitForEndOfFrame();
             }
             yield return null;
@@ -92,6 +93,7 @@ public class LoadingFrame : IFrame
         while (displayProgress < toProgress)
         {
             displayProgress += 1;
+            SetProgressBar(displayProgress);
             yield return new WaitForEndOfFrame();
         }
         op.allowSceneActivation = true;

@@ -204,6 +204,31 @@ namespace Game.Tests
 		}
 	
 		[Fact]
+		public void TheLoadingBarFillsAsTheStageLoads()
+		{
+			Map(6);
+			var seen = new List<float>();
+			CommonUIManager.CommonUIManagerEvent.OnLoaded watch = id =>
+			{
+				if (id != ID_FRAME.ID_LOADINGFRAME) return;
+				var bar = ((LoadingFrame)CommonUIManager.Instance.GetFrame(id)).loadingProgress;
+				EventDelegate.Add(bar.onChange, () => seen.Add(bar.value));
+			};
+			CommonUIManager.Instance._event._eventLoaded += watch;
+			try
+			{
+				Pick(6);
+				Start(101);
+				Settle();
+			}
+			finally { CommonUIManager.Instance._event._eventLoaded -= watch; }
+			Assert.Equal("game", G.Scene);
+			Assert.True(Until(() => { Story(); return Gm.state == GameState.run && Time.timeScale > 0; }));
+			Assert.True(seen.Count > 10 && seen[0] < 0.1f);
+			Assert.Equal(1f, seen[seen.Count - 1]);
+		}
+
+		[Fact]
 		public void SweepOnceThenTheRestAndNoTimesLeft()
 		{
 			var p = Map(2);
