@@ -22,6 +22,14 @@ public class MessageBox_AnimCtrl : MessageBoxBase {
 		base.InitMessage(argParam);
 		_lbMessage.text = (string)argParam[0];
 		_lbMessage.enabled = false;
+	}
+	
+	/// <summary>
+	/// Plays the animation.
+	/// </summary>
+	public override void Play()
+	{
+		base.Play();
 		StartCoroutine(PlayAnimCroutine());
 	}
 	

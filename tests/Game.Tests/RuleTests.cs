@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The rules the jobs rest on: the frame layout on the wire, and the table loader.</summary>
+	/// <summary>The rules the jobs rest on: the frame layout on the wire, the table loader, and the notices' queue.</summary>
 	public class RuleTests
 	{
 		[Fact]
@@ -105,6 +105,19 @@ namespace Game.Tests
 				Assert.Equal(3, MakeBuilding.dic[2].makeNeedLevel);
 			}
 			finally { MakeBuilding.load(); }
+		}
+
+		[Fact]
+		public void QueuedBuffNoticesPlayOneAfterAnother()
+		{
+			G.ToLogin();
+			MessageBox.instance.PushBuffDescMessage("first");
+			MessageBox.instance.PushBuffDescMessage("second");
+			G.H.Frames(2);
+			var notes = MessageBox.instance.GetComponentsInChildren<MessageBox_AnimCtrl>().Where(n => n._lbMessage.text == "first" || n._lbMessage.text == "second").ToArray();
+			Assert.Equal(new[] { "first True", "second False" }, notes.Select(n => n._lbMessage.text + " " + n._lbMessage.enabled));
+			G.H.Frames(20);	// the queue's half second
+			Assert.True(notes[1]._lbMessage.enabled);
 		}
 	}
 }
