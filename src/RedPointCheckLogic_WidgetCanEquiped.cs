@@ -60,14 +60,14 @@ public class RedPointCheckLogic_WidgetCanEquiped : BaseRedPointCheckLogic
     }
 
     /// <summary>
-    /// Broadcasts one event per hero, keyed by hero id.
+    /// Broadcasts one event per hero, keyed by hero id, with the state CheckParam gives for it.
     /// </summary>
     public override void SendCheckEvent()
     {
         base.SendCheckEvent();
         foreach (var each in _dictCheck)
         {
-            RedPointCheckManager.Instance._event.RedPointStateChangedEvent(RedPointCheckType.WidgetCanEquiped, each.Value, each.Key);
+            RedPointCheckManager.Instance._event.RedPointStateChangedEvent(RedPointCheckType.WidgetCanEquiped, _bExistWidget && each.Value, each.Key);
         }
     }
 

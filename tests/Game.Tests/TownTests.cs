@@ -324,11 +324,17 @@ namespace Game.Tests
 		[Fact]
 		public void RedPointsFromServerAndLocalChecks()
 		{
-			G.NewRole();
+			G.Register(G.NewName(), "secret1");
 			var logic = RedPointCheckManager.Instance;
-			Assert.False(logic.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
 			var seen = new List<RedPointCheckType>();
 			logic._event._eventRedPointStateChanged += (t, on, p) => { if (on) seen.Add(t); };
+			G.Enter();
+			G.Click("_trChooseChar/OnBnClickStart");
+			G.Wait();
+			// a new role has no widget to wear: no hero's widget badge goes on
+			Assert.DoesNotContain(RedPointCheckType.WidgetCanEquiped, seen);
+			Assert.Same(logic, RedPointCheckManager.Instance);
+			Assert.False(logic.GetCheckLogic(RedPointCheckType.NewMail).CheckParam());
 			// a mail arrives and the arena defence is fought: the server pushes its red spots
 			lock (G.H.Server.State)
 			{
