@@ -46,10 +46,9 @@ public class Bullet : MonoBehaviour, IAttacker
 
     public int mexplodeRadiu = 0;
     /// <summary>
-    /// Integer division: the radius is stored in hundredths but rounded down to whole units, so 150
-    /// gives 1 and anything under 100 gives 0.
+    /// The radius is stored in hundredths of a unit, so 150 gives 1.5.
     /// </summary>
-    public float explodeRaidu { get { return mexplodeRadiu / 100; } }
+    public float explodeRaidu { get { return mexplodeRadiu / 100f; } }
 
     public int excuteSkillID = 0;
 
@@ -495,8 +494,7 @@ public class Bullet : MonoBehaviour, IAttacker
     }
     void Explode(Transform _explodeCenter)
     {
-        // At most skillInfluenceNum targets on the target layer within explodeRaidu are hit; note
-        // the radius is rounded down to whole units.
+        // At most skillInfluenceNum targets on the target layer within explodeRaidu are hit.
         GameObject[] applyHurtObjs = GlobalData.CheckSphere(_explodeCenter.position, explodeRaidu, LayerMask.LayerToName(this.targetLayer), this.skillInfluenceNum);
         if (applyHurtObjs != null)
         {
