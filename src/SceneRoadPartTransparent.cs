@@ -64,10 +64,11 @@ public class SceneRoadPartTransparent : MonoBehaviour
 	/** set transparent  */
 	void StartTransparent()
 	{
+		// A fade still running from an earlier entry is stopped, so only the new one sets the color.
+		StopAllCoroutines();
 		for (int i = 0; i < tr_Object.Length; i++) 
 		{
-			// A piece hidden at alpha zero must be active again before its fade can show. Each
-			// trigger entry starts new fades without stopping earlier ones.
+			// A piece hidden at alpha zero must be active again before its fade can show.
 			tr_Object[i]._RendObject.SetActive(true);
 			StartCoroutine(OnFadeInOrOutWithColor(_trTime, tr_Object[i]._RendObject, _startAlpha, _endAlpha, Color.white,0.0f));
 		}
