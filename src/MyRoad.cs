@@ -127,9 +127,9 @@ public class MyRoad : MonoBehaviour {
 
 		if(lastBgEndPos == null)
 		{
+			clone.transform.localPosition = startPoint;
 			firstStartPos = clone.transform.FindChild("startpoint").position;
 			lastBgEndPos = clone.transform.FindChild("endpoint");
-			clone.transform.localPosition = startPoint;
 
 			Debug.LogWarning("<color=blue>[Warning]</color>---lastBgEndPos == null  laastBgEndPos : "+lastBgEndPos.position +" localPosition"+startPoint);
 
